@@ -1,0 +1,21 @@
+using UnityEngine;
+using RGSK;
+
+public class AiSkill01JumpStartState : StateMachineBehaviour
+{
+    private OpponentControl opponetControl = null;
+
+    public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+    {
+        this.opponetControl = animator.GetComponent<OpponentControl>();
+
+        if (this.opponetControl == null)
+        {
+            return;
+        }
+
+        // This records SKILL_01 as the attempt, which AIJumpEndState judges on landing and
+        // AISkillSuccess rewards.
+        this.opponetControl.curSkill = SteveSkill.SKILL_01;
+    }
+}

@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class SteveSkill06State : StateMachineBehaviour 
+{
+	/// <summary>
+	/// The effect is attached to the rider object.
+	/// </summary>
+	private RiderControll	riderSteve;
+	
+	private	EffectObj		skillEffect01 = null;
+	
+	private SoundMgr soundMgr;
+	
+	public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) 
+	{
+		riderSteve = animator.GetComponent<RiderControll>();
+		
+		if( riderSteve == null )
+		{
+			return;
+		}
+		
+		skillEffect01 = EffectMgr.GetInstance().FireEffect(
+			EffectMgr.EFFECT_TYPE.PLAYSCENE_RIDE_SKILL_06,
+			riderSteve.gameObject,
+			Vector3.zero
+		);
+
+		SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.skill1990 );
+	}
+
+	/// <summary>
+	/// Runs every frame while the state is active.
+	/// </summary>
+	public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		riderSteve.Progress_SkillFail();
+	}
+
+	public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+	{
+		if( skillEffect01 != null )
+		{
+			skillEffect01.DeadSelf();
+			skillEffect01 = null;
+		}
+	}
+}

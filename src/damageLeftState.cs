@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no callbacks, so its state gets no extra behaviour.
+/// </summary>
+public class damageLeftState : StateMachineBehaviour {
+	
+}
