@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// Does Unity's part for the game: registers the scenes and prefabs, drives the frames and
+    /// carries out the start's commands.
+    /// </summary>
+    public static class GameHost
+    {
+        /// <summary>Seconds of game time a frame lasts.</summary>
+        public const float FrameTime = 0.02f;
+
+        public const string FirstScene = "IntroScene";
+
+        /// <summary>Registers every scene and prefab and opens the first scene.</summary>
+        public static void Start()
+        {
+            EngineLoop.Reset();
+            Scenes.Register();
+            UnityEngine.SceneManagement.SceneManager.LoadScene(FirstScene);
+            EngineLoop.Frame(FrameTime);
+        }
+
+        public static void Wait(float seconds)
+        {
+            EngineLoop.Run(seconds, FrameTime);
+        }
+
+        /// <summary>Carries out one command line; an unknown command or a failed call prints one
+        /// error line.</summary>
+        public static void Execute(string line, TextWriter output)
+        {
+            string[] words = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return;
+            }
+            try
+            {
+                switch (words[0])
+                {
+                    case "wait":
+                        Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+                        break;
+                    case "key":
+                        Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+                        EngineLoop.Frame(FrameTime);
+                        break;
+                    case "call":
+                        object result = Call(words[1], words[2], words.Skip(3).ToArray());
+                        if (result != null)
+                        {
+                            output.WriteLine(result);
+                        }
+                        break;
+                    case "show":
+                        Show(output);
+                        break;
+                    default:
+                        output.WriteLine("error: unknown command " + words[0]);
+                        break;
+                }
+            }
+            catch (Exception e)
+            {
+                Exception inner = e is TargetInvocationException t ? t.InnerException : e;
+                output.WriteLine("error: " + inner.GetType().Name + ": " + inner.Message);
+            }
+        }
+
+        /// <summary>Calls a public method of the first active component of the type in the open
+        /// scenes, as a button, a key binding or an engine event would.</summary>
+        public static object Call(string typeName, string methodName, params string[] args)
+        {
+            Type type = FindType(typeName) ?? throw new ArgumentException("no type " + typeName);
+            object target = EngineLoop.LiveObjects(type, false).FirstOrDefault()
+                ?? throw new ArgumentException("no active " + typeName + " in the open scenes");
+            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length)
+                ?? throw new ArgumentException("no method " + typeName + "." + methodName + " taking " + args.Length + " arguments");
+            ParameterInfo[] parameters = method.GetParameters();
+            object[] values = new object[args.Length];
+            for (int i = 0; i < args.Length; i++)
+            {
+                values[i] = Convert(args[i], parameters[i].ParameterType);
+            }
+            return method.Invoke(target, values);
+        }
+
+        public static Type FindType(string name)
+        {
+            return AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => a.GetName().Name == "Game" || a.GetName().Name == "Stubs")
+                .SelectMany(a => a.GetTypes())
+                .Where(t => t.Name == name || t.FullName == name)
+                .OrderBy(t => t.Assembly.GetName().Name == "Game" ? 0 : 1)
+                .FirstOrDefault();
+        }
+
+        private static object Convert(string text, Type type)
+        {
+            if (type == typeof(string))
+            {
+                return text;
+            }
+            if (type.IsEnum)
+            {
+                return Enum.Parse(type, text, true);
+            }
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = EngineLoop.LiveObjects(typeof(GameObject), true).Cast<GameObject>().FirstOrDefault(g => g.name == text)
+                    ?? throw new ArgumentException("no object named " + text);
+                return type == typeof(GameObject) ? go : (object)go.GetComponent(type);
+            }
+            return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The open scenes, then the text of every active label, one a line.</summary>
+        public static void Show(TextWriter output)
+        {
+            output.WriteLine("scenes: " + string.Join(", ", EngineLoop.OpenScenes));
+            foreach (string text in Labels())
+            {
+                output.WriteLine(text);
+            }
+        }
+
+        /// <summary>The text of every active label in the open scenes.</summary>
+        public static IEnumerable<string> Labels()
+        {
+            foreach (string typeName in new[] { "UILabel", "Text" })
+            {
+                Type type = FindType(typeName);
+                PropertyInfo text = type?.GetProperty("text");
+                if (text == null)
+                {
+                    continue;
+                }
+                foreach (object label in EngineLoop.LiveObjects(type, false))
+                {
+                    string value = text.GetValue(label) as string;
+                    if (!string.IsNullOrEmpty(value))
+                    {
+                        yield return value;
+                    }
+                }
+            }
+        }
+    }
+}

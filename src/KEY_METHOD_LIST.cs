@@ -1,0 +1,8 @@
+/// <summary>
+/// Scene methods called by name (Invoke / BaseScene.FadeOut).
+/// </summary>
+public enum KEY_METHOD_LIST
+{
+    [KeyValue("FadeOut")] KEY_FADE_OUT,
+    [KeyValue("LoadNextScene")] KEY_LOAD_NEXT_SCENE,
+}

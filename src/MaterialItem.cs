@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// One enchant material in the inventory: its sprite and how many the character owns.
+/// </summary>
+public class MaterialItem : MonoBehaviour
+{
+    [SerializeField] private UISprite materialSprite;
+    [SerializeField] private UILabel countLabel;
+
+    /// <summary>
+    /// itemKey is an ITEM_MATERIAL value (the material's item ID); an unowned material shows 0.
+    /// </summary>
+    public void Set_MaterialItem(int itemKey)
+    {
+        materialSprite.spriteName = TableManager.Get_MaterialSpriteName((ITEM_MATERIAL)itemKey);
+        ItemData owned = ItemDB.Get_CharacterDB().Get_OwnedItem(itemKey);
+        countLabel.text = (owned == null ? 0 : owned.Get_ItemCount()).ToString();
+    }
+}

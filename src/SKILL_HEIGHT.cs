@@ -1,0 +1,9 @@
+/// <summary>
+/// Jump height class that picks an AI skill list.
+/// </summary>
+public enum SKILL_HEIGHT
+{
+    HIGH,
+    MIDDLE,
+    LOW,
+}

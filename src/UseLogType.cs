@@ -1,0 +1,6 @@
+/// <summary>
+/// Kind of a cash log entry (CashLogData); no member is used.
+/// </summary>
+public enum UseLogType
+{
+}
