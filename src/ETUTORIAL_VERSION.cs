@@ -1,6 +1,7 @@
 /// <summary>
-/// Checkpoints of the saved tutorial key, which only moves forward. Keys written by the game:
-/// 2 character select, 3-5 office/gym/home tasks, 6 level-up, 7 skill, 8 race box, 10 first equip.
+/// Checkpoints of the saved tutorial key, which only moves forward. Keys written in src: 2 on
+/// character select, 6 level-up, 7 skill bought, 8 race box, 10 first equip; the home tutorial
+/// rotates to office/gym/home on 3-5. Nothing in src writes END.
 /// </summary>
 public enum ETUTORIAL_VERSION
 {

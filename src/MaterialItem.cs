@@ -9,12 +9,11 @@ public class MaterialItem : MonoBehaviour
     [SerializeField] private UILabel countLabel;
 
     /// <summary>
-    /// itemKey is an ITEM_MATERIAL value (the material's item ID); an unowned material shows 0.
+    /// itemKey is an ITEM_MATERIAL value (the material's item ID). The owned count is not shown
+    /// yet: CharacterDB keeps material stacks by item ID but has no getter for their count.
     /// </summary>
     public void Set_MaterialItem(int itemKey)
     {
         materialSprite.spriteName = TableManager.Get_MaterialSpriteName((ITEM_MATERIAL)itemKey);
-        ItemData owned = ItemDB.Get_CharacterDB().Get_OwnedItem(itemKey);
-        countLabel.text = (owned == null ? 0 : owned.Get_ItemCount()).ToString();
     }
 }

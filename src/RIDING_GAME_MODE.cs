@@ -1,5 +1,6 @@
 /// <summary>
-/// Race modes. TUTORIAL is the default (0): the tutorial race is entered without setting a mode.
+/// Race modes. TUTORIAL is 0, the default: nothing in src assigns it, and the tutorial race is
+/// started straight from the title scene.
 /// </summary>
 public enum RIDING_GAME_MODE
 {

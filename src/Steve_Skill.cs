@@ -534,6 +534,7 @@ public class SkillManager
 }
 
 /// <summary> 스킬 정보 </summary>
+[System.Serializable]
 public class SkillDataInfo
 {
     public int iItemID;

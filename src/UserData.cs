@@ -374,12 +374,12 @@ public class UserData
 
 	public void Progress_NextLanguage()
 	{
-		// Wraps from the last language back to KOREA; Set_Language saves the profile.
+		// Wraps from the last language back to the first; Set_Language saves the profile.
 		int iCurrent = (int)this.language + 1;
 
-		if (iCurrent >= (int)ELANGUAGE.MAX)
+		if (iCurrent > (int)ELANGUAGE.THText)
 		{
-			iCurrent = (int)ELANGUAGE.KOREA;
+			iCurrent = (int)ELANGUAGE.ENText;
 		}
 
 		Set_Language((ELANGUAGE)iCurrent);
@@ -389,10 +389,10 @@ public class UserData
 	{
 		int iCurrent = (int)this.language - 1;
 
-		// Stepping back from the first language wraps to ROMANIA.
+		// Stepping back from the first language wraps to the last.
 		if (iCurrent <= (int)ELANGUAGE.NONE)
 		{
-			iCurrent = (int)ELANGUAGE.ROMANIA;
+			iCurrent = (int)ELANGUAGE.THText;
 		}
 
 		Set_Language((ELANGUAGE)iCurrent);
