@@ -3,6 +3,7 @@ namespace Host
     public static partial class Scenes
     {
         /// <summary>The first scene: IntroScene with its logo and its permission popup, both hidden.</summary>
+        [Scene("IntroScene")]
         private static void BuildIntro()
         {
             var intro = Make<IntroScene>("IntroScene");
@@ -11,9 +12,17 @@ namespace Host
         }
 
         /// <summary>The title scene; its content comes with the title screen.</summary>
+        [Scene("TitleScene")]
         private static void BuildTitle()
         {
             Make("TitleScene");
+        }
+
+        /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
+        [Scene("SelectScene"), Scene("HomeScene"), Scene("InventoryScene"), Scene("NowLoadingScene")]
+        [Scene("WorldGrandFrixVSScene"), Scene("Santorini"), Scene("Tutorial")]
+        private static void BuildEmpty()
+        {
         }
     }
 }
