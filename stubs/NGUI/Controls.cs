@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>A call NGUI makes on an event (a click, a change, a tween's end).</summary>
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();

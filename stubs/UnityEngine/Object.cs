@@ -278,7 +278,7 @@ namespace UnityEngine
             }
         }
 
-        private static object Remap(object value, Dictionary<Object, Object> map)
+        private static object Remap(object value, Dictionary<Object, Object> map, int depth = 0)
         {
             if (value is Object o)
             {
@@ -289,7 +289,7 @@ namespace UnityEngine
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++)
                 {
-                    copy.SetValue(Remap(copy.GetValue(i), map), i);
+                    copy.SetValue(Remap(copy.GetValue(i), map, depth), i);
                 }
                 return copy;
             }
@@ -298,12 +298,36 @@ namespace UnityEngine
                 IList copy = (IList)Activator.CreateInstance(value.GetType());
                 foreach (object item in list)
                 {
-                    copy.Add(Remap(item, map));
+                    copy.Add(Remap(item, map, depth));
+                }
+                return copy;
+            }
+            if (value is Delegate d && d.Target is Object target && map.TryGetValue(target, out Object newTarget) && d.GetInvocationList().Length == 1)
+            {
+                return Delegate.CreateDelegate(d.GetType(), newTarget, d.Method);
+            }
+            Type type = value?.GetType();
+            if (type != null && depth < 10 && type.IsClass && type.IsSerializable && !(value is Delegate) && type.Assembly != typeof(object).Assembly)
+            {
+                // A serializable class of the game's or a library's is copied as Unity copies it, up to
+                // Unity's depth of ten.
+                object copy = CloneMethod.Invoke(value, null);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (!f.IsNotSerialized)
+                        {
+                            f.SetValue(copy, Remap(f.GetValue(value), map, depth + 1));
+                        }
+                    }
                 }
                 return copy;
             }
             return value;
         }
+
+        private static readonly MethodInfo CloneMethod = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
         #endregion
     }
