@@ -11,13 +11,6 @@ namespace Host
             intro.PermissionPopup = Make("PermissionPopup", intro.transform, false);
         }
 
-        /// <summary>The title scene; its content comes with the title screen.</summary>
-        [Scene("TitleScene")]
-        private static void BuildTitle()
-        {
-            Make("TitleScene");
-        }
-
         /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
         [Scene("SelectScene"), Scene("HomeScene"), Scene("InventoryScene"), Scene("NowLoadingScene")]
         [Scene("WorldGrandFrixVSScene"), Scene("Santorini"), Scene("Tutorial")]
