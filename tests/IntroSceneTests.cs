@@ -11,7 +11,7 @@ namespace Tests
         [Fact]
         public void Intro_LoadsTitleScene()
         {
-            GameHost.Start();
+            TestRun.NewPlayer();
             Assert.Equal(new[] { "IntroScene" }, EngineLoop.OpenScenes);
 
             GameHost.Wait(3f);
@@ -24,7 +24,7 @@ namespace Tests
         [Fact]
         public void AsyncLoad_WaitsForActivation()
         {
-            GameHost.Start();
+            TestRun.NewPlayer();
             GameHost.Wait(3f);
             AsyncOperation load = SceneManager.LoadSceneAsync("IntroScene", LoadSceneMode.Single);
             load.allowSceneActivation = false;

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using Host;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The player's save: kept across runs, and the rules on money, boxes and levels.</summary>
+    public class SaveTests
+    {
+        /// <summary>A new player at the title screen (the save loaded by the game); returns Steve.</summary>
+        private static CharacterDB NewPlayerAtTitle()
+        {
+            TestRun.NewPlayer();
+            GameHost.Wait(4f);
+            return ItemDB.Get_CharacterDB();
+        }
+
+        [Fact]
+        public void SavedPlayer_KeepsMoneyItemsEquipmentAndTutorial_InANewRun()
+        {
+            CharacterDB db = NewPlayerAtTitle();
+            ItemDB.Progress_ObtainMoneyType(TYPE_KEY.RESOURCE_GOLD, 500, true);
+            Assert.True(ItemDB.Process_SpendMoneyType(10222222, 10));
+            ItemDB.Set_ObtainItem(42020403);
+            ItemData helmet = db.Get_WearItemData()[0].Find(x => x.itemID == 42020403);
+            db.Progress_EquipItem(helmet.uID);
+            ItemDB.Set_TutorialVersion(10);
+            int gold = db.Get_FinalGold(), cash = db.Get_FinalCash();
+
+            TestRun.Restart();
+            GameHost.Wait(4f);
+
+            CharacterDB loaded = ItemDB.Get_CharacterDB();
+            Assert.NotSame(db, loaded);
+            Assert.Same(ItemDB.dBPackSteve, loaded);
+            Assert.Same(ItemDB.userData.allCharacter[21010001], loaded);
+            Assert.Equal(gold, loaded.Get_FinalGold());
+            Assert.Equal(cash, loaded.Get_FinalCash());
+            Assert.True(loaded.Check_ItemIsEquip(helmet.uID));
+            Assert.Equal(42020403, loaded.Get_EquipedItemID(ITEM_TYPE.EQUIP_WEAR_HELMET));
+            Assert.Equal(10, ItemDB.Get_TutorialVersionKey());
+        }
+
+        [Fact]
+        public void SpendingMoreThanOwned_IsRefused_AndChangesNothing()
+        {
+            CharacterDB db = NewPlayerAtTitle();
+            int cash = db.Get_FinalCash();
+
+            Assert.False(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash + 1));
+            Assert.Equal(cash, db.Get_FinalCash());
+            Assert.True(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash));
+            Assert.Equal(0, db.Get_FinalCash());
+        }
+
+        [Fact]
+        public void SixthBox_IsRefused()
+        {
+            CharacterDB db = NewPlayerAtTitle();
+            for (int i = 0; i < 5; i++)
+            {
+                Assert.True(ItemDB.Process_ObtainRandomBox(10800001 + i));
+            }
+
+            Assert.False(ItemDB.Process_ObtainRandomBox(10800001));
+            Assert.Equal(5, db.Get_RandomBoxAmount());
+            Assert.Equal(1f, db.Get_StatisticsData(E_STATISTICS_KEY.KEY_BOX_BRONZE_OBTAIN));
+        }
+
+        /// <summary>Exp from a task reward climbs every level it reaches, each one announced.</summary>
+        [Fact]
+        public void EnoughExp_RaisesLevelUpDelegate_WithTheNewLevels()
+        {
+            CharacterDB db = NewPlayerAtTitle();
+            var levels = new List<int>();
+            ItemDB.levelUpDelegate += levels.Add;
+            int exp = TableManager.GetInstance().Get_LevelUpInfoData(3).iTotalExp;
+
+            ItemDB.Set_ObtainTaskReward(10333333, exp);
+
+            Assert.Equal(new[] { 2, 3 }, levels);
+            Assert.Equal(3, db.Get_Level());
+        }
+    }
+}
