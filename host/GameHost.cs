@@ -52,6 +52,7 @@ namespace Host
                     case "key":
                         Input.Press((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
                         EngineLoop.Frame(FrameTime);
+                        EngineLoop.Frame(FrameTime);
                         break;
                     case "call":
                         object result = Call(words[1], words[2], words.Skip(3).ToArray());

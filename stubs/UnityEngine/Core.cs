@@ -74,7 +74,6 @@ namespace UnityEngine
     /// <summary>Keys and axes the host sets: a pressed key is down for the next frame.</summary>
     public static class Input
     {
-        private static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
         private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -82,7 +81,7 @@ namespace UnityEngine
         /// <summary>Presses the key for the next frame (the host's "key" command).</summary>
         public static void Press(KeyCode key)
         {
-            pressed.Add(key);
+            down.Add(key);
         }
 
         /// <summary>Sets an axis that GetAxis reads until it is set again.</summary>
@@ -96,8 +95,6 @@ namespace UnityEngine
             up.Clear();
             up.UnionWith(down);
             down.Clear();
-            down.UnionWith(pressed);
-            pressed.Clear();
         }
 
         public static bool GetKeyDown(KeyCode key)
