@@ -18,6 +18,14 @@ public class MarieCharacter : CharacterBase
     /// </summary>
     public GameObject catSleepEff;
 
+    /// <summary>
+    /// Dresses the avatar in the played character's equipment.
+    /// </summary>
+    public override void Init_Obj()
+    {
+        Progress_CharacterWearEquip(ItemDB.Get_CharacterDB());
+    }
+
     public override void Update()
     {
         if (Check_MoveFinish && !CharacterMove(m_PosMove))

@@ -13,6 +13,14 @@ public class SteveCharacter : CharacterBase
     /// </summary>
     public AudioSource walkingAudio;
 
+    /// <summary>
+    /// Dresses the avatar in the played character's equipment.
+    /// </summary>
+    public override void Init_Obj()
+    {
+        Progress_CharacterWearEquip(ItemDB.Get_CharacterDB());
+    }
+
     public override void Update()
     {
         if (Check_MoveFinish && !CharacterMove(m_PosMove))
