@@ -115,6 +115,7 @@ namespace Host
             Wire(randomBoxPopup, ("homeTutorialManager", tutorial), ("rewardItemPrefab", Make<RandomItem.RandomRewardItem>("RewardItem", randomBoxPopup.transform, false).gameObject));
 
             GameObject exit = Make("ExitPopup", ui, false);
+            Make<UILabel>("Label_GameExit", exit.transform).text = "Quit the game?";
             Button("QuitButton", exit.transform, home.Button_ApplicationQuit);
             Button("CancelButton", exit.transform, home.Button_ExitCancle);
             Wire(home, ("blockPanel", Make("BlockPanel", ui, false)), ("homeObjs", houses),

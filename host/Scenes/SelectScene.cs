@@ -47,6 +47,7 @@ namespace Host
             var description = Make<CharacterDescription>("CharacterDescription", root);
             Fill(Wire(description, ("tweenPosition", Tween<TweenPosition>(description.gameObject))));
             GameObject exit = Make("ExitPopup", root, false);
+            Make<UILabel>("Label_GameExit", exit.transform).text = "Quit the game?";
             Button("QuitButton", exit.transform, select.Button_ApplicationQuitOk);
             Button("CancelButton", exit.transform, select.Button_ExitCancle);
             Wire(select, ("selectAnimatorList", animators), ("chracterDescriptionString", texts), ("characterInfos", infos),
