@@ -12,6 +12,9 @@ namespace UnityEngine
 
     public class RuntimeAnimatorController : Object
     {
+        /// <summary>Stand-in's own: the StateMachineBehaviour types on the controller's states; each
+        /// Animator using the controller gets its own instances, as in Unity.</summary>
+        public List<System.Type> BehaviourTypes { get; } = new List<System.Type>();
     }
 
     public class AnimationClip : Object
@@ -81,6 +84,7 @@ namespace UnityEngine
         private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         private readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
         private readonly AnimationClip clip = new AnimationClip();
+        private RuntimeAnimatorController behavioursOf;
 
         [field: SerializeField] public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
@@ -137,12 +141,26 @@ namespace UnityEngine
 
         public T GetBehaviour<T>() where T : StateMachineBehaviour
         {
-            return behaviours.OfType<T>().FirstOrDefault();
+            return Behaviours().OfType<T>().FirstOrDefault();
         }
 
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour
         {
-            return behaviours.OfType<T>().ToArray();
+            return Behaviours().OfType<T>().ToArray();
+        }
+
+        /// <summary>The added behaviours and this Animator's own instances of the controller's.</summary>
+        private List<StateMachineBehaviour> Behaviours()
+        {
+            if (runtimeAnimatorController != null && behavioursOf != runtimeAnimatorController)
+            {
+                behavioursOf = runtimeAnimatorController;
+                foreach (System.Type type in runtimeAnimatorController.BehaviourTypes)
+                {
+                    behaviours.Add((StateMachineBehaviour)System.Activator.CreateInstance(type));
+                }
+            }
+            return behaviours;
         }
     }
 }

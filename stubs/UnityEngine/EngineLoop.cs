@@ -89,9 +89,15 @@ namespace UnityEngine
             return prefab;
         }
 
-        /// <summary>Forgets every object, scene, coroutine and timer, as at a new start.</summary>
+        /// <summary>Forgets every object (destroyed, for the references static fields keep), scene,
+        /// coroutine and timer, as at a new start.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             coroutines.Clear();
             invokes.Clear();
