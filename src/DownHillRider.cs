@@ -32,7 +32,7 @@ public class DownHillRider : UnitySingleton<DownHillRider>
     public int iRiderCount { get; private set; }
 
     /// <summary> Race clock; runs while riding, paused with the game. </summary>
-    public System.Diagnostics.Stopwatch sw { get; } = new System.Diagnostics.Stopwatch();
+    public RaceStopwatch sw { get; } = new RaceStopwatch();
 
     public GhostSaveObjMgr GhostSaveObjMgr { get; } = new GhostSaveObjMgr();
 
@@ -68,8 +68,8 @@ public class DownHillRider : UnitySingleton<DownHillRider>
         int aiCount = Check_GameMode(RIDING_GAME_MODE.PVE_4PLAYER) ? 4 - iRiderCount : (grandPrix ? 1 : 0);
         for (int i = 1; i <= aiCount; i++)
         {
-            // PVE opponents are AIData rows 30000000 + stage level * 10 + slot (1..3).
-            int key = grandPrix ? GlobalDataManager.GetInstance().iEnemyCharIdx : 30000000 + gameStruct.Get_StageLevel() * 10 + i;
+            // PVE opponents are the chapter's AIData rows 24000000 + chapter * 100 + slot (1..3).
+            int key = grandPrix ? GlobalDataManager.GetInstance().iEnemyCharIdx : 24000000 + gameStruct.Get_ChapterIndex() * 100 + i;
             AIData data = TableManager.GetInstance().GetAIData(key);
             if (data == null)
             {
@@ -77,6 +77,7 @@ public class DownHillRider : UnitySingleton<DownHillRider>
             }
             PlayerNum num = (PlayerNum)(iRiderCount + aiRacers.Count + 1);
             OpponentControl ai = Instantiate(Resources.Load(data.Get_AIPrefabPath()) as GameObject).GetComponent<OpponentControl>();
+            ai.name = data.aiName;
             ai.Set_AIPlayerNum(num);
             ai.Init_AiData(data, course.GetStartPosition((int)num - 1));
             if (circuit != null)
@@ -316,12 +317,45 @@ public class DownHillRider : UnitySingleton<DownHillRider>
         yield return null;
     }
 
-    /// <summary> Leaving from the pause menu: normal time again, ghost data and racers gone. </summary>
+    /// <summary> Leaving the race: the save written, normal time again, ghost data and racers gone. </summary>
     private void Progress_LeaveRace()
     {
+        ItemDB.Progress_Save();
         Time.timeScale = 1f;
         GhostSaveObjMgr.ClearGhostData();
         DestroyPlayerObject();
     }
     #endregion
+}
+
+/// <summary>
+/// The race clock: like System.Diagnostics.Stopwatch, it counts real time (not scaled game time)
+/// while started.
+/// </summary>
+public class RaceStopwatch
+{
+    private float startedAt;
+    private float elapsed;
+
+    public bool IsRunning { get; private set; }
+
+    public long ElapsedMilliseconds => (long)((elapsed + (IsRunning ? Time.realtimeSinceStartup - startedAt : 0f)) * 1000f);
+
+    public void Start()
+    {
+        if (!IsRunning)
+        {
+            IsRunning = true;
+            startedAt = Time.realtimeSinceStartup;
+        }
+    }
+
+    public void Stop()
+    {
+        if (IsRunning)
+        {
+            elapsed += Time.realtimeSinceStartup - startedAt;
+            IsRunning = false;
+        }
+    }
 }

@@ -131,7 +131,7 @@ public class NowLoadingScene : BaseScene
 
         // Progress never goes past 0.9 while activation is off, so the bar is set to full here.
         loadingBar.value = 1.0f;
-        map1.allowSceneActivation = false;
+        map1.allowSceneActivation = true;
 
         // load next scene after loading santorini
         SceneManager.LoadScene(nextSceneInfo.GetNextSceneName(), LoadSceneMode.Additive);
