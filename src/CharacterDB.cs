@@ -826,9 +826,25 @@ public class CharacterDB
         chapterManager.Set_StageClear(chapterIndex, stageIndex, stars);
     }
 
+    /// <summary>
+    /// Counts a finished stage race and gives its reward of the chapter's tier (RandomReward): the
+    /// win's exp and gold for first place, the draw's for second and third, the loss's otherwise.
+    /// </summary>
     public void Progress_RaceFinish()
     {
         raceCount++;
+        RandomReward reward = TableManager.GetInstance().Get_RandomReward(GameStruct.Instance.Get_ChapterIndex() + 1);
+        if (reward == null)
+        {
+            return;
+        }
+        ResultRank rank = DownHillRider.Instance.GetPlayerData(PlayerNum.Player_Num1).Get_ResultRank();
+        bool win = rank == ResultRank.Rank_1ST;
+        bool draw = rank == ResultRank.Rank_2ST || rank == ResultRank.Rank_3ST;
+        int gold = win ? reward.iWinGoldVal : draw ? reward.iDrawGoldlVal : reward.iLoseGoldVal;
+        Add_Money(TYPE_KEY.RESOURCE_GOLD, gold);
+        Add_StatisticsValue(E_STATISTICS_KEY.KEY_GOLD_OBTAIN, gold);
+        Progress_AddExp(win ? reward.iWinExpVal : draw ? reward.iDrawExpVal : reward.iLoseExpVal);
     }
 
     public bool Check_BossClear(int bossID)

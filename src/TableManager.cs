@@ -31,6 +31,7 @@ public class TableManager
     private readonly Dictionary<int, MultyRacingClothData> dicCloth = new Dictionary<int, MultyRacingClothData>();
     private readonly Dictionary<int, ItemEnchantData> dicItemEnchant = new Dictionary<int, ItemEnchantData>();
     private readonly Dictionary<int, AchievementData> dicAchievement = new Dictionary<int, AchievementData>();
+    private readonly Dictionary<int, RandomReward> dicRandomReward = new Dictionary<int, RandomReward>();
     private readonly List<DailyQuestData> dailyQuests = new List<DailyQuestData>();
     private readonly TableRandomBoxManager randomBoxManager = new TableRandomBoxManager();
     private readonly TableEnchantDisassembleManager enchantManager = new TableEnchantDisassembleManager();
@@ -152,6 +153,11 @@ public class TableManager
         {
             ItemEnchantData data = Fill<ItemEnchantData>(row);
             dicItemEnchant[data.iItemId] = data;
+        }
+        foreach (var row in Read_Table("RandomReward"))
+        {
+            RandomReward data = Fill<RandomReward>(row);
+            dicRandomReward[data.iLevel] = data;
         }
         foreach (var row in Read_Table("AchievementData"))
         {
@@ -358,6 +364,14 @@ public class TableManager
     {
         AIData data;
         dicAI.TryGetValue(key, out data);
+        return data;
+    }
+
+    /// <summary> Stage race reward (exp and gold by result) of a chapter tier, 1 for chapter 0. </summary>
+    public RandomReward Get_RandomReward(int tier)
+    {
+        RandomReward data;
+        dicRandomReward.TryGetValue(tier, out data);
         return data;
     }
 
