@@ -19,8 +19,8 @@ namespace Host
         }
 
         /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
-        [Scene("SelectScene"), Scene("HomeScene"), Scene("InventoryScene"), Scene("NowLoadingScene")]
-        [Scene("WorldGrandFrixVSScene"), Scene("Santorini"), Scene("Tutorial")]
+        [Scene("SelectScene"), Scene("HomeScene"), Scene("InventoryScene")]
+        [Scene("WorldGrandFrixVSScene"), Scene("Tutorial")]
         private static void BuildEmpty()
         {
         }

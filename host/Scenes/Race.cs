@@ -1,0 +1,220 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The race scene: the race director, the sound, the four player cameras (each stand-by camera
+        /// animator carries StandByCamState), and the UI root with PlayUIManager, the traffic-light
+        /// countdown, the fade and the pause menu (hidden). The course comes as its own scene.
+        /// </summary>
+        [Scene("Santorini")]
+        private static void BuildRace()
+        {
+            Make<DownHillRider>("DownHillRider");
+            Make("SoundMgr").AddComponent<AudioSource>().gameObject.AddComponent<SoundMgr>();
+
+            var cameras = Make<CameraMgr>("CameraMgr");
+            cameras.mainCamera = Make<Camera>("Main Camera", cameras.transform).gameObject;
+            cameras.otherCameras = new System.Collections.Generic.List<GameObject>();
+            cameras.allCameraList = new System.Collections.Generic.List<CamBasePos>();
+            cameras.flexibleCamList = new System.Collections.Generic.List<GameObject>();
+            for (int i = 1; i <= 4; i++)
+            {
+                var camBase = Make<CamBasePos>("CamBasePos" + i, cameras.transform);
+                GameObject spot = Make("CamPosSpot" + i, camBase.transform);
+                GameObject cam = Make("FlexibleCam" + i, spot.transform);
+                cam.AddComponent<Camera>();
+                cam.AddComponent<Animator>().runtimeAnimatorController = RaceKit.Controller(typeof(StandByCamState),
+                    typeof(CameraStandByState), typeof(PlayCamState), typeof(PlayTargetState));
+                camBase.ownFlexibleCam = cam.AddComponent<FlexibleCam>();
+                camBase.ownFlexibleCam.playerNum = (PlayerNum)i;
+                camBase.ownFlexibleCam.parentCamPosSpot = spot;
+                camBase.ownFlexibleCam.targetObj = Make("CamTarget" + i, camBase.transform);
+                cameras.allCameraList.Add(camBase);
+                cameras.flexibleCamList.Add(cam);
+            }
+
+            var ui = Make<PlayUIManager>("UI Root");
+            RaceKit.Assign(ui, "playerUIPrefab", Resources.Load("Prefabs/UI/PlayerUI"));
+            RaceKit.Assign(ui, "fadeTexture", Make("FadeTexture", ui.transform, false).AddComponent<TweenAlpha>());
+            ui.trafficLightPanel = Make("TrafficLight", ui.transform, false);
+            var countdown = Make<UILabel>("CountDown", ui.trafficLightPanel.transform);
+            countdown.gameObject.AddComponent<TweenAlpha>();
+            countdown.gameObject.AddComponent<TweenScale>();
+            RaceKit.Assign(ui.trafficLightPanel.AddComponent<TraffocCountMgr>(), "countdownLabel", countdown);
+            ui.popupMenu = Make("PopupMenu", ui.transform, false);
+        }
+
+        /// <summary>
+        /// One player's race HUD (PlayUIManager makes one per human racer): the play panel with
+        /// timer, speed, live rank, gauges, touch buttons, active item and skill input, and the result
+        /// panel (hidden) with the rank popup, the three result tables of four rows, the box popup and
+        /// the no-box popup.
+        /// </summary>
+        [Prefab("Prefabs/UI/PlayerUI")]
+        private static GameObject BuildPlayerUI()
+        {
+            var hud = Make<PlayerUI>("PlayerUI");
+            GameObject play = Make("PlayUIPanel", hud.transform);
+            RaceKit.Assign(hud, "playUPanel", play);
+            var rank = Make<RaceRank>("RaceRank", play.transform);
+            Fill(rank);
+            RaceKit.Assign(hud, "raceRank", rank);
+            RaceKit.Assign(hud, "healthGage", Fill(Make<SlideGageUI>("HealthGage", play.transform)));
+            RaceKit.Assign(hud, "boosterGage", Fill(Make<SlideGageUI>("BoosterGage", play.transform)));
+            var boost = Make<BoostEffectAlpha>("BoostEffect", play.transform, false);
+            boost.boosterEffect = Make<UISprite>("BoosterEffectSprite", boost.transform);
+            RaceKit.Assign(hud, "boostEff", boost.gameObject);
+            foreach (string button in new[] { "leftTouchBtn", "rightTouchBtn", "jumpTouchBtn", "brakeTouchBtn", "boosterTouchBtn" })
+            {
+                var touch = Make<UIButton>(button, play.transform);
+                touch.gameObject.AddComponent<BoxCollider>();
+                RaceKit.Assign(hud, button, touch.gameObject);
+            }
+            hud.jumpTouchBtn.AddComponent<TweenPosition>();
+            var activeLabel = Make<UILabel>("ActiveLabel", play.transform, false);
+            activeLabel.gameObject.AddComponent<TweenScale>();
+            activeLabel.gameObject.AddComponent<TweenAlpha>();
+            RaceKit.Assign(hud, "activeLabel", activeLabel);
+            RaceKit.Assign(hud, "passivePopup", Fill(Make<PassivePopup>("PassivePopup", play.transform, false)));
+            RaceKit.Assign(hud, "skillInputContainerUI", Make("SkillInputContainer", play.transform, false));
+            RaceKit.Assign(hud, "skillInputedGrid", Make<UIGrid>("SkillInputGrid", play.transform));
+            RaceKit.Assign(hud, "consumablePanel", Make("ConsumablePanel", play.transform, false));
+            RaceKit.Assign(hud, "timerLabel", Make<UILabel>("TimerLabel", play.transform));
+            RaceKit.Assign(hud, "speedLabel", Make<UILabel>("SpeedLabel", play.transform));
+            RaceKit.Assign(hud, "minimapUI", Make("MinimapUI", play.transform));
+            RaceKit.Assign(hud, "activeItemSlot", Make("ActiveItemSlot", play.transform));
+            RaceKit.Assign(hud, "activeItem", Make<UISprite>("ActiveItem", hud.transform.Find("PlayUIPanel/ActiveItemSlot")));
+
+            var result = Make<ResultUI>("ResultUI", hud.transform, false);
+            RaceKit.Assign(hud, "resultUIPanel", result);
+            GameObject popUp = Make("PopUpResultPanel", result.transform, false);
+            RaceKit.Assign(result, "popUpResultPanel", popUp);
+            RaceKit.Assign(result, "popUpRank", Make<UISprite>("PopUpRank", popUp.transform));
+            foreach (string panel in new[] { "worldResultPanel", "normalResultPanel", "freeResultPanel" })
+            {
+                RaceKit.Assign(result, panel, ResultTable(panel, result.transform));
+            }
+            var box = Make<RandomBoxResultUI>("RandomBoxResultUI", result.transform, false);
+            RaceKit.Assign(box, "boxSprite", Make<UISprite>("BoxSprite", box.transform));
+            box.transform.Find("BoxSprite").gameObject.AddComponent<TweenAlpha>();
+            RaceKit.Assign(box, "boxRemoveAlpha", Make<TweenAlpha>("BoxRemoveAlpha", box.transform));
+            GameObject full = Make("CantObtainBoxPanel", box.transform, false);
+            Make<UILabel>("Label", full.transform).TextKey = 60002211;
+            RaceKit.Assign(box, "cantObtainBoxPanel", full);
+            RaceKit.Assign(box, "normalButtons", Make("NormalButtons", box.transform, false));
+            RaceKit.Assign(box, "worldButtons", Make("WorldButtons", box.transform, false));
+            RaceKit.Assign(box, "blockPanels", new[] { Make("BlockPanel0", box.transform, false), Make("BlockPanel1", box.transform, false), Make("BlockPanel2", box.transform, false) });
+            RaceKit.Assign(box, "tutoArrowObj", Make("TutoArrow", box.transform, false));
+            Fill(box);
+            RaceKit.Assign(result, "randomBoxResultUI", box);
+            var noBox = Make<NoBoxResultUI>("NoBoxResultUI", result.transform, false);
+            foreach (string panel in new[] { "losePanel", "worldLosePanel", "winPanel", "freePanel" })
+            {
+                RaceKit.Assign(noBox, panel, Make(panel, noBox.transform, false));
+            }
+            RaceKit.Assign(noBox, "winLabel", Make<UILabel>("WinLabel", noBox.transform.Find("winPanel")));
+            Make<UILabel>("LoseLabel", noBox.transform.Find("losePanel")).TextKey = 60002274;
+            RaceKit.Assign(result, "noBoxResultUI", noBox);
+            RaceKit.Assign(result, "grandMasterResultUI", Make("GrandMasterResultUI", result.transform, false));
+            return Fill(hud).gameObject;
+        }
+
+        /// <summary>A result table of four rows; the rows' rank labels are fixed by position.</summary>
+        private static ResultPanel ResultTable(string name, Transform parent)
+        {
+            var table = Make<ResultPanel>(name, parent, false);
+            string[] suffixes = { "st", "nd", "rd", "th" };
+            var rows = new MatchResultsBanner[4];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = Make<MatchResultsBanner>("Row" + (i + 1), table.transform);
+                var rank = Make<UILabel>("RankLabel", rows[i].transform);
+                rank.text = (i + 1).ToString();
+                RaceKit.Assign(rows[i], "rankLabel", rank);
+                RaceKit.Assign(rows[i], "rankSuffix", Make<UILabel>("RankSuffix", rows[i].transform));
+                rows[i].transform.Find("RankSuffix").GetComponent<UILabel>().text = suffixes[i];
+                RaceKit.Assign(rows[i], "raceStarts", new[] { Make<UISprite>("Star1", rows[i].transform), Make<UISprite>("Star2", rows[i].transform), Make<UISprite>("Star3", rows[i].transform) });
+                RaceKit.Assign(rows[i], "worldGrandVictory", new[] { Make("Victory", rows[i].transform, false), Make("Defeat", rows[i].transform, false) });
+                Fill(rows[i]);
+            }
+            RaceKit.Assign(table, "matchResultsBanners", rows);
+            return table;
+        }
+
+        /// <summary>The icon of one skill key entered in a trick's key window.</summary>
+        [Prefab("Prefabs/Prefab_SkillInputUI")]
+        private static GameObject BuildSkillInputIcon()
+        {
+            var icon = Make<UISprite>("Prefab_SkillInputUI");
+            icon.gameObject.AddComponent<TweenScale>();
+            return icon.gameObject;
+        }
+
+        /// <summary>The race setup carried across scenes.</summary>
+        [Prefab("Prefabs/GameStruct")]
+        private static GameObject BuildGameStruct()
+        {
+            return Make<GameStruct>("GameStruct").gameObject;
+        }
+
+        /// <summary>The next scene's type and map, carried into the loading scene.</summary>
+        [Prefab("Prefabs/NextSceneInfo")]
+        private static GameObject BuildNextSceneInfo()
+        {
+            return Make<NextSceneInfo>("NextSceneInfo").gameObject;
+        }
+
+        /// <summary>
+        /// Starts a stage race of the chapter and stage as the home scene does (MapSelectPopup.Button_Start,
+        /// then HomeScene.ChangeScene and LoadNextScene): the race setup, the map "World_chapter", the
+        /// NextSceneInfo for the loading scene, the save written, and the loading scene opened.
+        /// Until the home scene starts races, tests and runs start one with `call Scenes StartStageRace c s`.
+        /// </summary>
+        public static void StartStageRace(int chapter, int stage)
+        {
+            GameStruct.Instance.chapterIndex = chapter;
+            GameStruct.Instance.stageIndex = stage;
+            GlobalDataManager.GetInstance().miniMapName = "World_" + chapter;
+            TableManager.GetInstance().Set_PlayMode(PLAY_MODE.PLAY_SOLO_MODE);
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/NextSceneInfo") as GameObject);
+            go.name = "NextSceneInfo";
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            go.GetComponent<NextSceneInfo>().SetNextScene(NextSceneInfo.NextScene.NextScene_PVE4Play, "World_" + chapter);
+            ItemDB.Progress_Save();
+            SceneManager.LoadScene("NowLoadingScene");
+        }
+    }
+
+    /// <summary>Helpers of the race builders.</summary>
+    internal static class RaceKit
+    {
+        /// <summary>Sets a field of the object, serialized private ones too (as the scene file would).</summary>
+        public static void Assign(object target, string field, object value)
+        {
+            for (Type t = target.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                if (f != null)
+                {
+                    f.SetValue(target, value);
+                    return;
+                }
+            }
+            throw new ArgumentException("no field " + field + " in " + target.GetType().Name);
+        }
+
+        /// <summary>An animator controller whose states carry these StateMachineBehaviours.</summary>
+        public static RuntimeAnimatorController Controller(params Type[] behaviours)
+        {
+            var controller = new RuntimeAnimatorController();
+            controller.BehaviourTypes.AddRange(behaviours);
+            return controller;
+        }
+    }
+}
