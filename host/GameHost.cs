@@ -84,6 +84,7 @@ namespace Host
             string[] names = typeName.Split('@');
             Type type = FindType(names[0]) ?? throw new ArgumentException("no type " + names[0]);
             MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+                .OrderBy(m => m.GetParameters().Length).ThenBy(m => m.IsPublic ? 0 : 1)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length >= args.Length
                     && m.GetParameters().Skip(args.Length).All(p => p.ParameterType.IsValueType))
                 ?? throw new ArgumentException("no method " + typeName + "." + methodName + " taking " + args.Length + " arguments");

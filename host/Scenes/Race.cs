@@ -48,6 +48,7 @@ namespace Host
             countdown.gameObject.AddComponent<TweenScale>();
             RaceKit.Assign(ui.trafficLightPanel.AddComponent<TraffocCountMgr>(), "countdownLabel", countdown);
             ui.popupMenu = Make("PopupMenu", ui.transform, false);
+            Make<UILabel>("PauseLabel", ui.popupMenu.transform).text = "PAUSE";
         }
 
         /// <summary>
