@@ -12,8 +12,7 @@ namespace Host
         }
 
         /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
-        [Scene("InventoryScene"), Scene("NowLoadingScene")]
-        [Scene("WorldGrandFrixVSScene"), Scene("Santorini"), Scene("Tutorial")]
+        [Scene("InventoryScene"), Scene("WorldGrandFrixVSScene"), Scene("Tutorial")]
         private static void BuildEmpty()
         {
         }
