@@ -79,7 +79,7 @@ public class CharacterDB
                 ItemData template = TableManager.GetInstance().Get_DBItem((int)basic);
                 if (template != null)
                 {
-                    Progress_EquipItem(New_OwnedItem(template, false).uID);
+                    Equip_Item(New_OwnedItem(template, false).uID);
                 }
             }
         }
@@ -327,6 +327,32 @@ public class CharacterDB
         Add_StatisticsValue(E_STATISTICS_KEY.KEY_ENCHANT_OBTAIN, count);
     }
 
+    /// <summary> Owned count of an enchant material (an ITEM_MATERIAL item ID); 0 when none. </summary>
+    public int Get_MaterialCount(int itemID)
+    {
+        ItemData stack = items.Find(x => x.itemID == itemID && x.Check_TypeIsMaterial());
+        return stack == null ? 0 : stack.Get_ItemCount();
+    }
+
+    /// <summary> Uses count of an enchant material; false (nothing used) when fewer are owned. </summary>
+    public bool Process_SpendMaterial(int itemID, int count)
+    {
+        ItemData stack = items.Find(x => x.itemID == itemID && x.Check_TypeIsMaterial());
+        if (stack == null || stack.Check_CanSpendMaterial(count) == false)
+        {
+            return false;
+        }
+        stack.Set_ObtainItemCount(-count);
+        Add_StatisticsValue(E_STATISTICS_KEY.KEY_ENCHANT_SPEND, count);
+        return true;
+    }
+
+    /// <summary> Takes an owned item away (a disassembled one); an equipped item is not taken. </summary>
+    public bool Remove_Item(int uID)
+    {
+        return Check_ItemIsEquip(uID) == false && items.RemoveAll(x => x.uID == uID) > 0;
+    }
+
     public bool Check_HaveItem(int uID)
     {
         return Get_OwnedItem(uID) != null;
@@ -338,15 +364,24 @@ public class CharacterDB
     }
 
     /// <summary>
-    /// Equips an owned item in its slot. A set takes off the single parts of its kind, and a part
-    /// takes off the set.
+    /// Equips an owned item in its slot and saves when the equipment changed. A set takes off the
+    /// single parts of its kind, and a part takes off the set.
     /// </summary>
     public void Progress_EquipItem(int uID)
     {
-        ItemData item = Get_OwnedItem(uID);
-        if (item == null)
+        if (Equip_Item(uID))
         {
-            return;
+            ItemDB.Progress_Save();
+        }
+    }
+
+    /// <summary> Equips without saving; false when the item is not owned or already worn. </summary>
+    private bool Equip_Item(int uID)
+    {
+        ItemData item = Get_OwnedItem(uID);
+        if (item == null || Check_ItemIsEquip(uID))
+        {
+            return false;
         }
         if (item.Check_TypeIsWearSet())
         {
@@ -370,6 +405,11 @@ public class CharacterDB
             }
             equipedParts[item.itemType] = uID;
         }
+        else
+        {
+            return false;
+        }
+        return true;
     }
 
     private void Remove_Parts(bool wear)

@@ -9,11 +9,11 @@ public class MaterialItem : MonoBehaviour
     [SerializeField] private UILabel countLabel;
 
     /// <summary>
-    /// itemKey is an ITEM_MATERIAL value (the material's item ID). The owned count is not shown
-    /// yet: CharacterDB keeps material stacks by item ID but has no getter for their count.
+    /// itemKey is an ITEM_MATERIAL value (the material's item ID); the count shows as "X3".
     /// </summary>
     public void Set_MaterialItem(int itemKey)
     {
         materialSprite.spriteName = TableManager.Get_MaterialSpriteName((ITEM_MATERIAL)itemKey);
+        countLabel.text = string.Format("X{0}", ItemDB.Get_CharacterDB().Get_MaterialCount(itemKey));
     }
 }

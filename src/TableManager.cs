@@ -393,6 +393,12 @@ public class TableManager
         return randomBoxManager;
     }
 
+    /// <summary> Upgrade and disassemble costs and yields by grade and part type (not sets). </summary>
+    public TableEnchantDisassembleManager Get_EnchantDisassembleManager()
+    {
+        return enchantManager;
+    }
+
     public DailyQuestData Get_RandomDailyQuest()
     {
         return dailyQuests[UnityEngine.Random.Range(0, dailyQuests.Count)];
