@@ -64,6 +64,9 @@ namespace Host
                     case "show":
                         Show(output);
                         break;
+                    case "tap":
+                        Tap(words[1]);
+                        break;
                     default:
                         output.WriteLine("error: unknown command " + words[0]);
                         break;
@@ -132,6 +135,32 @@ namespace Host
             {
                 output.WriteLine(text);
             }
+        }
+
+        /// <summary>
+        /// Clicks the button at path (an active object's name, then /child by name or by index, as
+        /// a cell of a grid: WearGrid/1/Button_Equip) as a finger would: a shown child of it that
+        /// carries a collider lies on top and takes the tap, and a button whose collider is off
+        /// ignores it. Then runs one frame.
+        /// </summary>
+        public static void Tap(string path)
+        {
+            string[] parts = path.Split('/');
+            Transform t = EngineLoop.LiveObjects(typeof(GameObject), false).Cast<GameObject>().FirstOrDefault(g => g.name == parts[0])?.transform;
+            foreach (string part in parts.Skip(1))
+            {
+                t = t == null ? null : int.TryParse(part, out int i) ? (i < t.childCount ? t.GetChild(i) : null) : t.Find(part);
+            }
+            UIButton button = t != null && t.gameObject.activeInHierarchy ? t.GetComponent<UIButton>() : null;
+            if (button == null)
+            {
+                throw new ArgumentException("no shown button at " + path);
+            }
+            if (!t.Cast<Transform>().Any(c => c.gameObject.activeSelf && c.GetComponent<Collider>() != null && c.GetComponent<Collider>().enabled))
+            {
+                button.CallClick();
+            }
+            EngineLoop.Frame(FrameTime);
         }
 
         /// <summary>The text of every active label in the open scenes.</summary>

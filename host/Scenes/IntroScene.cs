@@ -12,7 +12,7 @@ namespace Host
         }
 
         /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
-        [Scene("SelectScene"), Scene("HomeScene"), Scene("InventoryScene"), Scene("NowLoadingScene")]
+        [Scene("SelectScene"), Scene("HomeScene"), Scene("NowLoadingScene")]
         [Scene("WorldGrandFrixVSScene"), Scene("Santorini"), Scene("Tutorial")]
         private static void BuildEmpty()
         {

@@ -1,0 +1,242 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+    public static partial class Scenes
+    {
+        /// <summary>
+        /// The inventory scene: InventoryUIManager with its money buttons, the three enchant
+        /// materials, the wear, bike and consumable tabs (the wear and bike grids with their
+        /// category toggles 0 to 6, the six consumables), the active and passive consumable slots,
+        /// the stat gauges, the rider's place, the upgrade, dismantle and home buttons with their
+        /// blockers, the left popup, the item cell template (hidden), the tutorial marks (the
+        /// tutorial panel's Button_Next points the arrow at the tutorial item) and the popups it
+        /// closes, hidden; a SoundMgr.
+        /// </summary>
+        [Scene("InventoryScene")]
+        private static void BuildInventory()
+        {
+            GameObject sound = Make("SoundMgr");
+            sound.AddComponent<AudioSource>();
+            sound.AddComponent<SoundMgr>();
+            var manager = Make<InventoryUIManager>("InventoryUIManager");
+            Transform ui = manager.transform;
+
+            InventoryParts.Set(manager, ("goldLabel", InventoryParts.Button<UILabel>("Button_Gold", ui, manager.Button_Gold)),
+                ("cashLabel", InventoryParts.Button<UILabel>("Button_Cash", ui, manager.Button_Cash)),
+                ("enchantMaterials", InventoryParts.Many<MaterialItem>("Material", ui, 3, m => Fill(m))));
+
+            GameObject wearTab = Make("WearTab", ui, false);
+            GameObject bikeTab = Make("BikeTab", ui, false);
+            GameObject itemTab = Make("ItemTab", ui, false);
+            UIToggle[] tabs =
+            {
+                InventoryParts.Button<UIToggle>("Tab_Wear", ui, manager.Button_Wear), InventoryParts.Button<UIToggle>("Tab_Bike", ui, manager.Button_Bike),
+                InventoryParts.Button<UIToggle>("Tab_Item", ui, manager.Button_ConsumItem)
+            };
+            UIToggle[] wearToggles = InventoryParts.Categories(wearTab.transform, 11, () => manager.Button_WearMiddle(UIButton.current.gameObject));
+            UIToggle[] bikeToggles = InventoryParts.Categories(bikeTab.transform, 12, () => manager.Button_BikeMiddle(UIButton.current.gameObject));
+            var wearPanel = Make<UIPanel>("WearPanel", wearTab.transform);
+            var bikePanel = Make<UIPanel>("BikePanel", bikeTab.transform);
+            var wearGrid = Make<UIGrid>("WearGrid", wearPanel.transform);
+            var bikeGrid = Make<UIGrid>("BikeGrid", bikePanel.transform);
+            foreach (UIGrid grid in new[] { wearGrid, bikeGrid })
+            {
+                grid.gameObject.AddComponent<UICenterOnChild>();
+            }
+            foreach (CONSUM_KEY key in consumableEffects.Keys)
+            {
+                var item = Make<ConsumableItemUI>("Consum_" + (int)key, itemTab.transform);
+                item.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(item.Button_Equip));
+                GameObject equipped = InventoryParts.Blocker("EquipBlock", item.transform);
+                equipped.AddComponent<UILabel>().text = "Equipped";
+                Fill(InventoryParts.Set(item, ("inventoryUIManager", manager), ("itemKey", key), ("parameter", consumableEffects[key]),
+                    ("equipBlock", equipped), ("countBlock", InventoryParts.Blocker("CountBlock", item.transform))));
+            }
+
+            UIButton upgrade = Make<UIButton>("Button_Upgrade", ui);
+            upgrade.onClick.Add(new EventDelegate(manager.Button_Upgrade));
+            UIButton disassemble = Make<UIButton>("Button_Disassemble", ui);
+            disassemble.onClick.Add(new EventDelegate(manager.Button_Disassemble));
+            UIButton home = Make<UIButton>("Button_Home", ui);
+            home.onClick.Add(new EventDelegate(manager.Button_GoHomeScene));
+            GameObject tutorial = Make("InventoryTutorial", ui, false);
+            UIButton next = Make<UIButton>("Button_Next", tutorial.transform);
+            next.onClick.Add(new EventDelegate(manager.Progress_TutoWearItems));
+            next.onClick.Add(new EventDelegate(() => tutorial.SetActive(false)));
+
+            var cashShop = Make<CashShopPopup>("CashShopPopup", ui, false);
+            InventoryParts.Set(cashShop, ("gemLabel", InventoryParts.Many<UILabel>("GemPrice", cashShop.transform, 5)),
+                ("goldDisablePanel", InventoryParts.Many<Transform>("GoldDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()),
+                ("boxDisablePanel", InventoryParts.Many<Transform>("BoxDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()));
+            Fill(cashShop);
+
+            InventoryParts.Set(manager, ("blockPanel", Make("BlockPanel", ui, false)), ("modelPosition", Make("ModelPosition", ui).transform),
+                ("panels", new[] { wearTab, bikeTab, itemTab }), ("wearGrid", wearGrid), ("bikeGrid", bikeGrid),
+                ("wearScrollView", wearPanel.gameObject.AddComponent<UIScrollView>()), ("bikeScrollView", bikePanel.gameObject.AddComponent<UIScrollView>()),
+                ("wearToggles", wearToggles), ("wearPanel", wearPanel), ("bikeToggles", bikeToggles), ("bikePanel", bikePanel),
+                ("inventoryLeftPopup", LeftPopup(ui)), ("totalAbility", Make<TotalAbility>("TotalAbility", ui)),
+                ("gages", ((CHAR_STAT[])Enum.GetValues(typeof(CHAR_STAT))).Select(stat =>
+                {
+                    var gage = Make<GageStatInfo>("Gage_" + stat, ui);
+                    Make<UILabel>("statLbel", gage.transform).TextKey = (int)stat;
+                    GameObject modifier = Make("modifierLabel", gage.transform, false);
+                    modifier.AddComponent<TweenPosition>().enabled = false;
+                    modifier.AddComponent<TweenAlpha>().enabled = false;
+                    return Fill(InventoryParts.Set(gage, ("statKey", stat), ("statLbel", gage.GetComponentInChildren<UILabel>()),
+                        ("modifierLabel", modifier.AddComponent<UILabel>())));
+                }).ToArray()),
+                ("activeItemSlot", ConsumableSlot("ActiveItemSlot", ui, ConsumableItemSlot.ConsumableItem.Active, manager)),
+                ("passiveItemSlot", ConsumableSlot("PassiveItemSlot", ui, ConsumableItemSlot.ConsumableItem.Passive, manager)),
+                ("cashShopPopup", cashShop), ("itemPrefab", ItemCell(Make("Templates", ui, false).transform, manager)),
+                ("upgradeDisableObj", InventoryParts.Blocker("UpgradeDisable", upgrade.transform)),
+                ("disassembleDisableObj", InventoryParts.Blocker("DisassembleDisable", disassemble.transform)),
+                ("gemRequirePopup", Make<GemRequirePopup>("GemRequirePopup", ui, false)), ("profile", Make<ProfilePopup>("ProfilePopup", ui, false)),
+                ("tutoItemArrowObj", Make("TutoItemArrow", ui, false)), ("inventoryTutorial", tutorial),
+                ("toturialMainDisable", InventoryParts.Blocker("TutorialHomeDisable", home.transform)), ("toturialMainArrowObj", Make("TutorialHomeArrow", ui, false)),
+                ("tutoToggles", new[] { tabs[1], tabs[2] }.Concat(wearToggles).ToArray()), ("tutoWearScrollView", wearPanel.GetComponent<UIScrollView>()));
+        }
+
+        /// <summary>The consumables in the tab's order, with their effect as the race's passive popup tells it.</summary>
+        private static readonly System.Collections.Generic.Dictionary<CONSUM_KEY, string> consumableEffects = new System.Collections.Generic.Dictionary<CONSUM_KEY, string>
+        {
+            { CONSUM_KEY.CONSUMABLEITEM_ACTIVE_00, "MAX HP" }, { CONSUM_KEY.CONSUMABLEITEM_ACTIVE_01, "MAX POWER" }, { CONSUM_KEY.CONSUMABLEITEM_ACTIVE_02, "MAX SPEED" },
+            { CONSUM_KEY.CONSUMABLEITEM_PASSIVE_00, "HP+ 20%" }, { CONSUM_KEY.CONSUMABLEITEM_PASSIVE_01, "POWER+ 20%" }, { CONSUM_KEY.CONSUMABLEITEM_PASSIVE_02, "SPEED+ 20%" }
+        };
+
+        /// <summary>The item cell the grids copy: grade badge, icon, stars, upgrade gauge and label,
+        /// level cap and stat labels, the "Equipped" mark; its body previews or chooses the item,
+        /// its Button_Equip equips it.</summary>
+        private static ItemInfoUI ItemCell(Transform parent, InventoryUIManager manager)
+        {
+            var cell = Make<ItemInfoUI>("ItemInfo", parent);
+            cell.inventoryUIManger = manager;
+            cell.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(cell.Button_ItemClick));
+            GameObject infos = Make("itemInfos", cell.transform);
+            GameObject state = Make("itemState", cell.transform, false);
+            InventoryParts.Set(cell, ("itemInfos", infos), ("selectMark", Make("selectMark", cell.transform, false)),
+                ("isNewItem", Make("isNewItem", cell.transform, false)), ("equipButton", Make("equipButton", cell.transform, false)),
+                ("lvCapBlock", Make("lvCapBlock", cell.transform, false)), ("itemState", state), ("stateSprite", state.AddComponent<UISprite>()),
+                ("tutoEquipBlockObj", InventoryParts.Blocker("tutoEquipBlockObj", cell.transform)),
+                ("stars", InventoryParts.Many<UISprite>("Star", infos.transform, 5)), ("upgradeLabel", Make<UILabel>("upgradeLabel", infos.transform)),
+                ("upgradeGage", Make<UISlider>("upgradeGage", infos.transform)), ("statLabel", Make<UILabel>("statLabel", infos.transform)),
+                ("statNumberLabel", Make<UILabel>("statNumberLabel", infos.transform)));
+            Make<UIButton>("Button_Equip", cell.transform).onClick.Add(new EventDelegate(cell.Button_Click));
+            cell.transform.Find("equipButton").gameObject.AddComponent<UILabel>().text = "Equipped";
+            return Fill(cell);
+        }
+
+        /// <summary>The left popup, hidden: the upgrade panel (material, price, upgrade button) and
+        /// the dismantle panel (five slots, three returned materials, price, dismantle button).</summary>
+        private static InventoryLeftPopup LeftPopup(Transform parent)
+        {
+            var popup = Make<InventoryLeftPopup>("InventoryLeftPopup", parent, false);
+            GameObject upgrade = Make("UpgradePanel", popup.transform);
+            GameObject disassemble = Make("DisassemblePanel", popup.transform);
+            Make<UIButton>("Button_UpgradeItem", upgrade.transform).onClick.Add(new EventDelegate(popup.Button_Upgrade));
+            Make<UIButton>("Button_DisassembleItems", disassemble.transform).onClick.Add(new EventDelegate(popup.Button_Disassemble));
+            Make<UIButton>("Button_Close", popup.transform).onClick.Add(new EventDelegate(popup.Button_Close));
+            InventoryParts.Set(popup, ("upgradePanel", upgrade), ("disassemblePanel", disassemble),
+                ("upgradeMaterialSprite", Make<UISprite>("upgradeMaterialSprite", upgrade.transform)),
+                ("upgradeMaterialLabel", Make<UILabel>("upgradeMaterialLabel", upgrade.transform)),
+                ("upgradePriceLabel", Make<UILabel>("upgradePriceLabel", upgrade.transform)),
+                ("disassemblePriceLabel", Make<UILabel>("disassemblePriceLabel", disassemble.transform)),
+                ("disassembleRewards", InventoryParts.Many<DisassembleReward>("Reward", disassemble.transform, 3, r => Fill(r))),
+                ("disassembleSlots", InventoryParts.Many<DisassembleSlot>("DisassembleSlot", disassemble.transform, 5, slot =>
+                {
+                    GameObject item = Make("noneItem", slot.transform, false);
+                    Make<UIButton>("Button_Remove", item.transform).onClick.Add(new EventDelegate(slot.Button_RemoveItem));
+                    InventoryParts.Set(slot, ("popup", popup), ("noneItem", item), ("upgradeStars", InventoryParts.Many<UISprite>("Star", item.transform, 5)),
+                        ("itemSprite", Make<UISprite>("itemSprite", item.transform)), ("itemGradeBadge", Make<UISprite>("itemGradeBadge", item.transform)));
+                })));
+            return Fill(popup);
+        }
+
+        /// <summary>An active or passive consumable slot: the item's sprite, the label shown while
+        /// empty, the remove button and the add button (which opens the consumables tab).</summary>
+        private static ConsumableItemSlot ConsumableSlot(string name, Transform parent, ConsumableItemSlot.ConsumableItem type, InventoryUIManager manager)
+        {
+            var slot = Make<ConsumableItemSlot>(name, parent);
+            UIButton remove = Make<UIButton>("Button_Remove", slot.transform);
+            remove.onClick.Add(new EventDelegate(slot.Button_RemoveItem));
+            UIButton add = Make<UIButton>("Button_Add", slot.transform);
+            add.onClick.Add(new EventDelegate(manager.Button_ConsumItem));
+            UILabel empty = Make<UILabel>("consumLableObj", slot.transform);
+            empty.text = type + " item: empty";
+            return Fill(InventoryParts.Set(slot, ("itemType", type), ("inventoryUIManager", manager), ("removeButtonObj", remove.gameObject),
+                ("addButtonObj", add.gameObject), ("consumLableObj", empty.gameObject)));
+        }
+
+        /// <summary>The inventory rider: a blank model carrying ShopInvenChar and its Animator, one per character.</summary>
+        [Prefab(Defines.ShopInvenCharPath.SteveInvenChar), Prefab(Defines.ShopInvenCharPath.DevitoInvenChar), Prefab(Defines.ShopInvenCharPath.MarieInvenChar)]
+        private static GameObject BuildInventoryRider(string path)
+        {
+            GameObject rider = Make(System.IO.Path.GetFileName(path));
+            rider.AddComponent<Animator>();
+            rider.AddComponent<ShopInvenChar>();
+            return rider;
+        }
+
+        /// <summary>Small builders of the inventory scene.</summary>
+        private static class InventoryParts
+        {
+            /// <summary>Sets serialized fields of a component by name, as the inspector would; returns it.</summary>
+            public static T Set<T>(T component, params (string Field, object Value)[] values)
+            {
+                foreach ((string field, object value) in values)
+                {
+                    FieldInfo f = null;
+                    for (Type t = component.GetType(); f == null && t != null; t = t.BaseType)
+                    {
+                        f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+                    }
+                    (f ?? throw new ArgumentException(component.GetType().Name + " has no field " + field)).SetValue(component, value);
+                }
+                return component;
+            }
+
+            /// <summary>count objects named name0.. under parent, each carrying a T, set up by setup.</summary>
+            public static T[] Many<T>(string name, Transform parent, int count, Action<T> setup = null) where T : Component
+            {
+                return Enumerable.Range(0, count).Select(i =>
+                {
+                    GameObject go = Make(name + i, parent);
+                    T made = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
+                    setup?.Invoke(made);
+                    return made;
+                }).ToArray();
+            }
+
+            /// <summary>A button that calls click, carrying a T (its label or toggle).</summary>
+            public static T Button<T>(string name, Transform parent, EventDelegate.Callback click) where T : Component
+            {
+                GameObject go = Make(name, parent);
+                go.AddComponent<BoxCollider>();
+                go.AddComponent<UIButton>().onClick.Add(new EventDelegate(click));
+                return go.AddComponent<T>();
+            }
+
+            /// <summary>A hidden cover with a collider, lying over parent's button while shown.</summary>
+            public static GameObject Blocker(string name, Transform parent)
+            {
+                GameObject go = Make(name, parent, false);
+                go.AddComponent<BoxCollider>();
+                return go;
+            }
+
+            /// <summary>The category toggles 0 to 6 of a tab, one group, each calling click.</summary>
+            public static UIToggle[] Categories(Transform parent, int group, EventDelegate.Callback click)
+            {
+                return Enumerable.Range(0, 7).Select(i =>
+                {
+                    UIToggle toggle = Button<UIToggle>(i.ToString(), parent, click);
+                    toggle.group = group;
+                    return toggle;
+                }).ToArray();
+            }
+        }
+    }
+}
