@@ -206,6 +206,33 @@ namespace Tests
             Assert.Contains("Active item: empty", GameHost.Labels());
         }
 
+        [Fact]
+        public void J27_RaceReadyPopup_SetsAndTakesOutConsumables_NoneLeftCannotBeSet()
+        {
+            SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
+            CharacterDB db = ItemDB.Get_CharacterDB(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
+            db.Add_ItemCount(22000000, 1);
+            db.Add_ItemCount(22000010, 1);
+            SelectTests.OpenSelect();
+            GameHost.Call("CharacterSelect", "Button_GameStart");
+            GameHost.Wait(1f);
+            while (HomeScene.Instance.Check_PopupIsActive())
+            {
+                GameHost.Execute("key Escape", TextWriter.Null);
+            }
+            Tap("Menu_Steve_Street/STREET_RACE", "Button_Consumable", "Consum_22000001");
+            Assert.Equal(0, db.useActiveItem);
+
+            Tap("Consum_22000000", "Consum_22000010");
+            Assert.Equal(22000000, db.useActiveItem);
+            Assert.Equal(22000010, db.usePassiveItem);
+            Assert.DoesNotContain("Passive item: empty", GameHost.Labels());
+
+            Tap("PassiveItemSlot/Button_Remove");
+            Assert.Equal(0, db.usePassiveItem);
+            Assert.Contains("Passive item: empty", GameHost.Labels());
+        }
+
         /// <summary>A part replaces the part of its slot; a set takes every part of its kind off, and
         /// a part takes the set off.</summary>
         [Fact]

@@ -208,7 +208,7 @@ namespace Host
             tutoClose.gameObject.AddComponent<BoxCollider>();
             return Wire(popup, ("mapSelectPopup", map), ("worldGrandPrixPopup", Wire(grandPrix, ("bossManager", bosses))),
                 ("freeModePopup", Make<FreeModePopup>("FreeModePopup", t, false)), ("startButton", Make<UIButton>("StartButton", t)),
-                ("buttonInfos", Many<Transform>("ButtonInfo", t, 3).Select(i => i.gameObject).ToArray()), ("consumablePopup", Make("ConsumablePopup", t, false)),
+                ("buttonInfos", Many<Transform>("ButtonInfo", t, 3).Select(i => i.gameObject).ToArray()), ("consumablePopup", RaceConsumables(popup)),
                 ("infos", Stats(t)), ("raceStartArrow", Make("RaceStartArrow", t, false)), ("tutoPopupClose", tutoClose.gameObject));
         }
 

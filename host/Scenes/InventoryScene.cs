@@ -170,6 +170,38 @@ namespace Host
                 ("addButtonObj", add.gameObject), ("consumLableObj", empty.gameObject)));
         }
 
+        /// <summary>
+        /// The race-ready popup's consumable page, hidden, opened by the popup's Button_Consumable:
+        /// the six consumables (a tap sets one in its slot; none owned, its collider is off), the
+        /// active and passive slots with their remove buttons, and the close button.
+        /// </summary>
+        private static GameObject RaceConsumables(RaceReadyPopup popup)
+        {
+            Make<UIButton>("Button_Consumable", popup.transform).onClick.Add(new EventDelegate(popup.Button_ConsumablePopup));
+            GameObject page = Make("ConsumablePopup", popup.transform, false);
+            Make<UIButton>("Button_Close", page.transform).onClick.Add(new EventDelegate(popup.Button_CounsumableClose));
+            ConsumableItemPopupSlot[] slots = new[] { ConsumableItemSlot.ConsumableItem.Active, ConsumableItemSlot.ConsumableItem.Passive }.Select(type =>
+            {
+                var slot = Make<ConsumableItemPopupSlot>(type + "ItemSlot", page.transform);
+                UIButton remove = Make<UIButton>("Button_Remove", slot.transform);
+                remove.onClick.Add(new EventDelegate(slot.Button_RemoveItem));
+                UILabel empty = Make<UILabel>("itemLabel", slot.transform);
+                empty.text = type + " item: empty";
+                return Fill(InventoryParts.Set(slot, ("itemType", type), ("itemLabel", empty), ("removeButton", remove.gameObject)));
+            }).ToArray();
+            foreach (CONSUM_KEY key in consumableEffects.Keys)
+            {
+                var item = Make<ConsumableItemPopupUI>("Consum_" + (int)key, page.transform);
+                item.gameObject.AddComponent<BoxCollider>();
+                item.gameObject.AddComponent<UISprite>();
+                UIButton add = item.gameObject.AddComponent<UIButton>();
+                add.onClick.Add(new EventDelegate(item.Button_AddItem));
+                add.onClick.AddRange(slots.Select(slot => new EventDelegate(slot.Refresh_Slot)));
+                Fill(InventoryParts.Set(item, ("itemKey", key)));
+            }
+            return page;
+        }
+
         /// <summary>The inventory rider: a blank model carrying ShopInvenChar and its Animator, one per character.</summary>
         [Prefab(Defines.ShopInvenCharPath.SteveInvenChar), Prefab(Defines.ShopInvenCharPath.DevitoInvenChar), Prefab(Defines.ShopInvenCharPath.MarieInvenChar)]
         private static GameObject BuildInventoryRider(string path)
