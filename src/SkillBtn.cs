@@ -110,6 +110,8 @@ public class SkillBtn : MonoBehaviour
 	// 이 스킬을 선택한 경우 처리 프로세스.
 	public void SetSelectSkillBtn()
 	{
+		// Read here as Refresh_Blink does: the popup's first OnEnable selects before this button's Awake.
+		curDBPack = ItemDB.Get_CharacterDB();
 		SkillDataInfo selectTable = curDBPack.skillManager.Get_SkillDataInfo(skillItemIDX);
 		ItemData itemTable = TableManager.GetInstance().Get_DBItem(skillItemIDX);
 		if(itemTable == null)

@@ -258,6 +258,10 @@ public class SkillPopup : MonoBehaviour
 		{
 			return;
 		}
+		if (!this.seletBtn.Check_HavePrecedingSkill())
+		{
+			return;
+		}
 		// Too few points shows text 60002137 in the error popup and spends nothing.
 		if (characterDB.iSkillPoint < skillBuyPointData.iBuyTrickPoint)
 		{
@@ -268,10 +272,6 @@ public class SkillPopup : MonoBehaviour
 		characterDB.iSkillPoint -= skillBuyPointData.iBuyTrickPoint;
 		this.Progress_SpendLabel(skillBuyPointData.iBuyTrickPoint);
 		this.leftSkillPoint.text = characterDB.iSkillPoint.ToString();
-		if (!this.seletBtn.Check_HavePrecedingSkill())
-		{
-			return;
-		}
 		// Grant, statistic, button refresh and save come first. Then the reselect makes the action
 		// button and preview show the new state.
 		ItemDB.Set_ObtainItem(this.seletBtn.GetSkillIdx());
