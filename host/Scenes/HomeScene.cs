@@ -77,7 +77,7 @@ namespace Host
             Tween<TweenAlpha>(effect.gameObject);
             Tween<TweenPosition>(effect.gameObject);
 
-            var skills = SkillButtons(Make<SkillPopup>("SkillPopup", ui, false));
+            var skills = SkillTree(home);
             var raceReady = RaceReady(Make<RaceReadyPopup>("RaceReadyPopup", ui, false));
             var schedule = Make<TaskScheduleManager>("TaskScheduleManager", ui);
             var scheduleUI = Make<TaskScheduleUI>("TaskScheduleUI", schedule.transform, false);
@@ -152,33 +152,6 @@ namespace Host
                 x += 0.5f;
             }
             return house;
-        }
-
-        /// <summary>The skill tree: a button per skill (20900001 to 20900010), linked left and right for the pad, the
-        /// covers of the skills opening at levels 10 and 20, and the command previews for two, three and four inputs.</summary>
-        private static SkillPopup SkillButtons(SkillPopup popup)
-        {
-            int[] ids = Enumerable.Range(20900001, 10).ToArray();
-            SkillBtn[] buttons = Many<SkillBtn>("SkillBtn", popup.transform, ids.Length, true, b =>
-            {
-                b.gameObject.AddComponent<UISprite>();
-                b.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => UIButton.current.GetComponent<SkillBtn>().TouchSkillBtn()));
-                UISprite selected = Make<UISprite>("Selected", b.transform, false);
-                Tween<TweenAlpha>(selected.gameObject);
-                Wire(b, ("selectedBackImg", selected));
-            });
-            for (int i = 0; i < buttons.Length; i++)
-            {
-                Wire(buttons[i], ("parentSkillPopup", popup), ("skillItemIDX", ids[i]), ("precedingSkills", new PrevSkill[0]), ("upDirection", buttons[i]), ("downDirection", buttons[i]),
-                    ("leftDirection", buttons[Math.Max(i - 1, 0)]), ("rightDirection", buttons[Math.Min(i + 1, buttons.Length - 1)]));
-            }
-            UIButton close = Make<UIButton>("CloseButton", popup.transform);
-            close.gameObject.AddComponent<BoxCollider>();
-            SkillLevelBlockCap[] caps = Many<SkillLevelBlockCap>("LevelCap", popup.transform, 2);
-            Wire(caps[0], ("openLevel", 10));
-            Wire(caps[1], ("openLevel", 20));
-            return Wire(popup, ("skillBtnList", buttons.ToList()), ("closeButton", close), ("levelCapBlock", caps),
-                ("previewCommands", Many<PreviewCommand>("Preview", popup.transform, 3, true, p => Wire(p, ("commands", Many<UISprite>("Input", p.transform, 4))))));
         }
 
         /// <summary>The race ready popup with its map select (five stages), Grand Prix (the bosses of the table)
