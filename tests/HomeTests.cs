@@ -11,7 +11,7 @@ namespace Tests
         /// <summary>Steve's player comes from the select scene into the home; the popups open on the first visit of
         /// the day (attendance, then the month's package) are closed with the back key. Returns the log of the
         /// engine's errors.</summary>
-        private static StringWriter EnterHome()
+        internal static StringWriter EnterHome()
         {
             StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
             SelectTests.OpenSelect();
