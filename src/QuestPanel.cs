@@ -11,12 +11,14 @@ public class QuestPanel : MonoBehaviour
     [SerializeField] private QuestPrefab[] dailyQuestRows;
 
     /// <summary>
-    /// Shows the saved daily quests as they are (the daily re-roll is the save's job); rows
-    /// beyond the quest count are hidden.
+    /// Shows the saved daily quests, drawing the day's three first when the day has none yet (the
+    /// home syncs before its first daily check); rows beyond the quest count are hidden.
     /// </summary>
     public void Progress_SyncDailyQuest()
     {
-        List<DailyQuestGoal> goals = ItemDB.Get_CharacterDB().questContainer.Get_DailyQuestGoals();
+        QuestContainer quests = ItemDB.Get_CharacterDB().questContainer;
+        quests.Refresh_DailyQuest();
+        List<DailyQuestGoal> goals = quests.Get_DailyQuestGoals();
         for (int i = 0; i < dailyQuestRows.Length; i++)
         {
             dailyQuestRows[i].gameObject.SetActive(i < goals.Count);
