@@ -16,13 +16,18 @@ public static class DelegateEvent
     private static Action<GameObject, KEY_ANIM_LIST> notifyInfoHomeReward;
 
     /// <summary>
-    /// Tells every localization listener that the language is now language.
+    /// Tells every localization listener that the language is now language, and has the labels
+    /// that asked to follow the language (UILabel.Progress_AddEvent) localize their text again.
     /// </summary>
     public static void Refresh_LocalText(ELANGUAGE language)
     {
         if (e_NotifyInfoLocalization != null)
         {
             e_NotifyInfoLocalization(language);
+        }
+        if (UILabel.OnLocalize != null)
+        {
+            UILabel.OnLocalize();
         }
     }
 
