@@ -37,20 +37,7 @@ namespace Host
                 }
             }
 
-            ProfilePopup profile = Deep(Make<ProfilePopup>("ProfilePopup", ui, false));
-            Wire(profile.GetComponentInChildren<ProfileInfo>(true), ("stats", Stats(profile.transform)), ("trophySprites", Many<UISprite>("Trophy", profile.transform, 10)),
-                ("profileSkills", Many<ProfileSkill>("Skill", profile.transform, 10)), ("gymTaskSprites", Many<UISprite>("Gym", profile.transform, 6)),
-                ("officeTaskSprites", Many<UISprite>("Office", profile.transform, 6)), ("homeTaskSprites", Many<UISprite>("Home", profile.transform, 6)));
-            int[] achievements = Resources.Load<TextAsset>("AchievementData").text.Split('\n').Skip(1).Where(l => l.Trim().Length > 0)
-                .Select(l => int.Parse(l.Split('\t')[0])).ToArray();
-            AchievementPrefab[] rows = Many<AchievementPrefab>("Achievement", profile.transform, achievements.Length);
-            for (int i = 0; i < rows.Length; i++)
-            {
-                Wire(rows[i], ("achievementKey", (E_STATISTICS_KEY)achievements[i]), ("rankTierColors", new[] { Color.white, Color.green, Color.red, Color.black }),
-                    ("achievementTier", Many<UISprite>("Star", rows[i].transform, 3)));
-            }
-            Wire(profile.GetComponentInChildren<ProfileAchievement>(true), ("achievementPrefabs", rows));
-            Wire(profile.GetComponentInChildren<ProfileMailBox>(true), ("spawnGrid", Make<UIScrollView>("MailGrid", profile.transform).gameObject.AddComponent<UIGrid>()));
+            ProfilePopup profile = Profile(ui);
             var tutorial = Make<Tutorial.TutorialHomeManager>("TutorialHomeManager", ui, false);
             UIButton characterSelect = Button("CharacterSelectButton", ui, home.Button_CharacterSelect);
             characterSelect.gameObject.AddComponent<UISprite>();
