@@ -554,6 +554,7 @@ public class CharacterDB
             }
         }
         randomBoxContainer.Progress_RemoveBox(box);
+        ItemDB.Refresh_HomeBoxes();
     }
 
     public bool Check_FreeBoxTimer()
@@ -587,7 +588,6 @@ public class CharacterDB
     public void Progress_ShowBoxSkipAD()
     {
         adManager.Progress_ShowBoxAD();
-        Add_StatisticsValue(E_STATISTICS_KEY.KEY_SHOW_AD, 1);
     }
 
     #endregion

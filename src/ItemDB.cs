@@ -304,7 +304,17 @@ public static class ItemDB
             return false;
         }
         db.Add_StatisticsValue(((TYPE_KEY)boxID).Get_BoxObtain(), 1);
+        Refresh_HomeBoxes();
         return true;
+    }
+
+    /// <summary> The home screen's box slots follow the boxes held. </summary>
+    public static void Refresh_HomeBoxes()
+    {
+        if (HomeScene.Instance != null)
+        {
+            HomeScene.Instance.Progress_RefreshBoxInfo();
+        }
     }
 
     public static void Progress_ObtainMail(int itemKey, int titleTextKey)
