@@ -91,18 +91,8 @@ namespace Host
                     Wire(b, ("myButton", b.gameObject.AddComponent<UIButton>()));
                 }).ToList()));
             }
-            var cashShop = Make<CashShopPopup>("CashShopPopup", ui, false);
-            Wire(cashShop, ("gemLabel", Many<UILabel>("GemPrice", cashShop.transform, 5)),
-                ("goldDisablePanel", Many<Transform>("GoldDisable", cashShop.transform, 4, false).Select(t => t.gameObject).ToList()),
-                ("boxDisablePanel", Many<Transform>("BoxDisable", cashShop.transform, 4, false).Select(t => t.gameObject).ToList()),
-                ("loadingPanel", Make("LoadingPanel", cashShop.transform, false)));
-            foreach (string toggle in new[] { "gemToggle", "goldToggle", "boxToggle" })
-            {
-                UIToggle tab = Make<UIToggle>(toggle, cashShop.transform);
-                tab.group = 2;
-                Wire(cashShop, (toggle, tab));
-            }
-            Wire(Deep(cashShop).GetComponentInChildren<RandomBoxRatingPopup>(true), ("BoxRewardInfos", Many<UILabel>("Reward", cashShop.transform, 5)));
+            PurchedPopup purched = Purched(ui);
+            CashShopPopup cashShop = CashShop(ui, purched);
             var attendance = Make<AttendancePopup>("AttendancePopup", ui, false);
             Wire(attendance, ("attendanceItems", Many<AttendanceItem>("Day", attendance.transform, 7, true, item =>
             {
@@ -111,22 +101,23 @@ namespace Host
                 Tween<TweenAlpha>(obtained);
                 Wire(item, ("obtained", obtained));
             })));
-            var randomBoxPopup = Make<RandomBoxPopup>("RandomBoxPopup", ui, false);
-            Wire(randomBoxPopup, ("homeTutorialManager", tutorial), ("rewardItemPrefab", Make<RandomItem.RandomRewardItem>("RewardItem", randomBoxPopup.transform, false).gameObject));
+            RandomBoxPopup randomBoxPopup = BoxPopup(ui, tutorial);
 
+            GameObject[] flyBoxes = Many<FlyBox>("FlyBox", ui, 5, false).Select(b => b.gameObject).ToArray();
+            BoxButtons(boxes.Values.SelectMany(b => b).ToArray(), flyBoxes, cashShop);
             GameObject exit = Make("ExitPopup", ui, false);
             Make<UILabel>("Label_GameExit", exit.transform).text = "Quit the game?";
             Button("QuitButton", exit.transform, home.Button_ApplicationQuit);
             Button("CancelButton", exit.transform, home.Button_ExitCancle);
             Wire(home, ("blockPanel", Make("BlockPanel", ui, false)), ("homeObjs", houses),
-                ("BoxFlyAni", Many<FlyBox>("FlyBox", ui, 5, false).Select(b => b.gameObject).ToArray()),
+                ("BoxFlyAni", flyBoxes),
                 ("stevRandomBoxObjs", boxes["Steve"]), ("devitoRandomBoxObjs", boxes["Devito"]), ("marieRandomBoxObjs", boxes["Marie"]),
                 ("portrait", portrait), ("questPanel", quests), ("actionPointEffect", effect), ("soundMgr", sound), ("homeTutorialManager", tutorial),
                 ("skillPopup", skills), ("raceReadyPopup", raceReady), ("exitPopup", exit),
                 ("taskRefillPopup", Make<TaskRefillPopup>("TaskRefillPopup", ui, false)), ("cashShopPopup", cashShop),
                 ("levelUpPopup", Make<LevelUpPopup>("LevelUpPopup", ui, false)), ("randomBoxPopup", randomBoxPopup), ("profilePopup", profile),
-                ("attendancePopup", attendance), ("monthEventPopup", Make<MonthPopup>("MonthPopup", ui, false)),
-                ("randomBoxHUDPopup", Make<RandomBoxHUD>("RandomBoxHUD", ui, false)), ("gemRequirePopup", Make<GemRequirePopup>("GemRequirePopup", ui, false)),
+                ("attendancePopup", attendance), ("monthEventPopup", Month(ui, purched)),
+                ("randomBoxHUDPopup", BoxHUD(ui)), ("gemRequirePopup", GemRequire(ui)),
                 ("dailyFinishPopup", Make<DailyFinishPopup>("DailyFinishPopup", ui, false)), ("gymLabelPopup", Make("GymLabel", ui, false)));
             foreach (MonoBehaviour script in houses.Append(home.gameObject).SelectMany(o => o.GetComponentsInChildren<MonoBehaviour>(true)).Where(s => s.GetType().Assembly == typeof(HomeScene).Assembly))
             {
