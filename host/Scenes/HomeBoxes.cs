@@ -8,9 +8,9 @@ namespace Host
         private static readonly string[] gemProducts = { "gem40", "gem120", "gem280", "gem640", "gem1800" };
 
         /// <summary>
-        /// The box slots take a tap (Click_BoxEvent) and hold a blank box until refreshed, as Unity's serializer fills
-        /// the public [Serializable] field; each flying box is a button calling the cash shop's Button_FlyBox_A to _E
-        /// for its index.
+        /// The box slots take a tap (Click_BoxEvent), show the time left on their clock while opening, and hold a
+        /// blank box until refreshed, as Unity's serializer fills the public [Serializable] field; each flying box is a
+        /// button calling the cash shop's Button_FlyBox_A to _E for its index.
         /// </summary>
         private static void BoxButtons(RandomBoxObj[] slots, GameObject[] flyBoxes, CashShopPopup cashShop)
         {
@@ -18,6 +18,8 @@ namespace Host
             {
                 Tappable(slot.gameObject, slot.Click_BoxEvent);
                 slot.myRandomBox = new RandomBox(0, 0f);
+                GameObject clock = Make("Clock", slot.transform, false);
+                Wire(slot, ("clokObj", clock), ("clockText", Make<UnityEngine.UI.Text>("ClockText", clock.transform)));
             }
             EventDelegate.Callback[] taps = { cashShop.Button_FlyBox_A, cashShop.Button_FlyBox_B, cashShop.Button_FlyBox_C, cashShop.Button_FlyBox_D, cashShop.Button_FlyBox_E };
             for (int i = 0; i < flyBoxes.Length; i++)
