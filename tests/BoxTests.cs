@@ -120,6 +120,30 @@ namespace Tests
             Assert.Equal(1, box.Get_BoxOpenGemCost());
         }
 
+        /// <summary>After 30 ad skips in a day the ad button is blocked; the next day gives 30 again.</summary>
+        [Fact]
+        public void AdSkips_ThirtyADay()
+        {
+            EnterHome(0, 10800003);
+            object skips = Saved(Saved(ItemDB.Get_CharacterDB(), "adManager"), "boxAdSkipCount");
+            GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+            Tap("UnlockButton");
+            Assert.False(Shown("ADBlock"));
+            Saved(skips, "todayLeft", 0);
+            GameHost.Call("RandomBoxHUD", "Button_Close");
+            GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+            GameHost.Wait(0.1f);
+            Assert.True(Shown("ADBlock"));
+            Assert.Contains("Skip ads left 0/30", GameHost.Labels());
+
+            Saved(skips, "obtainTime", DateTime.Now.Date.AddDays(-1));
+            GameHost.Call("RandomBoxHUD", "Button_Close");
+            GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+            GameHost.Wait(0.1f);
+            Assert.False(Shown("ADBlock"));
+            Assert.Contains("Skip ads left 30/30", GameHost.Labels());
+        }
+
         /// <summary>Five slots: a sixth box is refused and the slots show five.</summary>
         [Fact]
         public void Slots_HoldFiveBoxes()
