@@ -103,7 +103,7 @@ namespace Tests
             EnterHome();
             CharacterDB db = ItemDB.Get_CharacterDB();
             GameHost.Call("AttendancePopup", "Button_Close");
-            Home("MonthPopup/dontShowToggle").GetComponent<UIToggle>().value = true;
+            Home("MonthPopup/DontShowToggle").GetComponent<UIToggle>().value = true;
             GameHost.Call("MonthPopup", "Button_DontShowDay");
             GameHost.Call("MonthPopup", "Button_Close");
             Revisit();
