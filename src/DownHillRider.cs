@@ -225,6 +225,11 @@ public class DownHillRider : UnitySingleton<DownHillRider>
         {
             return rank;
         }
+        if (Check_GameMode(RIDING_GAME_MODE.TUTORIAL))
+        {
+            // The race tutorial is done (saved): the next start goes on to the character select.
+            ItemDB.Set_TutorialVersion((int)ETUTORIAL_VERSION.EQUIPMENT);
+        }
         if (aiRacers.Count > 0)
         {
             PlayUIManager.Instance.Pve4PlayerModeAIRetire();

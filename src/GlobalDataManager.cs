@@ -242,13 +242,13 @@ public class GlobalDataManager : MonoBehaviour
     public void Set_CurrentChapterAndStage(int tChapter, int tStage)
     {
         // Stages run 0 to 4 within a chapter. For example, (2, 3) gives next (2, 4), and (2, 4)
-        // rolls over to (3, 0).
+        // rolls over to (3, 0); the last stage (9, 4) stays.
         if (tStage + 1 > 4)
         {
             nextStage = 0;
             nextChapter = tChapter + 1;
 
-            if (nextChapter > 10)
+            if (nextChapter > 9)
             {
                 nextStage = 4;
                 nextChapter = 9;

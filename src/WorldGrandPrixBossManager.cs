@@ -2,11 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// The Grand Prix boss line-up: builds one BossCharacterAssembly per boss and keeps which one is
-/// selected. Boss i is ID 29000028 - i, so the line-up runs from league 0 to the final boss.
+/// selected, whose name and challenge cost it shows. Boss i is ID 29000028 - i, so the line-up runs
+/// from league 0 to the final boss.
 /// </summary>
 public class WorldGrandPrixBossManager : MonoBehaviour
 {
     [SerializeField] private BossCharacterAssembly[] bosses;
+    [SerializeField] private UILabel bossNameLabel;
+    [SerializeField] private UILabel costLabel;
 
     private int selectIndex = -1;
     private bool initialized;
@@ -43,7 +46,8 @@ public class WorldGrandPrixBossManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Selects boss index; the previous selection stops its focus animation.
+    /// Selects boss index and shows its name and cost; the previous selection stops its focus
+    /// animation.
     /// </summary>
     public void Progress_BossClick(int index)
     {
@@ -52,6 +56,8 @@ public class WorldGrandPrixBossManager : MonoBehaviour
             bosses[selectIndex].Progress_Animator(false);
         }
         selectIndex = index;
+        bossNameLabel.TextKey = GlobalDataManager.Get_BossNameKey(bosses[index].Get_WorldBossData().iBossID);
+        costLabel.text = bosses[index].Get_ChanllengeCost().ToString();
     }
 
     /// <summary>
