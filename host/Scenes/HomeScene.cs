@@ -181,37 +181,6 @@ namespace Host
                 ("previewCommands", Many<PreviewCommand>("Preview", popup.transform, 3, true, p => Wire(p, ("commands", Many<UISprite>("Input", p.transform, 4))))));
         }
 
-        /// <summary>The race ready popup with its map select (five stages), Grand Prix (the bosses of the table)
-        /// and free mode pages, the start button and the player's stat gauges.</summary>
-        private static RaceReadyPopup RaceReady(RaceReadyPopup popup)
-        {
-            Transform t = popup.transform;
-            var map = Make<MapSelectPopup>("MapSelectPopup", t, false);
-            Wire(map, ("stageButtons", Many<MapSelectButton>("Stage", map.transform, 5, true, b =>
-            {
-                b.gameObject.AddComponent<UISprite>();
-                b.gameObject.AddComponent<BoxCollider>();
-                b.gameObject.AddComponent<UIToggle>().group = 3;
-                b.gameObject.AddComponent<UIButton>();
-                Wire(b, ("buttonSprite", b.GetComponent<UISprite>()), ("boxCollder", b.GetComponent<BoxCollider>()), ("toggle", b.GetComponent<UIToggle>()),
-                    ("stars", Many<UISprite>("Star", b.transform, 3)));
-            })));
-            var grandPrix = Make<PopupWorldGrandPrix>("PopupWorldGrandPrix", t, false);
-            var bosses = Make<WorldGrandPrixBossManager>("WorldGrandPrixBossManager", grandPrix.transform);
-            Wire(bosses, ("bosses", Many<BossCharacterAssembly>("Boss", bosses.transform, 28, true, b =>
-            {
-                b.gameObject.AddComponent<Animator>();
-                b.gameObject.AddComponent<BoxCollider>();
-                Wire(b, ("controllers", Enumerable.Range(0, 4).Select(i => new RuntimeAnimatorController()).ToArray()));
-            })));
-            UIButton tutoClose = Make<UIButton>("TutoPopupClose", t);
-            tutoClose.gameObject.AddComponent<BoxCollider>();
-            return Wire(popup, ("mapSelectPopup", map), ("worldGrandPrixPopup", Wire(grandPrix, ("bossManager", bosses))),
-                ("freeModePopup", Make<FreeModePopup>("FreeModePopup", t, false)), ("startButton", Make<UIButton>("StartButton", t)),
-                ("buttonInfos", Many<Transform>("ButtonInfo", t, 3).Select(i => i.gameObject).ToArray()), ("consumablePopup", Make("ConsumablePopup", t, false)),
-                ("infos", Stats(t)), ("raceStartArrow", Make("RaceStartArrow", t, false)), ("tutoPopupClose", tutoClose.gameObject));
-        }
-
         /// <summary>One gauge per character stat.</summary>
         private static GageStatInfo[] Stats(Transform parent)
         {

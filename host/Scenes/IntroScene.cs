@@ -12,7 +12,7 @@ namespace Host
         }
 
         /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
-        [Scene("InventoryScene"), Scene("WorldGrandFrixVSScene"), Scene("Tutorial")]
+        [Scene("InventoryScene")]
         private static void BuildEmpty()
         {
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 namespace Host
 {
@@ -169,26 +168,6 @@ namespace Host
         private static GameObject BuildNextSceneInfo()
         {
             return Make<NextSceneInfo>("NextSceneInfo").gameObject;
-        }
-
-        /// <summary>
-        /// Starts a stage race of the chapter and stage as the home scene does (MapSelectPopup.Button_Start,
-        /// then HomeScene.ChangeScene and LoadNextScene): the race setup, the map "World_chapter", the
-        /// NextSceneInfo for the loading scene, the save written, and the loading scene opened.
-        /// Until the home scene starts races, tests and runs start one with `call Scenes StartStageRace c s`.
-        /// </summary>
-        public static void StartStageRace(int chapter, int stage)
-        {
-            GameStruct.Instance.chapterIndex = chapter;
-            GameStruct.Instance.stageIndex = stage;
-            GlobalDataManager.GetInstance().miniMapName = "World_" + chapter;
-            TableManager.GetInstance().Set_PlayMode(PLAY_MODE.PLAY_SOLO_MODE);
-            GameObject go = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/NextSceneInfo") as GameObject);
-            go.name = "NextSceneInfo";
-            UnityEngine.Object.DontDestroyOnLoad(go);
-            go.GetComponent<NextSceneInfo>().SetNextScene(NextSceneInfo.NextScene.NextScene_PVE4Play, "World_" + chapter);
-            ItemDB.Progress_Save();
-            SceneManager.LoadScene("NowLoadingScene");
         }
     }
 
