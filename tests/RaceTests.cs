@@ -11,14 +11,15 @@ namespace Tests
     {
         private const string Rider = "st_Base_Rider_Steve(Clone)";
 
-        /// <summary>A player past the tutorial, in a stage race of chapter 0 up to the stand-by camera.</summary>
+        /// <summary>A player past the tutorial, in a stage race of chapter 0 (started from the home) up to the
+        /// stand-by camera.</summary>
         private static CharacterDB NewRace()
         {
-            TestRun.NewPlayer();
-            GameHost.Wait(3f);
-            ItemDB.Set_TutorialVersion((int)ETUTORIAL_VERSION.END);
-            GameHost.Call("Scenes", "StartStageRace", "0", "0");
-            GameHost.Wait(1.5f);
+            RaceEntryTests.EnterHome();
+            RaceEntryTests.OpenRacePopup();
+            RaceEntryTests.StartRace();
+            RaceEntryTests.WaitFor("World_0");
+            GameHost.Wait(0.5f);
             return ItemDB.Get_CharacterDB();
         }
 
@@ -260,10 +261,7 @@ namespace Tests
         /// <summary>The saved stars of a stage (ChapterManager keeps them for the stage buttons).</summary>
         private static int StageStars(CharacterDB db, int chapter, int stage)
         {
-            var stars = (System.Collections.Generic.Dictionary<int, int>)typeof(ChapterManager)
-                .GetField("stageStars", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .GetValue(db.Get_ChapterManager());
-            return stars.TryGetValue(chapter * 100 + stage, out int count) ? count : 0;
+            return db.Get_ChapterManager().Get_StageStar(chapter, stage);
         }
     }
 }
