@@ -10,11 +10,5 @@ namespace Host
             intro.THEM_CI = Make("THEM_CI", intro.transform, false);
             intro.PermissionPopup = Make("PermissionPopup", intro.transform, false);
         }
-
-        /// <summary>Scenes whose content comes with their jobs: empty until then.</summary>
-        [Scene("WorldGrandFrixVSScene"), Scene("Tutorial")]
-        private static void BuildEmpty()
-        {
-        }
     }
 }
