@@ -59,8 +59,12 @@ public class HomeMenuBT : MonoBehaviour
         clockLabel.text = string.Format("{0:00}:{1:00}", (int)left / 60, (int)left % 60);
     }
 
+    /// <summary>
+    /// Binds the button to info; the button is named after its type, as the street buttons are.
+    /// </summary>
     public void Init_HomeTaskInfo(HomeTaskInfo info)
     {
+        name = info.sName;
         taskInfo = info;
         info.myBt = this;
         Init_HomeTaskFill(info);

@@ -2569,6 +2569,7 @@ public class HomeScene : BaseScene
         {
             return;
         }
+        curDBPack.apChargeDateTime = nowTime.AddMinutes(6);
     }
 
     #region button event method

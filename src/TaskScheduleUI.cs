@@ -71,11 +71,10 @@ public class TaskScheduleUI : MonoBehaviour
 			dicHomeType.Add(data.Key);
 		}
 
-		// Button i gets the i-th task in dictionary order, for i up to Count - 2. buttonList needs
-		// at least that many entries.
+		// Entry 0 is the room's reinforce button, which has no task: button i gets entry i + 1.
 		for (int i = 0; i < dicHomeType.Count - 1; i++)
 		{
-			buttonList[i].Set_TaskInfo(dicList[dicHomeType[i]], i);
+			buttonList[i].Set_TaskInfo(dicList[dicHomeType[i + 1]], i);
 		}
 	}
 
