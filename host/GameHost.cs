@@ -76,32 +76,53 @@ namespace Host
             }
         }
 
-        /// <summary>Calls a public method of the first active component of the type in the open
-        /// scenes, as a button, a key binding or an engine event would.</summary>
+        /// <summary>Calls a method of the first active component of the type in the open scenes (with
+        /// "Type@Object", the one on that object or under it), as a button, a key binding or an engine
+        /// event would; a StateMachineBehaviour is found on the Animators (on the Animator argument's
+        /// first), a static method needs no component. Missing trailing struct arguments are default.</summary>
         public static object Call(string typeName, string methodName, params string[] args)
         {
-            Type type = FindType(typeName) ?? throw new ArgumentException("no type " + typeName);
-            object target = EngineLoop.LiveObjects(type, false).FirstOrDefault()
-                ?? throw new ArgumentException("no active " + typeName + " in the open scenes");
-            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length)
+            string[] names = typeName.Split('@');
+            Type type = FindType(names[0]) ?? throw new ArgumentException("no type " + names[0]);
+            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)
+                .OrderBy(m => m.GetParameters().Length).ThenBy(m => m.IsPublic ? 0 : 1)
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length >= args.Length
+                    && m.GetParameters().Skip(args.Length).All(p => p.ParameterType.IsValueType))
                 ?? throw new ArgumentException("no method " + typeName + "." + methodName + " taking " + args.Length + " arguments");
             ParameterInfo[] parameters = method.GetParameters();
-            object[] values = new object[args.Length];
-            for (int i = 0; i < args.Length; i++)
+            object[] values = new object[parameters.Length];
+            for (int i = 0; i < parameters.Length; i++)
             {
-                values[i] = Convert(args[i], parameters[i].ParameterType);
+                values[i] = i < args.Length ? Convert(args[i], parameters[i].ParameterType) : Activator.CreateInstance(parameters[i].ParameterType);
             }
+            object target = method.IsStatic ? null : Target(type, names.Length > 1 ? names[1] : null, values.OfType<Animator>().FirstOrDefault())
+                ?? throw new ArgumentException("no active " + typeName + " in the open scenes");
             return method.Invoke(target, values);
+        }
+
+        private static object Target(Type type, string objectName, Animator animator)
+        {
+            if (typeof(StateMachineBehaviour).IsAssignableFrom(type))
+            {
+                IEnumerable<Animator> animators = EngineLoop.LiveObjects(typeof(Animator), false).Cast<Animator>();
+                return (animator != null ? animators.Prepend(animator) : animators)
+                    .SelectMany(a => a.GetBehaviours<StateMachineBehaviour>()).FirstOrDefault(type.IsInstanceOfType);
+            }
+            return EngineLoop.LiveObjects(type, false).FirstOrDefault(c => objectName == null || Under(((Component)c).transform, objectName));
+        }
+
+        private static bool Under(Transform t, string objectName)
+        {
+            return t != null && (t.name == objectName || Under(t.parent, objectName));
         }
 
         public static Type FindType(string name)
         {
             return AppDomain.CurrentDomain.GetAssemblies()
-                .Where(a => a.GetName().Name == "Game" || a.GetName().Name == "Stubs")
+                .Where(a => a.GetName().Name == "Game" || a.GetName().Name == "Stubs" || a.GetName().Name == "Host")
                 .SelectMany(a => a.GetTypes())
                 .Where(t => t.Name == name || t.FullName == name)
-                .OrderBy(t => t.Assembly.GetName().Name == "Game" ? 0 : 1)
+                .OrderBy(t => t.Assembly.GetName().Name == "Game" ? 0 : t.Assembly.GetName().Name == "Stubs" ? 1 : 2)
                 .FirstOrDefault();
         }
 

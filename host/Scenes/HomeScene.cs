@@ -128,6 +128,7 @@ namespace Host
                 ("attendancePopup", attendance), ("monthEventPopup", Make<MonthPopup>("MonthPopup", ui, false)),
                 ("randomBoxHUDPopup", Make<RandomBoxHUD>("RandomBoxHUD", ui, false)), ("gemRequirePopup", Make<GemRequirePopup>("GemRequirePopup", ui, false)),
                 ("dailyFinishPopup", Make<DailyFinishPopup>("DailyFinishPopup", ui, false)), ("gymLabelPopup", Make("GymLabel", ui, false)));
+            BuildHomeTasks(home, ui, tutorial, skills);
             foreach (MonoBehaviour script in houses.Append(home.gameObject).SelectMany(o => o.GetComponentsInChildren<MonoBehaviour>(true)).Where(s => s.GetType().Assembly == typeof(HomeScene).Assembly))
             {
                 Deep(script);
