@@ -204,17 +204,19 @@ namespace Tests
             GameHost.Wait(1f);
             Assert.False(HomeScene.Instance.Check_ScreenLock());
 
-            SetCount(23010301, 0);
-            GameHost.Wait(60f);
+            GameHost.Wait(120f);
+            db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, 1 - db.Get_FinalAP());
             Tap("GYM_RUNNING");
-            Assert.Equal("Refill task count", Text("RefillTitle"));
-            Assert.Equal("0/3", Label("PrevTask", "countLabel"));
-            GameHost.Call("TaskRefillPopup", "Button_Close");
-            db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, -db.Get_FinalAP());
-            GameHost.Wait(60f);
             Tap("GYM_CYCLE");
             Assert.Equal("Refill action points", Text("RefillTitle"));
             Assert.Null(Label("GYM_CYCLE", "reservationLabel"));
+            GameHost.Call("TaskRefillPopup", "Button_Close");
+            Work();
+            Assert.Equal(0, db.Get_FinalAP());
+            SetCount(23010302, 0);
+            Tap("GYM_CYCLE");
+            Assert.Equal("Refill task count", Text("RefillTitle"));
+            Assert.Equal("0/3", Label("PrevTask", "countLabel"));
             Assert.DoesNotContain("Exception", log.ToString());
         }
 
@@ -440,7 +442,7 @@ namespace Tests
         /// <summary>J4: a new player's home tutorial turns the house to the office, the gym and home for two tasks
         /// each, the level-up leads to the skills and the race; after the race, the box and the first equip (stood in
         /// here by the keys they write: J3, J10, J24) it finishes. Meanwhile swipes, the back key, the character
-        /// select and the street buttons are locked.</summary>
+        /// select, the portrait and the street buttons are locked.</summary>
         [Fact]
         public void HomeTutorial_StepsThroughRoomsAndFinishes()
         {
@@ -455,6 +457,7 @@ namespace Tests
             Assert.False(GameObject.Find("CharacterSelectButton").GetComponent<UIButton>().enabled);
             GameHost.Call("HomeScene", "Progress_EventStart", "PSKEY_R1");
             GameHost.Call("HomeScene", "Button_CharacterSelect");
+            GameHost.Call("HomePortrait", "Button_PortraitPopup");
             Input.Press(KeyCode.Escape);
             Tap("STREET_RACE");
             GameHost.Wait(2f);
