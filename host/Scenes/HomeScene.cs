@@ -106,6 +106,7 @@ namespace Host
                 ("attendancePopup", attendance), ("monthEventPopup", Month(ui, purched)),
                 ("randomBoxHUDPopup", BoxHUD(ui)), ("gemRequirePopup", GemRequire(ui)),
                 ("dailyFinishPopup", Make<DailyFinishPopup>("DailyFinishPopup", ui, false)), ("gymLabelPopup", Make("GymLabel", ui, false)));
+            BuildHomeTasks(home, ui, tutorial, skills);
             foreach (MonoBehaviour script in houses.Append(home.gameObject).SelectMany(o => o.GetComponentsInChildren<MonoBehaviour>(true)).Where(s => s.GetType().Assembly == typeof(HomeScene).Assembly))
             {
                 Deep(script);
