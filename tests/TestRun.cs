@@ -24,6 +24,9 @@ namespace Tests
             ItemDB.userData = null;
             ItemDB.dBPackSteve = ItemDB.dBPackDevito = ItemDB.dBPackMarie = null;
             ItemDB.levelUpDelegate = null;
+            // The chosen character is a static of the program: a new run starts with the default.
+            typeof(GlobalDataManager).GetField("eCharacterName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
             GameHost.Start();
         }
     }
