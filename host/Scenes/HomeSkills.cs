@@ -18,7 +18,7 @@ namespace Host
         /// <summary>The skill popup, hidden, and the home's skill button that opens it. The tree: a button per skill
         /// (20900001 to 20900010) with its trick's input, preceding skills and the lines to them, linked for the pad;
         /// the covers of the rows opening at levels 10 and 20; the command previews of two and three inputs; the
-        /// learn button, its blocking cover, the close button and the tutorial's arrows, hidden.</summary>
+        /// learn button with its blocking cover, the close button and the tutorial's arrows, hidden.</summary>
         private static SkillPopup SkillTree(HomeScene home)
         {
             var popup = Make<SkillPopup>("SkillPopup", home.transform, false);
@@ -50,9 +50,10 @@ namespace Host
             {
                 Wire(previews[i], ("commands", Many<UISprite>("Input", previews[i].transform, i + 2)));
             }
+            UIButton learn = Button("LearnButton", t, popup.BuySkillBtn);
             return Wire(popup, ("skillBtnList", buttons.ToList()), ("closeButton", close), ("levelCapBlock", caps), ("previewCommands", previews),
-                ("popPrefabLabel", Resources.Load<GameObject>("Prefabs/UI/SkillSpendLabel")), ("skillBuyBtn", Button("LearnButton", t, popup.BuySkillBtn)),
-                ("disableButton", Make("DisableButton", t, false)), ("tutoSkillSelectArrow", Make("TutoSkillSelectArrow", t, false)),
+                ("popPrefabLabel", Resources.Load<GameObject>("Prefabs/UI/SkillSpendLabel")), ("skillBuyBtn", learn),
+                ("disableButton", Blocker("DisableButton", learn.transform)), ("tutoSkillSelectArrow", Make("TutoSkillSelectArrow", t, false)),
                 ("tutoLearnButtonArrow", Make("TutoLearnButtonArrow", t, false)), ("tutoPopupCloseArrow", Make("TutoPopupCloseArrow", t, false)),
                 ("skillTutoDesc", Make("SkillTutoDesc", t, false)), ("nextTutorial", Make("NextTutorial", home.transform, false)));
         }

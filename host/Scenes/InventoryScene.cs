@@ -64,6 +64,7 @@ namespace Host
             UIButton home = Make<UIButton>("Button_Home", ui);
             home.onClick.Add(new EventDelegate(manager.Button_GoHomeScene));
             GameObject tutorial = Make("InventoryTutorial", ui, false);
+            Make<UILabel>("Label", tutorial.transform).text = "Your new helmet is here: tap Next, then wear it.";
             UIButton next = Make<UIButton>("Button_Next", tutorial.transform);
             next.onClick.Add(new EventDelegate(manager.Progress_TutoWearItems));
             next.onClick.Add(new EventDelegate(() => tutorial.SetActive(false)));

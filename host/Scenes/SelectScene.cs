@@ -10,8 +10,8 @@ namespace Host
         /// <summary>
         /// The character select scene: CharacterSelect with the three character buttons named by their slot
         /// ("0" Steve, "1" Marie, "2" Devito, each clicking Button_SelectCharacter with itself), their select
-        /// animators, the description panel, the start and exit buttons, and the exit (quit, cancel), tutorial and
-        /// new-character popups, hidden; a SoundMgr.
+        /// animators, the description panel, the start and exit buttons, and the exit (quit, cancel), tutorial (its text,
+        /// the arrows to the characters) and new-character popups, hidden; a SoundMgr.
         /// </summary>
         [Scene("SelectScene")]
         private static void BuildSelect()
@@ -24,6 +24,8 @@ namespace Host
             var animators = new AnimatoresHave[3];
             var texts = new CharacterDescriptionString[3];
             var arrows = new GameObject[3];
+            GameObject tutorial = Make("TutorialPopup", root, false);
+            Make<UILabel>("Label", tutorial.transform).text = "Choose your rider, then tap Start.";
             for (int i = 0; i < 3; i++)
             {
                 CharacterInfo info = infos[i] = Make<CharacterInfo>(i.ToString(), root);
@@ -38,7 +40,7 @@ namespace Host
                 Fill(info);
                 animators[i] = new AnimatoresHave { name = slots[i].ToString(), selectAnimators = new[] { Make<Animator>("Model" + i, root) } };
                 texts[i] = new CharacterDescriptionString { sName = slots[i].ToString() };
-                arrows[i] = Make("TutorialArrow" + i, root, false);
+                arrows[i] = Make("TutorialArrow" + i, tutorial.transform);
             }
             var newCharacter = Make<SelectOtherCharacter>("SelectOtherCharacter", root, false);
             UIButton take = Button("SelectButton", newCharacter.transform, newCharacter.Button_SelectNewCharacter);
@@ -53,7 +55,7 @@ namespace Host
             Wire(select, ("selectAnimatorList", animators), ("chracterDescriptionString", texts), ("characterInfos", infos),
                 ("characterInfo", description), ("gameStart", Button("GameStart", root, select.Button_GameStart)), ("selectNewCharacter", newCharacter),
                 ("exitButton", Button("ExitButton", root, select.Button_ExitPopup).gameObject), ("inputBlock", Make("InputBlock", root, false)), ("exitPopup", exit),
-                ("tutorialPopup", Make("TutorialPopup", root, false)), ("tutorialGameStartArrow", Make("GameStartArrow", root, false)),
+                ("tutorialPopup", tutorial), ("tutorialGameStartArrow", Make("GameStartArrow", root, false)),
                 ("tutorialCharacterArrows", arrows));
             Fill(select);
         }
