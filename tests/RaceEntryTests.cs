@@ -59,7 +59,7 @@ namespace Tests
 
         /// <summary>The race's stand-by camera ends, the countdown runs, the AI riders named cross the line,
         /// then the player, and the result shows.</summary>
-        private static void Race(params string[] aheadOfPlayer)
+        internal static void Race(params string[] aheadOfPlayer)
         {
             GameHost.Wait(0.5f);
             GameHost.Call("StandByCamState", "OnStateExit", "FlexibleCam1");

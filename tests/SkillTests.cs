@@ -99,16 +99,16 @@ namespace Tests
         {
             EnterHome(80);
             Select(2);
-            Assert.True(Part("DisableButton").activeSelf);
+            Assert.True(Part("LearnButton/DisableButton").activeSelf);
             Learn();
             Assert.Equal(6, ItemDB.Get_CharacterDB().iSkillPoint);
             Assert.Equal(0, Tier(2));
 
             Select(0);
-            Assert.False(Part("DisableButton").activeSelf);
+            Assert.False(Part("LearnButton/DisableButton").activeSelf);
             Learn();
             Select(2);
-            Assert.True(Part("DisableButton").activeSelf);
+            Assert.True(Part("LearnButton/DisableButton").activeSelf);
             Learn();
             Assert.Equal("3", Label("leftSkillPoint"));
             Assert.Equal(3, ItemDB.Get_CharacterDB().iSkillPoint);
@@ -148,7 +148,7 @@ namespace Tests
             Learn();
             Assert.Equal(5, Tier(0));
             Assert.Equal(0, ItemDB.Get_CharacterDB().iSkillPoint);
-            Assert.True(Part("DisableButton").activeSelf);
+            Assert.True(Part("LearnButton/DisableButton").activeSelf);
             Assert.False(GameObject.Find("nextLevel"));
             Assert.True(GameObject.Find("maxLevel"));
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
@@ -420,6 +419,13 @@ namespace Tests
             return UnityEngine.Object.FindObjectOfType<TutorialStep>().transform.Find("Text").GetComponent<UILabel>().text;
         }
 
+        /// <summary>Whether the button (by name, then a child's path) is shown with its collider off.</summary>
+        private static bool Locked(string obj, string child = null)
+        {
+            Transform t = GameObject.Find(obj).transform;
+            return !(child == null ? t : t.Find(child)).GetComponent<BoxCollider>().enabled;
+        }
+
         private static void Next()
         {
             GameHost.Call("TutorialStep", "Button_Next");
@@ -440,14 +446,18 @@ namespace Tests
         }
 
         /// <summary>J4: a new player's home tutorial turns the house to the office, the gym and home for two tasks
-        /// each, the level-up leads to the skills and the race; after the race, the box and the first equip (stood in
-        /// here by the keys they write: J3, J10, J24) it finishes. Meanwhile swipes, the back key, the character
-        /// select, the portrait and the street buttons are locked.</summary>
+        /// each; the level-up leads to the skills (only the first trick), the race (a box at any rank), the box (opened
+        /// by the tutorial's button) and the inventory's first equip; it finishes with the attendance. Meanwhile
+        /// swipes, the back key, the character select, the portrait, the street buttons, the skill, race and box
+        /// popups' close and the inventory's other tabs are locked.</summary>
         [Fact]
         public void HomeTutorial_StepsThroughRoomsAndFinishes()
         {
+            var log = new StringWriter();
+            Console.SetError(log);
             TestRun.NewPlayer();
             SelectTests.OpenSelect();
+            Assert.True(Shown("TutorialPopup"));
             GameHost.Call("CharacterSelect", "Button_SelectCharacter", "0");
             GameHost.Call("CharacterSelect", "Button_GameStart");
             GameHost.Wait(1f);
@@ -490,22 +500,58 @@ namespace Tests
             GameHost.Wait(2f);
             Assert.Equal(HOME_ROOM.STREET_ROOM, HomeScene.Instance.Get_Room());
             Next();
-            Assert.True(Shown("SkillPopup"));
-            ItemDB.Set_TutorialVersion(7);
+            GameHost.Wait(0.1f);
+            Assert.True(Locked("SkillPopup", "CloseButton"));
+            GameHost.Tap("SkillBtn0");
+            GameHost.Tap("LearnButton");
+            Assert.Equal(6, ItemDB.Get_TutorialVersionKey());
+            GameHost.Tap("SkillBtn1");
+            GameHost.Tap("LearnButton");
+            Assert.Equal((7, 1, 0), (ItemDB.Get_TutorialVersionKey(), ItemDB.Get_CharacterDB().skillManager.Get_SkillTier(20900002), ItemDB.Get_CharacterDB().iSkillPoint));
             GameHost.Call("SkillPopup", "Button_ClosePopup");
+            Assert.Equal("Now try your trick in a race.", StepText());
             Next();
             Tap("STREET_RACE");
-            Assert.True(HomeScene.Instance.Check_PopupIsActive());
+            GameHost.Wait(0.1f);
+            Assert.True(Locked("RaceReadyPopup", "TutoPopupClose"));
+            RaceEntryTests.StartRace();
+            RaceEntryTests.WaitFor("Santorini");
+            RaceEntryTests.Race("Lucas");
+            Assert.Equal((8, 1), (ItemDB.Get_TutorialVersionKey(), ItemDB.Get_CharacterDB().Get_RandomBoxAmount()));
+            GameHost.Call("PlayerUI", "GoHomeTouchBtn");
+            RaceEntryTests.WaitFor("HomeScene");
+            GameHost.Wait(1f);
 
-            ItemDB.Set_TutorialVersion(10);
-            SceneManager.LoadScene("HomeScene");
+            Assert.Equal("You won a box: open it.", StepText());
+            GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+            BoxTests.Tap("UnlockButton");
+            Assert.True(Locked("RandomBoxHUD", "CloseButton"));
+            BoxTests.Tap("TutorialOpenButton");
+            GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+            GameHost.Call("ShowBoxContents", "AniClipEvent_ShowContents");
+            GameHost.Wait(0.1f);
+            Assert.Equal(9, ItemDB.Get_TutorialVersionKey());
+            BoxTests.Tap("OkButton");
+            Assert.Equal("Wear your new item: tap the reinforce button.", StepText());
+            Next();
+            Tap("STREET_REINFORCE");
+            GameHost.Call("SteveCharacter", "AniEvent_AnimationEnd");
+            RaceEntryTests.WaitFor("InventoryScene");
+            GameHost.Wait(0.5f);
+            Assert.True(Locked("Tab_Bike"));
+            GameHost.Tap("Button_Next");
+            GameHost.Tap("WearGrid/1/Button_Equip");
+            Assert.Equal((10, 42020403), (ItemDB.Get_TutorialVersionKey(), ItemDB.Get_CharacterDB().Get_EquipedItemID(ITEM_TYPE.EQUIP_WEAR_HELMET)));
+            GameHost.Tap("Button_Home");
+            RaceEntryTests.WaitFor("HomeScene");
             GameHost.Wait(1f);
             Assert.Equal("You are ready. Have a good ride!", StepText());
-            Next();
             Assert.True(ItemDB.Check_TutorialFinished_All());
+            Next();
             Assert.True(Shown("AttendancePopup"));
             Assert.True(Shown("AchievementsButton"));
             Assert.True(GameObject.Find("CharacterSelectButton").GetComponent<UIButton>().enabled);
+            Assert.DoesNotContain("Exception", log.ToString());
         }
     }
 }
