@@ -16,21 +16,14 @@ namespace Tests
         /// comes into the home; the popups opened on entry are closed with the back key. Returns the engine's log.</summary>
         internal static StringWriter EnterHome(int moreGems, params int[] boxes)
         {
-            StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            ItemDB.Progress_ObtainMoneyType(TYPE_KEY.RESOURCE_CASH, moreGems, false);
-            foreach (int box in boxes)
+            return TestRun.EnterHome(db =>
             {
-                ItemDB.Process_ObtainRandomBox(box);
-            }
-            SelectTests.OpenSelect();
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-            while (HomeScene.Instance.Check_PopupIsActive())
-            {
-                Input.Press(KeyCode.Escape);
-                GameHost.Wait(0.1f);
-            }
-            return log;
+                ItemDB.Progress_ObtainMoneyType(TYPE_KEY.RESOURCE_CASH, moreGems, false);
+                foreach (int box in boxes)
+                {
+                    ItemDB.Process_ObtainRandomBox(box);
+                }
+            });
         }
 
         /// <summary>Taps the shown button named name (or under an object of that name).</summary>

@@ -16,23 +16,13 @@ namespace Tests
         /// the engine's errors.</summary>
         internal static StringWriter EnterHome()
         {
-            StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            SelectTests.OpenSelect();
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-            return log;
+            return TestRun.EnterHome(quiet: false);
         }
 
         /// <summary>Into the home, then the day's popups (attendance, month's package) closed with the back key.</summary>
         internal static StringWriter EnterHomeQuiet()
         {
-            StringWriter log = EnterHome();
-            while (HomeScene.Instance.Check_PopupIsActive())
-            {
-                Input.Press(KeyCode.Escape);
-                GameHost.Wait(0.1f);
-            }
-            return log;
+            return TestRun.EnterHome();
         }
 
         /// <summary>Goes to the select scene and back into the home, as a later visit.</summary>

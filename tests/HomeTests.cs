@@ -13,15 +13,7 @@ namespace Tests
         /// engine's errors.</summary>
         internal static StringWriter EnterHome()
         {
-            StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            SelectTests.OpenSelect();
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-            while (HomeScene.Instance.Check_PopupIsActive())
-            {
-                Back();
-            }
-            return log;
+            return TestRun.EnterHome();
         }
 
         private static void Back()

@@ -14,17 +14,7 @@ namespace Tests
         /// first visit of the day are closed. Returns the log of the engine's errors.</summary>
         internal static StringWriter EnterHome(int level = 1)
         {
-            StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            ItemDB.Get_CharacterDB().Progress_AddExp(TableManager.GetInstance().Get_LevelUpInfoData(level).iTotalExp);
-            SelectTests.OpenSelect();
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-            while (HomeScene.Instance.Check_PopupIsActive())
-            {
-                Input.Press(KeyCode.Escape);
-                GameHost.Wait(0.1f);
-            }
-            return log;
+            return TestRun.EnterHome(db => db.Progress_AddExp(TableManager.GetInstance().Get_LevelUpInfoData(level).iTotalExp));
         }
 
         /// <summary>The street's race button: the race ready popup on its stage page.</summary>

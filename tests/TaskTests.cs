@@ -18,18 +18,11 @@ namespace Tests
         /// home; the day's first popups are closed with the back key. Returns the log of the engine's errors.</summary>
         private static StringWriter EnterHome(int exp = 0, Action<CharacterDB> before = null)
         {
-            StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            ItemDB.Get_CharacterDB().Progress_AddExp(exp);
-            before?.Invoke(ItemDB.Get_CharacterDB());
-            SelectTests.OpenSelect();
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-            while (HomeScene.Instance.Check_PopupIsActive())
+            return TestRun.EnterHome(db =>
             {
-                Input.Press(KeyCode.Escape);
-                GameHost.Wait(0.1f);
-            }
-            return log;
+                db.Progress_AddExp(exp);
+                before?.Invoke(db);
+            });
         }
 
         /// <summary>Turns the house right (street, office, gym, home) the given number of times.</summary>

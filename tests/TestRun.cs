@@ -18,6 +18,24 @@ namespace Tests
             return dir;
         }
 
+        /// <summary>Steve's player past the tutorial (prepared through ItemDB by prepare, if given) comes from the
+        /// select scene into the home; with quiet, the popups of the day's first visit (attendance, the month's
+        /// package) are closed with the back key. Returns the log of the engine's errors.</summary>
+        public static StringWriter EnterHome(Action<CharacterDB> prepare = null, bool quiet = true)
+        {
+            StringWriter log = SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
+            prepare?.Invoke(ItemDB.Get_CharacterDB());
+            SelectTests.OpenSelect();
+            GameHost.Call("CharacterSelect", "Button_GameStart");
+            GameHost.Wait(1f);
+            while (quiet && HomeScene.Instance.Check_PopupIsActive())
+            {
+                Input.Press(KeyCode.Escape);
+                GameHost.Wait(0.1f);
+            }
+            return log;
+        }
+
         /// <summary>A new run on the same save folder, as when the program is started again.</summary>
         public static void Restart()
         {
