@@ -75,11 +75,6 @@ public static class DelegateEvent
         Notify(notifyHomeObjectAnimation, sender, anim);
     }
 
-    public static void NotifyInfoHomeReward(GameObject sender, KEY_ANIM_LIST anim)
-    {
-        Notify(notifyInfoHomeReward, sender, anim);
-    }
-
     private static void Notify(Action<GameObject, KEY_ANIM_LIST> handler, GameObject sender, KEY_ANIM_LIST anim)
     {
         if (handler != null)
