@@ -177,10 +177,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Awake and OnEnable for every behaviour of an object tree that is active.</summary>
+        /// <summary>Awake and OnEnable for every behaviour of an object tree that is active (an object
+        /// made while a scene is built wakes with the scene, after its builder).</summary>
         internal static void Awaken(GameObject root)
         {
-            if (!root.activeInHierarchy)
+            if (holdMessages > 0 || !root.activeInHierarchy)
             {
                 return;
             }
@@ -256,19 +257,26 @@ namespace UnityEngine
 
         internal static void DestroyNow(Object obj)
         {
+            DestroyNow(obj, true);
+        }
+
+        /// <summary>deactivate is false for the children of a destroyed object, which its
+        /// deactivation has already sent OnDisable.</summary>
+        private static void DestroyNow(Object obj, bool deactivate)
+        {
             if (obj.destroyed)
             {
                 return;
             }
             if (obj is GameObject go)
             {
-                if (go.activeInHierarchy)
+                if (deactivate && go.activeInHierarchy)
                 {
                     Deactivate(go);
                 }
                 foreach (Transform child in go.transform.children.ToList())
                 {
-                    DestroyNow(child.gameObject);
+                    DestroyNow(child.gameObject, false);
                 }
                 foreach (Component c in go.components.ToList())
                 {
