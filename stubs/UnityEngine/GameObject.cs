@@ -214,15 +214,17 @@ namespace UnityEngine
 
         #region Find
 
-        /// <summary>Finds an active object by name, or by a path such as "Parent/Child".</summary>
+        /// <summary>Finds an active object by name, or by a path such as "Parent/Child" (Parent anywhere;
+        /// "/Parent/Child": Parent a root object).</summary>
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
             {
+                bool rooted = name.StartsWith("/");
                 string trimmed = name.TrimStart('/');
                 int slash = trimmed.IndexOf('/');
                 string rootName = slash < 0 ? trimmed : trimmed.Substring(0, slash);
-                foreach (GameObject root in EngineLoop.LiveGameObjects().Where(g => g.transform.parent == null && g.name == rootName))
+                foreach (GameObject root in EngineLoop.LiveGameObjects().Where(g => (!rooted || g.transform.parent == null) && g.name == rootName))
                 {
                     Transform found = slash < 0 ? root.transform : root.transform.Find(trimmed.Substring(slash + 1));
                     if (found != null && found.gameObject.activeInHierarchy)
