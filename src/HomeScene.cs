@@ -2562,7 +2562,7 @@ public class HomeScene : BaseScene
         PS4R1();
     }
 
-    private void UseActionPoint()
+    public void UseActionPoint()
     {
         DateTime nowTime = System.DateTime.Now.ToLocalTime();
         if (nowTime < curDBPack.apChargeDateTime)

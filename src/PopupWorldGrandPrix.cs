@@ -15,8 +15,9 @@ public class PopupWorldGrandPrix : MonoBehaviour
 
     /// <summary>
     /// Start button: needs a selected boss the player may challenge (level cap; the old-time rider
-    /// also needs the swollen old-time rider cleared) and the challenge cost, which is spent and
-    /// saved. Then the boss is recorded and the home scene leaves for the versus scene.
+    /// also needs the swollen old-time rider cleared) and the challenge cost, which is spent (AP starts
+    /// its recharge time, as a task's AP does) and saved. Then the boss is recorded and the home scene
+    /// leaves for the versus scene.
     /// </summary>
     public void Progress_Start()
     {
@@ -36,6 +37,10 @@ public class PopupWorldGrandPrix : MonoBehaviour
             if (!ItemDB.Process_SpendMoneyType(bossData.iChallengeCost, bossData.iChallengeCostVal))
             {
                 return;
+            }
+            if (bossData.iChallengeCost == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
+            {
+                HomeScene.Instance.UseActionPoint();
             }
             ItemDB.Progress_Save();
         }

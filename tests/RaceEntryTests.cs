@@ -190,6 +190,7 @@ namespace Tests
             Assert.Equal(ap - 1, DB.Get_FinalAP());
             WaitFor("WorldGrandFrixVSScene");
             GameHost.Wait(0.1f);
+            Assert.Equal(ap - 1, DB.Get_FinalAP());
             Assert.Equal(("Momoco", "Steve"), (Find("BossLabel").GetComponent<UILabel>().text, Find("PlayerLabel").GetComponent<UILabel>().text));
             Assert.Equal(29000027, Find("BossModel").GetComponent<LoadingAssembly>().tKey);
             WaitFor("World_1");
