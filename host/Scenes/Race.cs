@@ -96,9 +96,9 @@ namespace Host
             GameObject popUp = Make("PopUpResultPanel", result.transform, false);
             RaceKit.Assign(result, "popUpResultPanel", popUp);
             RaceKit.Assign(result, "popUpRank", Make<UISprite>("PopUpRank", popUp.transform));
-            foreach (string panel in new[] { "worldResultPanel", "normalResultPanel", "freeResultPanel" })
+            foreach ((string panel, int riders) in new[] { ("worldResultPanel", 2), ("normalResultPanel", 4), ("freeResultPanel", 1) })
             {
-                RaceKit.Assign(result, panel, ResultTable(panel, result.transform));
+                RaceKit.Assign(result, panel, ResultTable(panel, result.transform, riders));
             }
             var box = Make<RandomBoxResultUI>("RandomBoxResultUI", result.transform, false);
             RaceKit.Assign(box, "boxSprite", Make<UISprite>("BoxSprite", box.transform));
@@ -125,12 +125,13 @@ namespace Host
             return Fill(hud).gameObject;
         }
 
-        /// <summary>A result table of four rows; the rows' rank labels are fixed by position.</summary>
-        private static ResultPanel ResultTable(string name, Transform parent)
+        /// <summary>A result table of a row for each rider of its mode (the Grand Prix's two, the stage race's four,
+        /// free ride's one); the rows' rank labels are fixed by position.</summary>
+        private static ResultPanel ResultTable(string name, Transform parent, int riders)
         {
             var table = Make<ResultPanel>(name, parent, false);
             string[] suffixes = { "st", "nd", "rd", "th" };
-            var rows = new MatchResultsBanner[4];
+            var rows = new MatchResultsBanner[riders];
             for (int i = 0; i < rows.Length; i++)
             {
                 rows[i] = Make<MatchResultsBanner>("Row" + (i + 1), table.transform);
