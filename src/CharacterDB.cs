@@ -595,6 +595,7 @@ public class CharacterDB
         }
         randomBoxContainer.Progress_RemoveBox(box);
         ItemDB.Refresh_HomeBoxes();
+        ItemDB.Progress_Save();
     }
 
     public bool Check_FreeBoxTimer()
@@ -641,6 +642,7 @@ public class CharacterDB
         {
             mailBox.Add(new MailData(itemKey, 1, titleTextKey));
         }
+        ItemDB.Progress_Save();
     }
 
     public List<MailData> Get_MailList()
@@ -651,6 +653,7 @@ public class CharacterDB
     public void Progress_RemoveMail(MailData mail)
     {
         mailBox.RemoveMail(mail);
+        ItemDB.Progress_Save();
     }
 
     public bool Check_NewMail()
@@ -665,6 +668,7 @@ public class CharacterDB
     public void Add_StatisticsValue(E_STATISTICS_KEY key, int value)
     {
         statistics.Add_Value(key, value);
+        ItemDB.Progress_Save();
     }
 
     public float Get_StatisticsData(E_STATISTICS_KEY key)
@@ -695,6 +699,7 @@ public class CharacterDB
     public void Progress_ObtainAchievementReward(E_STATISTICS_KEY key)
     {
         achievements.Progress_ObtainAchievementReward(key);
+        ItemDB.Progress_Save();
     }
 
     public void Set_AchievementDirty(bool dirty)
@@ -724,6 +729,10 @@ public class CharacterDB
     {
         bool newDay = Refresh_Daily();
         questContainer.Refresh_DailyQuest();
+        if (newDay)
+        {
+            ItemDB.Progress_Save();
+        }
         return newDay;
     }
 
@@ -747,6 +756,7 @@ public class CharacterDB
     public void Progress_NewDayAttendance()
     {
         attendance.Progress_NextDay();
+        ItemDB.Progress_Save();
     }
 
     public int Get_AttendanceWeek()
@@ -780,11 +790,13 @@ public class CharacterDB
         {
             monthEvent.Progress_ShowDay();
         }
+        ItemDB.Progress_Save();
     }
 
     public void Progress_MonthPurched()
     {
         monthEvent.Progress_Purch();
+        ItemDB.Progress_Save();
     }
 
     #endregion

@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The player's save and the calls the game makes on it. userData is the whole save (UserData with
 /// the three CharacterDBs); it is loaded once per run from Application.persistentDataPath with
-/// BinaryFormatter, or made new, and written back by Progress_Save. The "current" character is the
+/// BinaryFormatter, or made new, and written back by Progress_Save (also after each reward, mail,
+/// statistic and daily change, so a run that ends keeps them). The "current" character is the
 /// one chosen in GlobalDataManager.
 /// </summary>
 public static class ItemDB
@@ -276,6 +277,7 @@ public static class ItemDB
             db.Add_StatisticsValue(E_STATISTICS_KEY.KEY_GOLD_OBTAIN, amount);
         }
         Refresh_HomeResource();
+        Progress_Save();
     }
 
     /// <summary> The home screen draws its money labels on demand. </summary>
