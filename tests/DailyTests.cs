@@ -118,6 +118,23 @@ namespace Tests
             Assert.Equal(0, db.Get_AttendanceDay());
         }
 
+        /// <summary>A new run of the program the same day keeps the day's attendance, mail and quests: no second
+        /// reward, no new draw.</summary>
+        [Fact]
+        public void Attendance_KeptAcrossANewRun()
+        {
+            EnterHomeQuiet();
+            int[] quests = ItemDB.Get_CharacterDB().questContainer.Get_DailyQuestGoals().Select(q => q.Get_QuestID()).ToArray();
+            TestRun.Restart();
+            SelectTests.OpenSelect();
+            GameHost.Call("CharacterSelect", "Button_GameStart");
+            GameHost.Wait(1f);
+            CharacterDB db = ItemDB.Get_CharacterDB();
+            Assert.Null(Home("AttendancePopup"));
+            Assert.Equal(new[] { 10800001 }, MailItems(db));
+            Assert.Equal(quests, db.questContainer.Get_DailyQuestGoals().Select(q => q.Get_QuestID()));
+        }
+
         /// <summary>J16: the three quests of the day show their progress, which the statistics advance; a quest pays
         /// only once cleared and only once; the third claim opens the all-clear popup with its 20 gems.</summary>
         [Fact]
