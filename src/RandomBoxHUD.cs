@@ -272,6 +272,7 @@ public class RandomBoxHUD : MonoBehaviour
             // 팝업 닫기
             Button_Close();
             // 진행사항 저장 확인
+            ItemDB.Progress_Save();
             HomeScene.Instance.OpenRandBoxDlg();
         }
         // 젬이 모자랄 경우
@@ -294,6 +295,7 @@ public class RandomBoxHUD : MonoBehaviour
         // 팝업 닫기
         Button_Close();
         // 진행사항 저장 확인
+        ItemDB.Progress_Save();
         HomeScene.Instance.OpenRandBoxDlg();
     }
     /// <summary>

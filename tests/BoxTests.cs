@@ -147,6 +147,17 @@ namespace Tests
             Assert.Equal(5, GameObject.Find("HomeBase").GetComponentsInChildren<RandomBoxObj>().Length);
         }
 
+        /// <summary>An unlocked box is still opening after a new run of the program.</summary>
+        [Fact]
+        public void Unlock_KeptAcrossANewRun()
+        {
+            EnterHome(0, 10800001);
+            GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+            Tap("UnlockButton");
+            TestRun.Restart();
+            Assert.True(ItemDB.Get_CharacterDB().Get_RandomBox(0).Check_IsOpening());
+        }
+
         /// <summary>While one box opens, another can't be unlocked (its HUD shows the block); once the first is
         /// opened and gone, the other unlocks.</summary>
         [Fact]
