@@ -1088,9 +1088,10 @@ public class HomeScene : BaseScene
 
     public void Progress_NotifyHomeCharacterAnimationEnd(GameObject obj, KEY_ANIM_LIST eAnim)
     { 
-        // Rewards are granted for curTask before Init_TaskInfo clears the selected button; curTask
-        // itself is kept.
+        // Rewards are granted for curTask and saved before Init_TaskInfo clears the selected button;
+        // curTask itself is kept.
         Progress_ObtainTaskReward(curTask);
+        ItemDB.Progress_Save();
         Init_TaskInfo();
         HomeCharacter.AnimationSettingToEnd();
     }

@@ -177,6 +177,7 @@ public class TaskRefillPopup : MonoBehaviour
                         Button_Close();
                         break;
                 }
+                ItemDB.Progress_Save();
                 break;
 
             case ShowResult.Skipped:

@@ -75,7 +75,7 @@ namespace Tests
         }
 
         /// <summary>J7: an office task button queues its task, which spends AP and a use, plays the avatar's animation,
-        /// gives its reward at the animation's end and cools down (taps are ignored meanwhile); a task above the level
+        /// gives its reward at the animation's end (saved) and cools down (taps are ignored meanwhile); a task above the level
         /// is hidden; after three uses a tap opens the refill popup.</summary>
         [Fact]
         public void Task_SpendsAPPlaysRewardsAndCoolsDown_ThreeTimesADay()
@@ -118,6 +118,8 @@ namespace Tests
             Assert.True(Shown("TaskRefillPopup"));
             Assert.Equal(18, db.Get_FinalAP());
             Assert.DoesNotContain("Exception", log.ToString());
+            TestRun.Restart();
+            Assert.Equal(1300, ItemDB.Get_CharacterDB().Get_FinalGold());
         }
 
         /// <summary>A task paid in gems or gold spends them; one that can't be paid (gems, gold, AP) changes nothing:
@@ -275,7 +277,7 @@ namespace Tests
         }
 
         /// <summary>J9: a task's uses come back by a watched ad (three a day, then the ad button is covered) or by 5
-        /// gems; +5 AP the same way; a skipped ad gives nothing; short of gems the popup refuses.</summary>
+        /// gems; +5 AP the same way; a skipped ad gives nothing; short of gems the popup refuses; a watched ad is saved.</summary>
         [Fact]
         public void Refill_ByAdOrGems()
         {
@@ -326,7 +328,13 @@ namespace Tests
             GameHost.Call("TaskRefillPopup", "Button_SpendGem");
             Assert.Equal(new[] { 0, 5 }, new[] { db.Get_FinalCash(), db.Get_FinalAP() });
             Assert.False(Shown("TaskRefillPopup"));
+            db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, -5);
+            Tap("OFFICE_STEVE_DAILYTASK");
+            GameHost.Wait(0.1f);
+            GameHost.Call("TaskRefillPopup", "Button_ADShow");
             Assert.DoesNotContain("Exception", log.ToString());
+            TestRun.Restart();
+            Assert.Equal(1, ItemDB.Get_CharacterDB().Get_LeftRefill(TaskRefillPopup.RefillType.REFILL_AP));
         }
 
         /// <summary>J22: the exp of a task raises the level; the popup shows the level and the trick points, and its
