@@ -125,7 +125,7 @@ public class CharacterDB
 
     /// <summary>
     /// Adds exp and climbs every level whose total exp is reached (up to 50), adding the level's
-    /// trick points and health (AP) points; ItemDB.levelUpDelegate is raised with each new level.
+    /// trick points and health (AP) points (the home's AP label redrawn); ItemDB.levelUpDelegate is raised with each new level.
     /// </summary>
     public void Progress_AddExp(int exp)
     {
@@ -138,6 +138,7 @@ public class CharacterDB
             iSkillPoint += next.iGetTrickPoint;
             actionPoint += next.iGetHealthPoint;
             Init_StatTable();
+            ItemDB.Refresh_HomeResource();
             if (ItemDB.levelUpDelegate != null)
             {
                 ItemDB.levelUpDelegate(level);

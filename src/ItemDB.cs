@@ -279,7 +279,7 @@ public static class ItemDB
     }
 
     /// <summary> The home screen draws its money labels on demand. </summary>
-    private static void Refresh_HomeResource()
+    public static void Refresh_HomeResource()
     {
         if (HomeScene.Instance != null)
         {

@@ -337,7 +337,7 @@ namespace Tests
             Assert.Equal(1, ItemDB.Get_CharacterDB().Get_LeftRefill(TaskRefillPopup.RefillType.REFILL_AP));
         }
 
-        /// <summary>J22: the exp of a task raises the level; the popup shows the level and the trick points, and its
+        /// <summary>J22: the exp of a task raises the level and the AP; the popup shows the level and the trick points, and its
         /// close shows the task buttons the level opens.</summary>
         [Fact]
         public void LevelUp_ShowsPopupAndOpensTasks()
@@ -351,6 +351,7 @@ namespace Tests
             Assert.Equal("3", Text("levelLabel"));
             Assert.Equal("+ 3", Text("skillPoint"));
             Assert.Equal(6, ItemDB.Get_CharacterDB().iSkillPoint);
+            Assert.Equal("22/23", Text("actionLabel"));
             Assert.False(Shown("OFFICE_STEVE_PHONETASK"));
             GameHost.Call("LevelUpPopup", "Button_Close");
             Assert.False(Shown("LevelUpPopup"));
