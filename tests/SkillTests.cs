@@ -115,21 +115,22 @@ namespace Tests
             Assert.Equal(0, Tier(2));
         }
 
-        /// <summary>The cover of level 10 lies over its row until the player reaches it; then a skill there whose
-        /// preceding skill is owned blinks as learnable.</summary>
+        /// <summary>The cover of level 10 lies over its row (a tap there selects nothing) until the player reaches it;
+        /// then a skill there whose preceding skill is owned blinks as learnable.</summary>
         [Fact]
         public void LevelCover_StandsUntilItsLevel()
         {
             EnterHome(800);
             ItemDB.Set_ObtainItem(20900003);
             Select(0);
-            Assert.True(Part("LevelCap0").activeSelf);
+            Assert.True(Part("SkillBtn4/LevelCap0").activeSelf);
+            GameHost.Tap("SkillBtn4");
             Assert.False(Part("SkillBtn4/Selected").activeSelf);
 
             ItemDB.Get_CharacterDB().Progress_AddExp(190);
             OpenSkills();
-            Assert.False(Part("LevelCap0").activeSelf);
-            Assert.True(Part("LevelCap1").activeSelf);
+            Assert.False(Part("SkillBtn4/LevelCap0").activeSelf);
+            Assert.True(Part("SkillBtn7/LevelCap1").activeSelf);
             Assert.True(Part("SkillBtn4/Selected").GetComponent<TweenAlpha>().enabled);
         }
 

@@ -17,7 +17,7 @@ namespace Host
 
         /// <summary>The skill popup, hidden, and the home's skill button that opens it. The tree: a button per skill
         /// (20900001 to 20900010) with its trick's input, preceding skills and the lines to them, linked for the pad;
-        /// the covers of the rows opening at levels 10 and 20; the command previews of two and three inputs; the
+        /// the covers over the skills of the rows opening at levels 10 and 20; the command previews of two and three inputs; the
         /// learn button with its blocking cover, the close button and the tutorial's arrows, hidden.</summary>
         private static SkillPopup SkillTree(HomeScene home)
         {
@@ -42,9 +42,10 @@ namespace Host
                     ("leftDirection", buttons[Math.Max(i - 1, 0)]), ("rightDirection", buttons[Math.Min(i + 1, buttons.Length - 1)]));
             }
             UIButton close = Button("CloseButton", t, popup.Button_ClosePopup);
-            SkillLevelBlockCap[] caps = Many<SkillLevelBlockCap>("LevelCap", t, 2, true, c => c.gameObject.AddComponent<BoxCollider>());
-            Wire(caps[0], ("openLevel", 10));
-            Wire(caps[1], ("openLevel", 20));
+            // A cover over each skill of the rows of levels 10 (LevelCap0) and 20 (LevelCap1), taking its taps.
+            SkillLevelBlockCap[] caps = Enumerable.Range(0, buttons.Length).Where(i => skillLevels[i] > 1).Select(i =>
+                Wire(Make<SkillLevelBlockCap>("LevelCap" + skillLevels[i] / 20, buttons[i].transform), ("openLevel", skillLevels[i]))).ToArray();
+            Array.ForEach(caps, c => c.gameObject.AddComponent<BoxCollider>());
             PreviewCommand[] previews = { Make<PreviewCommand>("Preview2", t), Make<PreviewCommand>("Preview3", t) };
             for (int i = 0; i < previews.Length; i++)
             {
