@@ -21,5 +21,13 @@ namespace GoogleMobileAds.Api
     {
         /// <summary>True (default): a shown ad is watched to the end and earns the reward; false: skipped or failed, no reward.</summary>
         public static bool watched = true;
+
+        /// <summary>Shows a loaded ad, using it up: true when it is watched and earns the reward.</summary>
+        internal static bool Show(ref bool loaded)
+        {
+            bool shown = loaded;
+            loaded = false;
+            return shown && watched;
+        }
     }
 }

@@ -34,12 +34,7 @@ namespace GoogleMobileAds.Api
         /// <summary>Uses up the loaded ad; when it is watched, OnAdRewarded is called.</summary>
         public void Show()
         {
-            if (!loaded)
-            {
-                return;
-            }
-            loaded = false;
-            if (StandInGoogleAds.watched)
+            if (StandInGoogleAds.Show(ref loaded))
             {
                 OnAdRewarded?.Invoke(this, new Reward());
             }

@@ -27,12 +27,7 @@ namespace GoogleMobileAds.Api
         /// <summary>Uses up the loaded ad; when it is watched, OnUserEarnedReward is called.</summary>
         public void Show()
         {
-            if (!loaded)
-            {
-                return;
-            }
-            loaded = false;
-            if (StandInGoogleAds.watched)
+            if (StandInGoogleAds.Show(ref loaded))
             {
                 OnUserEarnedReward?.Invoke(this, new Reward());
             }
