@@ -215,12 +215,12 @@ public static class ItemDB
     }
 
     /// <summary>
-    /// Ends the tutorial once its last home step (10, the first equip in the inventory) is done.
-    /// Called by the home scene on every start while the tutorial runs; earlier steps are kept.
+    /// Ends the tutorial once its last home step (10, after the first equip in the inventory) has closed
+    /// the home tutorial. The home's start calls it while that step still shows, and leaves it to the step.
     /// </summary>
     public static void Set_FinishedTutorial()
     {
-        if (Get_TutorialVersionKey() >= 10)
+        if (Get_TutorialVersionKey() >= 10 && UnityEngine.Object.FindObjectOfType<Tutorial.TutorialHomeManager>() == null)
         {
             Set_TutorialVersion((int)ETUTORIAL_VERSION.END);
         }

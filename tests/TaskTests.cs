@@ -548,9 +548,10 @@ namespace Tests
             RaceEntryTests.WaitFor("HomeScene");
             GameHost.Wait(1f);
             Assert.Equal("You are ready. Have a good ride!", StepText());
-            Assert.True(ItemDB.Check_TutorialFinished_All());
             Next();
+            Assert.True(ItemDB.Check_TutorialFinished_All());
             Assert.True(Shown("AttendancePopup"));
+            Assert.Single(ItemDB.Get_CharacterDB().Get_MailList(), m => m.Get_MailTitleKey() == 60002266);
             Assert.True(Shown("AchievementsButton"));
             Assert.True(GameObject.Find("CharacterSelectButton").GetComponent<UIButton>().enabled);
             Assert.DoesNotContain("Exception", log.ToString());

@@ -75,7 +75,11 @@ namespace Host
             Step(steps[15], "Tap the race button.", () => home.Progress_StreetButtonArrowActive(HOME_BT_TYPE.STREET_RACE));
             Step(steps[16], "You won a box: open it.", done: () => home.Get_RandomboxPopup().gameObject.activeSelf, end: () => ItemDB.Set_TutorialVersion(9));
             Step(steps[17], "Wear your new item: tap the reinforce button.", end: () => home.Progress_StreetButtonArrowActive(HOME_BT_TYPE.STREET_REINFORCE));
-            Step(steps[18], "You are ready. Have a good ride!", end: tutorial.Progress_TutorialFinish);
+            Step(steps[18], "You are ready. Have a good ride!", end: () =>
+            {
+                tutorial.Progress_TutorialFinish();
+                ItemDB.Set_FinishedTutorial();
+            });
             Wire(skills, ("nextTutorial", steps[14]));
         }
 
