@@ -20,7 +20,7 @@ namespace Host
             var course = Make<CourseMapInfo>("CourseMapInfo");
             GameObject fence = Make("StartFence", course.transform);
             fence.AddComponent<Animator>();
-            RaceKit.Assign(course, "startFanceObj", fence);
+            Wire(course, ("startFanceObj", fence));
             var starts = new StartPosition[4];
             for (int i = 0; i < starts.Length; i++)
             {
@@ -28,7 +28,7 @@ namespace Host
                 start.localPosition = new Vector3(i * 2f - 3f, 0f, 0f);
                 starts[i] = new StartPosition { startPosition = start };
             }
-            RaceKit.Assign(course, "startPositions", starts);
+            Wire(course, ("startPositions", starts));
             Make<WaypointCircuit>("AIPath");
 
             var markers = Make<RankMarkerList>("RankMarkerList");
@@ -97,8 +97,8 @@ namespace Host
             foreach (string wheel in new[] { "front", "back" })
             {
                 GameObject parent = Make(wheel + "WheelObjParent", root.transform);
-                RaceKit.Assign(rider, wheel + "WheelObjParent", parent);
-                RaceKit.Assign(rider, wheel + "WheelCol", Make<WheelCollider>(wheel + "WheelCollider", parent.transform));
+                Wire(rider, (wheel + "WheelObjParent", parent));
+                Wire(rider, (wheel + "WheelCol", Make<WheelCollider>(wheel + "WheelCollider", parent.transform)));
             }
             foreach (RiderCrashSide side in new[] { RiderCrashSide.CrashSide_Right, RiderCrashSide.CrashSide_Left, RiderCrashSide.CrashSide_Front })
             {
@@ -106,12 +106,12 @@ namespace Host
                 var sensor = Make<RiderCrashSensor>(sensorName, root.transform);
                 sensor.crashSide = side;
                 sensor.gameObject.AddComponent<BoxCollider>().isTrigger = true;
-                RaceKit.Assign(sensor, "riderObj", rider);
-                RaceKit.Assign(rider, sensorName, sensor.gameObject);
+                Wire(sensor, ("riderObj", rider));
+                Wire(rider, (sensorName, sensor.gameObject));
             }
-            RaceKit.Assign(Make<RankMakerCenser>("RankMakerCenser", root.transform), "riderSteve", rider);
-            RaceKit.Assign(Make<RespawnCenser>("RespawnCenser", root.transform), "riderSteve", rider);
-            RaceKit.Assign(Make<ResetSensor>("ResetSensor", root.transform), "obj", root);
+            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), ("riderSteve", rider));
+            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), ("riderSteve", rider));
+            Wire(Make<ResetSensor>("ResetSensor", root.transform), ("obj", root));
             var goal = Make<BoxCollider>("GoalColliderRider", root.transform);
             goal.tag = "RiderGoalInCollider";
             goal.isTrigger = true;
@@ -142,9 +142,9 @@ namespace Host
             runner.forGroundCollider = Make<WheelCollider>("GroundCollider", root.transform);
             runner.runnerSound = Make<AudioSource>("RunnerSound", root.transform);
             runner.respawnObj = Make("RespawnObj", root.transform);
-            RaceKit.Assign(Make<RankMakerCenser>("RankMakerCenser", root.transform), "runner", runner);
-            RaceKit.Assign(Make<RespawnCenser>("RespawnCenser", root.transform), "runner", runner);
-            RaceKit.Assign(Make<ResetSensor>("ResetSensor", root.transform), "obj", root);
+            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), ("runner", runner));
+            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), ("runner", runner));
+            Wire(Make<ResetSensor>("ResetSensor", root.transform), ("obj", root));
             var goal = Make<BoxCollider>("GoalColliderRunner", root.transform);
             goal.tag = "RunnerGoalInCollider";
             goal.isTrigger = true;
@@ -177,13 +177,13 @@ namespace Host
             bike.rearWheelCollider = Make<WheelCollider>("RearWheelCollider", root.transform);
             root.AddComponent<RaceEffectController>().driftEffect = new[] { Make("DriftEffect", root.transform, false), Make("DriftEffectHighSpeed", root.transform, false) };
             var ai = root.AddComponent<OpponentControl>();
-            RaceKit.Assign(ai, "_aiType", OpponentControl.AIType.DOWNHILL_RIDER_AI);
+            Wire(ai, ("_aiType", OpponentControl.AIType.DOWNHILL_RIDER_AI));
             ai.animator = animator;
             ai.boneHandle = Make("BoneHandle", root.transform);
-            RaceKit.Assign(ai, "fixedBoxCollider", Make<BoxCollider>("FixedBoxCollider", root.transform));
+            Wire(ai, ("fixedBoxCollider", Make<BoxCollider>("FixedBoxCollider", root.transform)));
             ai.transform.Find("FixedBoxCollider").gameObject.SetActive(false);
-            RaceKit.Assign(Make<RankMakerCenser>("RankMakerCenser", root.transform), "riderAI", ai);
-            RaceKit.Assign(Make<RespawnCenser>("RespawnCenser", root.transform), "riderAI", ai);
+            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), ("riderAI", ai));
+            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), ("riderAI", ai));
             return root;
         }
     }

@@ -57,13 +57,6 @@ namespace Host
                 ("openboxButton", open.gameObject), ("closeButton", Button("CloseButton", t, hud.Button_Close)));
         }
 
-        /// <summary>A hidden cover over a button: shown, its collider takes the tap instead of the button.</summary>
-        private static GameObject Blocker(string name, Transform button)
-        {
-            GameObject block = Make(name, button, false);
-            block.AddComponent<BoxCollider>();
-            return block;
-        }
 
         /// <summary>The box opening popup: the box model (its Animator's "BoxOpen" clip calls
         /// ShowBoxContents.AniClipEvent_ShowContents), the tap text, the reward popup with its grid and OK button, and

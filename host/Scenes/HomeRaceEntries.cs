@@ -99,7 +99,7 @@ namespace Host
             var tutorial = Make<TutorialMgrPlay>("TutorialMgrPlay");
             for (int i = 0; i < 27; i++)
             {
-                RaceKit.Assign(tutorial, "playSceneTuto" + i.ToString("00"), Make("PlaySceneTuto" + i.ToString("00"), tutorial.transform, false));
+                Wire(tutorial, ("playSceneTuto" + i.ToString("00"), Make("PlaySceneTuto" + i.ToString("00"), tutorial.transform, false)));
             }
             var trigger = Make<BoxCollider>("Collider_TutorialTrigger", Make("TutorialTrigger").transform);
             trigger.tag = "TutorialTrigger";

@@ -140,27 +140,7 @@ namespace Host
             return stats.Select(s => Wire(Make<GageStatInfo>(s.ToString(), parent), ("statKey", s))).ToArray();
         }
 
-        /// <summary>count objects named name0.. under parent, each carrying a T, set up by setup.</summary>
-        private static T[] Many<T>(string name, Transform parent, int count, bool active = true, Action<T> setup = null) where T : Component
-        {
-            var made = new T[count];
-            for (int i = 0; i < count; i++)
-            {
-                GameObject go = Make(name + i, parent, active);
-                made[i] = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
-                setup?.Invoke(made[i]);
-            }
-            return made;
-        }
 
-        /// <summary>A button (with its collider) that calls click.</summary>
-        private static UIButton Button(string name, Transform parent, EventDelegate.Callback click)
-        {
-            UIButton button = Make<UIButton>(name, parent);
-            button.gameObject.AddComponent<BoxCollider>();
-            button.onClick.Add(new EventDelegate(click));
-            return button;
-        }
 
         /// <summary>The KeyValue of a member of a key enum, given by names.</summary>
         private static string Key(string enumName, string member)

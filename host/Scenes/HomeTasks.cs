@@ -22,7 +22,7 @@ namespace Host
             Wire(refill, ("localizeLabel", Make<LocalizeLabel>("RefillTitle", refill.transform)), ("apItem", Make("APRefillItem", refill.transform)), ("taskRefillItem", taskPage.gameObject),
                 ("prevRefillTask", Fill(Make<HomeMenuBT>("PrevTask", taskPage))), ("nextRefillTask", Fill(Make<HomeMenuBT>("NextTask", taskPage))),
                 ("freeAdLabel", Make<UILabel>("FreeAdLabel", ad.transform)), ("countDownLabel", Make<UILabel>("CountDown", ad.transform)),
-                ("adBlock", Cover("ADBlock", ad.transform)), ("gemBlock", Cover("GemBlock", gem.transform)));
+                ("adBlock", Blocker("ADBlock", ad.transform)), ("gemBlock", Blocker("GemBlock", gem.transform)));
 
             LevelUpPopup levelUp = ui.GetComponentInChildren<LevelUpPopup>(true);
             UIButton close = Button("CloseButton", levelUp.transform, levelUp.Button_Close);
@@ -83,13 +83,6 @@ namespace Host
             Wire(skills, ("nextTutorial", steps[14]));
         }
 
-        /// <summary>An overlay with a collider that covers its button.</summary>
-        private static GameObject Cover(string name, Transform button)
-        {
-            GameObject cover = Make(name, button, false);
-            cover.AddComponent<BoxCollider>();
-            return cover;
-        }
 
         /// <summary>Makes a tutorial panel a step with its text and a "next" button over the screen.</summary>
         private static void Step(GameObject panel, string text, Action show = null, Func<bool> done = null, Action end = null)

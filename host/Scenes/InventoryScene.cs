@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -25,20 +24,20 @@ namespace Host
             var manager = Make<InventoryUIManager>("InventoryUIManager");
             Transform ui = manager.transform;
 
-            InventoryParts.Set(manager, ("goldLabel", InventoryParts.Button<UILabel>("Button_Gold", ui, manager.Button_Gold)),
-                ("cashLabel", InventoryParts.Button<UILabel>("Button_Cash", ui, manager.Button_Cash)),
-                ("enchantMaterials", InventoryParts.Many<MaterialItem>("Material", ui, 3, m => Fill(m))));
+            Wire(manager, ("goldLabel", Button("Button_Gold", ui, manager.Button_Gold).gameObject.AddComponent<UILabel>()),
+                ("cashLabel", Button("Button_Cash", ui, manager.Button_Cash).gameObject.AddComponent<UILabel>()),
+                ("enchantMaterials", Many<MaterialItem>("Material", ui, 3, setup: m => Fill(m))));
 
             GameObject wearTab = Make("WearTab", ui, false);
             GameObject bikeTab = Make("BikeTab", ui, false);
             GameObject itemTab = Make("ItemTab", ui, false);
             UIToggle[] tabs =
             {
-                InventoryParts.Button<UIToggle>("Tab_Wear", ui, manager.Button_Wear), InventoryParts.Button<UIToggle>("Tab_Bike", ui, manager.Button_Bike),
-                InventoryParts.Button<UIToggle>("Tab_Item", ui, manager.Button_ConsumItem)
+                Button("Tab_Wear", ui, manager.Button_Wear).gameObject.AddComponent<UIToggle>(), Button("Tab_Bike", ui, manager.Button_Bike).gameObject.AddComponent<UIToggle>(),
+                Button("Tab_Item", ui, manager.Button_ConsumItem).gameObject.AddComponent<UIToggle>()
             };
-            UIToggle[] wearToggles = InventoryParts.Categories(wearTab.transform, 11, () => manager.Button_WearMiddle(UIButton.current.gameObject));
-            UIToggle[] bikeToggles = InventoryParts.Categories(bikeTab.transform, 12, () => manager.Button_BikeMiddle(UIButton.current.gameObject));
+            UIToggle[] wearToggles = Categories(wearTab.transform, 11, () => manager.Button_WearMiddle(UIButton.current.gameObject));
+            UIToggle[] bikeToggles = Categories(bikeTab.transform, 12, () => manager.Button_BikeMiddle(UIButton.current.gameObject));
             var wearPanel = Make<UIPanel>("WearPanel", wearTab.transform);
             var bikePanel = Make<UIPanel>("BikePanel", bikeTab.transform);
             var wearGrid = Make<UIGrid>("WearGrid", wearPanel.transform);
@@ -51,10 +50,10 @@ namespace Host
             {
                 var item = Make<ConsumableItemUI>("Consum_" + (int)key, itemTab.transform);
                 item.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(item.Button_Equip));
-                GameObject equipped = InventoryParts.Blocker("EquipBlock", item.transform);
+                GameObject equipped = Blocker("EquipBlock", item.transform);
                 equipped.AddComponent<UILabel>().text = "Equipped";
-                Fill(InventoryParts.Set(item, ("inventoryUIManager", manager), ("itemKey", key), ("parameter", consumableEffects[key]),
-                    ("equipBlock", equipped), ("countBlock", InventoryParts.Blocker("CountBlock", item.transform))));
+                Fill(Wire(item, ("inventoryUIManager", manager), ("itemKey", key), ("parameter", consumableEffects[key]),
+                    ("equipBlock", equipped), ("countBlock", Blocker("CountBlock", item.transform))));
             }
 
             UIButton upgrade = Make<UIButton>("Button_Upgrade", ui);
@@ -70,12 +69,12 @@ namespace Host
             next.onClick.Add(new EventDelegate(() => tutorial.SetActive(false)));
 
             var cashShop = Make<CashShopPopup>("CashShopPopup", ui, false);
-            InventoryParts.Set(cashShop, ("gemLabel", InventoryParts.Many<UILabel>("GemPrice", cashShop.transform, 5)),
-                ("goldDisablePanel", InventoryParts.Many<Transform>("GoldDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()),
-                ("boxDisablePanel", InventoryParts.Many<Transform>("BoxDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()));
+            Wire(cashShop, ("gemLabel", Many<UILabel>("GemPrice", cashShop.transform, 5)),
+                ("goldDisablePanel", Many<Transform>("GoldDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()),
+                ("boxDisablePanel", Many<Transform>("BoxDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()));
             Fill(cashShop);
 
-            InventoryParts.Set(manager, ("blockPanel", Make("BlockPanel", ui, false)), ("modelPosition", Make("ModelPosition", ui).transform),
+            Wire(manager, ("blockPanel", Make("BlockPanel", ui, false)), ("modelPosition", Make("ModelPosition", ui).transform),
                 ("panels", new[] { wearTab, bikeTab, itemTab }), ("wearGrid", wearGrid), ("bikeGrid", bikeGrid),
                 ("wearScrollView", wearPanel.gameObject.AddComponent<UIScrollView>()), ("bikeScrollView", bikePanel.gameObject.AddComponent<UIScrollView>()),
                 ("wearToggles", wearToggles), ("wearPanel", wearPanel), ("bikeToggles", bikeToggles), ("bikePanel", bikePanel),
@@ -87,17 +86,17 @@ namespace Host
                     GameObject modifier = Make("modifierLabel", gage.transform, false);
                     modifier.AddComponent<TweenPosition>().enabled = false;
                     modifier.AddComponent<TweenAlpha>().enabled = false;
-                    return Fill(InventoryParts.Set(gage, ("statKey", stat), ("statLbel", gage.GetComponentInChildren<UILabel>()),
+                    return Fill(Wire(gage, ("statKey", stat), ("statLbel", gage.GetComponentInChildren<UILabel>()),
                         ("modifierLabel", modifier.AddComponent<UILabel>())));
                 }).ToArray()),
                 ("activeItemSlot", ConsumableSlot("ActiveItemSlot", ui, ConsumableItemSlot.ConsumableItem.Active, manager)),
                 ("passiveItemSlot", ConsumableSlot("PassiveItemSlot", ui, ConsumableItemSlot.ConsumableItem.Passive, manager)),
                 ("cashShopPopup", cashShop), ("itemPrefab", ItemCell(Make("Templates", ui, false).transform, manager)),
-                ("upgradeDisableObj", InventoryParts.Blocker("UpgradeDisable", upgrade.transform)),
-                ("disassembleDisableObj", InventoryParts.Blocker("DisassembleDisable", disassemble.transform)),
+                ("upgradeDisableObj", Blocker("UpgradeDisable", upgrade.transform)),
+                ("disassembleDisableObj", Blocker("DisassembleDisable", disassemble.transform)),
                 ("gemRequirePopup", Make<GemRequirePopup>("GemRequirePopup", ui, false)), ("profile", Make<ProfilePopup>("ProfilePopup", ui, false)),
                 ("tutoItemArrowObj", Make("TutoItemArrow", ui, false)), ("inventoryTutorial", tutorial),
-                ("toturialMainDisable", InventoryParts.Blocker("TutorialHomeDisable", home.transform)), ("toturialMainArrowObj", Make("TutorialHomeArrow", ui, false)),
+                ("toturialMainDisable", Blocker("TutorialHomeDisable", home.transform)), ("toturialMainArrowObj", Make("TutorialHomeArrow", ui, false)),
                 ("tutoToggles", new[] { tabs[1], tabs[2] }.Concat(wearToggles).ToArray()), ("tutoWearScrollView", wearPanel.GetComponent<UIScrollView>()));
         }
 
@@ -118,11 +117,11 @@ namespace Host
             cell.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(cell.Button_ItemClick));
             GameObject infos = Make("itemInfos", cell.transform);
             GameObject state = Make("itemState", cell.transform, false);
-            InventoryParts.Set(cell, ("itemInfos", infos), ("selectMark", Make("selectMark", cell.transform, false)),
+            Wire(cell, ("itemInfos", infos), ("selectMark", Make("selectMark", cell.transform, false)),
                 ("isNewItem", Make("isNewItem", cell.transform, false)), ("equipButton", Make("equipButton", cell.transform, false)),
                 ("lvCapBlock", Make("lvCapBlock", cell.transform, false)), ("itemState", state), ("stateSprite", state.AddComponent<UISprite>()),
-                ("tutoEquipBlockObj", InventoryParts.Blocker("tutoEquipBlockObj", cell.transform)),
-                ("stars", InventoryParts.Many<UISprite>("Star", infos.transform, 5)), ("upgradeLabel", Make<UILabel>("upgradeLabel", infos.transform)),
+                ("tutoEquipBlockObj", Blocker("tutoEquipBlockObj", cell.transform)),
+                ("stars", Many<UISprite>("Star", infos.transform, 5)), ("upgradeLabel", Make<UILabel>("upgradeLabel", infos.transform)),
                 ("upgradeGage", Make<UISlider>("upgradeGage", infos.transform)), ("statLabel", Make<UILabel>("statLabel", infos.transform)),
                 ("statNumberLabel", Make<UILabel>("statNumberLabel", infos.transform)));
             Make<UIButton>("Button_Equip", cell.transform).onClick.Add(new EventDelegate(cell.Button_Click));
@@ -140,17 +139,17 @@ namespace Host
             Make<UIButton>("Button_UpgradeItem", upgrade.transform).onClick.Add(new EventDelegate(popup.Button_Upgrade));
             Make<UIButton>("Button_DisassembleItems", disassemble.transform).onClick.Add(new EventDelegate(popup.Button_Disassemble));
             Make<UIButton>("Button_Close", popup.transform).onClick.Add(new EventDelegate(popup.Button_Close));
-            InventoryParts.Set(popup, ("upgradePanel", upgrade), ("disassemblePanel", disassemble),
+            Wire(popup, ("upgradePanel", upgrade), ("disassemblePanel", disassemble),
                 ("upgradeMaterialSprite", Make<UISprite>("upgradeMaterialSprite", upgrade.transform)),
                 ("upgradeMaterialLabel", Make<UILabel>("upgradeMaterialLabel", upgrade.transform)),
                 ("upgradePriceLabel", Make<UILabel>("upgradePriceLabel", upgrade.transform)),
                 ("disassemblePriceLabel", Make<UILabel>("disassemblePriceLabel", disassemble.transform)),
-                ("disassembleRewards", InventoryParts.Many<DisassembleReward>("Reward", disassemble.transform, 3, r => Fill(r))),
-                ("disassembleSlots", InventoryParts.Many<DisassembleSlot>("DisassembleSlot", disassemble.transform, 5, slot =>
+                ("disassembleRewards", Many<DisassembleReward>("Reward", disassemble.transform, 3, setup: r => Fill(r))),
+                ("disassembleSlots", Many<DisassembleSlot>("DisassembleSlot", disassemble.transform, 5, setup: slot =>
                 {
                     GameObject item = Make("noneItem", slot.transform, false);
                     Make<UIButton>("Button_Remove", item.transform).onClick.Add(new EventDelegate(slot.Button_RemoveItem));
-                    InventoryParts.Set(slot, ("popup", popup), ("noneItem", item), ("upgradeStars", InventoryParts.Many<UISprite>("Star", item.transform, 5)),
+                    Wire(slot, ("popup", popup), ("noneItem", item), ("upgradeStars", Many<UISprite>("Star", item.transform, 5)),
                         ("itemSprite", Make<UISprite>("itemSprite", item.transform)), ("itemGradeBadge", Make<UISprite>("itemGradeBadge", item.transform)));
                 })));
             return Fill(popup);
@@ -167,7 +166,7 @@ namespace Host
             add.onClick.Add(new EventDelegate(manager.Button_ConsumItem));
             UILabel empty = Make<UILabel>("consumLableObj", slot.transform);
             empty.text = type + " item: empty";
-            return Fill(InventoryParts.Set(slot, ("itemType", type), ("inventoryUIManager", manager), ("removeButtonObj", remove.gameObject),
+            return Fill(Wire(slot, ("itemType", type), ("inventoryUIManager", manager), ("removeButtonObj", remove.gameObject),
                 ("addButtonObj", add.gameObject), ("consumLableObj", empty.gameObject)));
         }
 
@@ -188,7 +187,7 @@ namespace Host
                 remove.onClick.Add(new EventDelegate(slot.Button_RemoveItem));
                 UILabel empty = Make<UILabel>("itemLabel", slot.transform);
                 empty.text = type + " item: empty";
-                return Fill(InventoryParts.Set(slot, ("itemType", type), ("itemLabel", empty), ("removeButton", remove.gameObject)));
+                return Fill(Wire(slot, ("itemType", type), ("itemLabel", empty), ("removeButton", remove.gameObject)));
             }).ToArray();
             foreach (CONSUM_KEY key in consumableEffects.Keys)
             {
@@ -198,7 +197,7 @@ namespace Host
                 UIButton add = item.gameObject.AddComponent<UIButton>();
                 add.onClick.Add(new EventDelegate(item.Button_AddItem));
                 add.onClick.AddRange(slots.Select(slot => new EventDelegate(slot.Refresh_Slot)));
-                Fill(InventoryParts.Set(item, ("itemKey", key)));
+                Fill(Wire(item, ("itemKey", key)));
             }
             return page;
         }
@@ -213,63 +212,15 @@ namespace Host
             return rider;
         }
 
-        /// <summary>Small builders of the inventory scene.</summary>
-        private static class InventoryParts
+        /// <summary>The category toggles 0 to 6 of a tab, one group, each calling click.</summary>
+        private static UIToggle[] Categories(Transform parent, int group, EventDelegate.Callback click)
         {
-            /// <summary>Sets serialized fields of a component by name, as the inspector would; returns it.</summary>
-            public static T Set<T>(T component, params (string Field, object Value)[] values)
+            return Enumerable.Range(0, 7).Select(i =>
             {
-                foreach ((string field, object value) in values)
-                {
-                    FieldInfo f = null;
-                    for (Type t = component.GetType(); f == null && t != null; t = t.BaseType)
-                    {
-                        f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                    }
-                    (f ?? throw new ArgumentException(component.GetType().Name + " has no field " + field)).SetValue(component, value);
-                }
-                return component;
-            }
-
-            /// <summary>count objects named name0.. under parent, each carrying a T, set up by setup.</summary>
-            public static T[] Many<T>(string name, Transform parent, int count, Action<T> setup = null) where T : Component
-            {
-                return Enumerable.Range(0, count).Select(i =>
-                {
-                    GameObject go = Make(name + i, parent);
-                    T made = typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
-                    setup?.Invoke(made);
-                    return made;
-                }).ToArray();
-            }
-
-            /// <summary>A button that calls click, carrying a T (its label or toggle).</summary>
-            public static T Button<T>(string name, Transform parent, EventDelegate.Callback click) where T : Component
-            {
-                GameObject go = Make(name, parent);
-                go.AddComponent<BoxCollider>();
-                go.AddComponent<UIButton>().onClick.Add(new EventDelegate(click));
-                return go.AddComponent<T>();
-            }
-
-            /// <summary>A hidden cover with a collider, lying over parent's button while shown.</summary>
-            public static GameObject Blocker(string name, Transform parent)
-            {
-                GameObject go = Make(name, parent, false);
-                go.AddComponent<BoxCollider>();
-                return go;
-            }
-
-            /// <summary>The category toggles 0 to 6 of a tab, one group, each calling click.</summary>
-            public static UIToggle[] Categories(Transform parent, int group, EventDelegate.Callback click)
-            {
-                return Enumerable.Range(0, 7).Select(i =>
-                {
-                    UIToggle toggle = Button<UIToggle>(i.ToString(), parent, click);
-                    toggle.group = group;
-                    return toggle;
-                }).ToArray();
-            }
+                UIToggle toggle = Button(i.ToString(), parent, click).gameObject.AddComponent<UIToggle>();
+                toggle.group = group;
+                return toggle;
+            }).ToArray();
         }
     }
 }

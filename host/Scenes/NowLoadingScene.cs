@@ -10,7 +10,7 @@ namespace Host
         private static void BuildNowLoading()
         {
             var loading = Make<NowLoadingScene>("NowLoadingScene");
-            RaceKit.Assign(loading, "loadingTextuers", new Texture[] { new Texture { name = "loading_1" }, new Texture { name = "loading_2" } });
+            Wire(loading, ("loadingTextuers", new Texture[] { new Texture { name = "loading_1" }, new Texture { name = "loading_2" } }));
             Fill(loading);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 
 namespace Host
@@ -39,13 +38,13 @@ namespace Host
             }
 
             var ui = Make<PlayUIManager>("UI Root");
-            RaceKit.Assign(ui, "playerUIPrefab", Resources.Load("Prefabs/UI/PlayerUI"));
-            RaceKit.Assign(ui, "fadeTexture", Make("FadeTexture", ui.transform, false).AddComponent<TweenAlpha>());
+            Wire(ui, ("playerUIPrefab", Resources.Load("Prefabs/UI/PlayerUI")));
+            Wire(ui, ("fadeTexture", Make("FadeTexture", ui.transform, false).AddComponent<TweenAlpha>()));
             ui.trafficLightPanel = Make("TrafficLight", ui.transform, false);
             var countdown = Make<UILabel>("CountDown", ui.trafficLightPanel.transform);
             countdown.gameObject.AddComponent<TweenAlpha>();
             countdown.gameObject.AddComponent<TweenScale>();
-            RaceKit.Assign(ui.trafficLightPanel.AddComponent<TraffocCountMgr>(), "countdownLabel", countdown);
+            Wire(ui.trafficLightPanel.AddComponent<TraffocCountMgr>(), ("countdownLabel", countdown));
             ui.popupMenu = Make("PopupMenu", ui.transform, false);
             Make<UILabel>("PauseLabel", ui.popupMenu.transform).text = "PAUSE";
         }
@@ -61,67 +60,67 @@ namespace Host
         {
             var hud = Make<PlayerUI>("PlayerUI");
             GameObject play = Make("PlayUIPanel", hud.transform);
-            RaceKit.Assign(hud, "playUPanel", play);
+            Wire(hud, ("playUPanel", play));
             var rank = Make<RaceRank>("RaceRank", play.transform);
             Fill(rank);
-            RaceKit.Assign(hud, "raceRank", rank);
-            RaceKit.Assign(hud, "healthGage", Fill(Make<SlideGageUI>("HealthGage", play.transform)));
-            RaceKit.Assign(hud, "boosterGage", Fill(Make<SlideGageUI>("BoosterGage", play.transform)));
+            Wire(hud, ("raceRank", rank));
+            Wire(hud, ("healthGage", Fill(Make<SlideGageUI>("HealthGage", play.transform))));
+            Wire(hud, ("boosterGage", Fill(Make<SlideGageUI>("BoosterGage", play.transform))));
             var boost = Make<BoostEffectAlpha>("BoostEffect", play.transform, false);
             boost.boosterEffect = Make<UISprite>("BoosterEffectSprite", boost.transform);
-            RaceKit.Assign(hud, "boostEff", boost.gameObject);
+            Wire(hud, ("boostEff", boost.gameObject));
             foreach (string button in new[] { "leftTouchBtn", "rightTouchBtn", "jumpTouchBtn", "brakeTouchBtn", "boosterTouchBtn" })
             {
                 var touch = Make<UIButton>(button, play.transform);
                 touch.gameObject.AddComponent<BoxCollider>();
-                RaceKit.Assign(hud, button, touch.gameObject);
+                Wire(hud, (button, touch.gameObject));
             }
             hud.jumpTouchBtn.AddComponent<TweenPosition>();
             var activeLabel = Make<UILabel>("ActiveLabel", play.transform, false);
             activeLabel.gameObject.AddComponent<TweenScale>();
             activeLabel.gameObject.AddComponent<TweenAlpha>();
-            RaceKit.Assign(hud, "activeLabel", activeLabel);
-            RaceKit.Assign(hud, "passivePopup", Fill(Make<PassivePopup>("PassivePopup", play.transform, false)));
-            RaceKit.Assign(hud, "skillInputContainerUI", Make("SkillInputContainer", play.transform, false));
-            RaceKit.Assign(hud, "skillInputedGrid", Make<UIGrid>("SkillInputGrid", play.transform));
-            RaceKit.Assign(hud, "consumablePanel", Make("ConsumablePanel", play.transform, false));
-            RaceKit.Assign(hud, "timerLabel", Make<UILabel>("TimerLabel", play.transform));
-            RaceKit.Assign(hud, "speedLabel", Make<UILabel>("SpeedLabel", play.transform));
-            RaceKit.Assign(hud, "minimapUI", Make("MinimapUI", play.transform));
-            RaceKit.Assign(hud, "activeItemSlot", Make("ActiveItemSlot", play.transform));
-            RaceKit.Assign(hud, "activeItem", Make<UISprite>("ActiveItem", hud.transform.Find("PlayUIPanel/ActiveItemSlot")));
+            Wire(hud, ("activeLabel", activeLabel));
+            Wire(hud, ("passivePopup", Fill(Make<PassivePopup>("PassivePopup", play.transform, false))));
+            Wire(hud, ("skillInputContainerUI", Make("SkillInputContainer", play.transform, false)));
+            Wire(hud, ("skillInputedGrid", Make<UIGrid>("SkillInputGrid", play.transform)));
+            Wire(hud, ("consumablePanel", Make("ConsumablePanel", play.transform, false)));
+            Wire(hud, ("timerLabel", Make<UILabel>("TimerLabel", play.transform)));
+            Wire(hud, ("speedLabel", Make<UILabel>("SpeedLabel", play.transform)));
+            Wire(hud, ("minimapUI", Make("MinimapUI", play.transform)));
+            Wire(hud, ("activeItemSlot", Make("ActiveItemSlot", play.transform)));
+            Wire(hud, ("activeItem", Make<UISprite>("ActiveItem", hud.transform.Find("PlayUIPanel/ActiveItemSlot"))));
 
             var result = Make<ResultUI>("ResultUI", hud.transform, false);
-            RaceKit.Assign(hud, "resultUIPanel", result);
+            Wire(hud, ("resultUIPanel", result));
             GameObject popUp = Make("PopUpResultPanel", result.transform, false);
-            RaceKit.Assign(result, "popUpResultPanel", popUp);
-            RaceKit.Assign(result, "popUpRank", Make<UISprite>("PopUpRank", popUp.transform));
+            Wire(result, ("popUpResultPanel", popUp));
+            Wire(result, ("popUpRank", Make<UISprite>("PopUpRank", popUp.transform)));
             foreach ((string panel, int riders) in new[] { ("worldResultPanel", 2), ("normalResultPanel", 4), ("freeResultPanel", 1) })
             {
-                RaceKit.Assign(result, panel, ResultTable(panel, result.transform, riders));
+                Wire(result, (panel, ResultTable(panel, result.transform, riders)));
             }
             var box = Make<RandomBoxResultUI>("RandomBoxResultUI", result.transform, false);
-            RaceKit.Assign(box, "boxSprite", Make<UISprite>("BoxSprite", box.transform));
+            Wire(box, ("boxSprite", Make<UISprite>("BoxSprite", box.transform)));
             box.transform.Find("BoxSprite").gameObject.AddComponent<TweenAlpha>();
-            RaceKit.Assign(box, "boxRemoveAlpha", Make<TweenAlpha>("BoxRemoveAlpha", box.transform));
+            Wire(box, ("boxRemoveAlpha", Make<TweenAlpha>("BoxRemoveAlpha", box.transform)));
             GameObject full = Make("CantObtainBoxPanel", box.transform, false);
             Make<UILabel>("Label", full.transform).TextKey = 60002211;
-            RaceKit.Assign(box, "cantObtainBoxPanel", full);
-            RaceKit.Assign(box, "normalButtons", Make("NormalButtons", box.transform, false));
-            RaceKit.Assign(box, "worldButtons", Make("WorldButtons", box.transform, false));
-            RaceKit.Assign(box, "blockPanels", new[] { Make("BlockPanel0", box.transform, false), Make("BlockPanel1", box.transform, false), Make("BlockPanel2", box.transform, false) });
-            RaceKit.Assign(box, "tutoArrowObj", Make("TutoArrow", box.transform, false));
+            Wire(box, ("cantObtainBoxPanel", full));
+            Wire(box, ("normalButtons", Make("NormalButtons", box.transform, false)));
+            Wire(box, ("worldButtons", Make("WorldButtons", box.transform, false)));
+            Wire(box, ("blockPanels", new[] { Make("BlockPanel0", box.transform, false), Make("BlockPanel1", box.transform, false), Make("BlockPanel2", box.transform, false) }));
+            Wire(box, ("tutoArrowObj", Make("TutoArrow", box.transform, false)));
             Fill(box);
-            RaceKit.Assign(result, "randomBoxResultUI", box);
+            Wire(result, ("randomBoxResultUI", box));
             var noBox = Make<NoBoxResultUI>("NoBoxResultUI", result.transform, false);
             foreach (string panel in new[] { "losePanel", "worldLosePanel", "winPanel", "freePanel" })
             {
-                RaceKit.Assign(noBox, panel, Make(panel, noBox.transform, false));
+                Wire(noBox, (panel, Make(panel, noBox.transform, false)));
             }
-            RaceKit.Assign(noBox, "winLabel", Make<UILabel>("WinLabel", noBox.transform.Find("winPanel")));
+            Wire(noBox, ("winLabel", Make<UILabel>("WinLabel", noBox.transform.Find("winPanel"))));
             Make<UILabel>("LoseLabel", noBox.transform.Find("losePanel")).TextKey = 60002274;
-            RaceKit.Assign(result, "noBoxResultUI", noBox);
-            RaceKit.Assign(result, "grandMasterResultUI", Make("GrandMasterResultUI", result.transform, false));
+            Wire(result, ("noBoxResultUI", noBox));
+            Wire(result, ("grandMasterResultUI", Make("GrandMasterResultUI", result.transform, false)));
             return Fill(hud).gameObject;
         }
 
@@ -137,14 +136,14 @@ namespace Host
                 rows[i] = Make<MatchResultsBanner>("Row" + (i + 1), table.transform);
                 var rank = Make<UILabel>("RankLabel", rows[i].transform);
                 rank.text = (i + 1).ToString();
-                RaceKit.Assign(rows[i], "rankLabel", rank);
-                RaceKit.Assign(rows[i], "rankSuffix", Make<UILabel>("RankSuffix", rows[i].transform));
+                Wire(rows[i], ("rankLabel", rank));
+                Wire(rows[i], ("rankSuffix", Make<UILabel>("RankSuffix", rows[i].transform)));
                 rows[i].transform.Find("RankSuffix").GetComponent<UILabel>().text = suffixes[i];
-                RaceKit.Assign(rows[i], "raceStarts", new[] { Make<UISprite>("Star1", rows[i].transform), Make<UISprite>("Star2", rows[i].transform), Make<UISprite>("Star3", rows[i].transform) });
-                RaceKit.Assign(rows[i], "worldGrandVictory", new[] { Make("Victory", rows[i].transform, false), Make("Defeat", rows[i].transform, false) });
+                Wire(rows[i], ("raceStarts", new[] { Make<UISprite>("Star1", rows[i].transform), Make<UISprite>("Star2", rows[i].transform), Make<UISprite>("Star3", rows[i].transform) }));
+                Wire(rows[i], ("worldGrandVictory", new[] { Make("Victory", rows[i].transform, false), Make("Defeat", rows[i].transform, false) }));
                 Fill(rows[i]);
             }
-            RaceKit.Assign(table, "matchResultsBanners", rows);
+            Wire(table, ("matchResultsBanners", rows));
             return table;
         }
 
@@ -175,21 +174,6 @@ namespace Host
     /// <summary>Helpers of the race builders.</summary>
     internal static class RaceKit
     {
-        /// <summary>Sets a field of the object, serialized private ones too (as the scene file would).</summary>
-        public static void Assign(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new ArgumentException("no field " + field + " in " + target.GetType().Name);
-        }
-
         /// <summary>An animator controller whose states carry these StateMachineBehaviours.</summary>
         public static RuntimeAnimatorController Controller(params Type[] behaviours)
         {

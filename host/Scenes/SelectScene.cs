@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using DownHillMasters;
 using UnityEngine;
 
@@ -76,19 +75,5 @@ namespace Host
             return tween;
         }
 
-        /// <summary>Sets serialized fields of a component by name, as the scene's inspector would; returns it.</summary>
-        private static T Wire<T>(T component, params (string Field, object Value)[] values)
-        {
-            foreach ((string field, object value) in values)
-            {
-                FieldInfo f = null;
-                for (Type t = component.GetType(); f == null && t != null; t = t.BaseType)
-                {
-                    f = t.GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                }
-                (f ?? throw new ArgumentException(component.GetType().Name + " has no field " + field)).SetValue(component, value);
-            }
-            return component;
-        }
     }
 }
