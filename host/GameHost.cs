@@ -67,6 +67,10 @@ namespace Host
                     case "tap":
                         Tap(words[1]);
                         break;
+                    case "swipe":
+                        float[] at = words.Skip(1).Take(4).Select(w => float.Parse(w, CultureInfo.InvariantCulture)).ToArray();
+                        Swipe(new Vector3(at[0], at[1], 0f), new Vector3(at[2], at[3], 0f));
+                        break;
                     default:
                         output.WriteLine("error: unknown command " + words[0]);
                         break;
@@ -159,7 +163,7 @@ namespace Host
         }
 
         /// <summary>
-        /// Clicks the button at path (an active object's name, then /child by name or by index, as
+        /// Clicks the button or toggle at path (an active object's name, then /child by name or by index, as
         /// a cell of a grid: WearGrid/1/Button_Equip) as a finger would: a shown child of it that
         /// carries a collider lies on top and takes the tap, and a button whose collider is off
         /// ignores it. Then runs one frame.
@@ -172,15 +176,24 @@ namespace Host
             {
                 t = t == null ? null : int.TryParse(part, out int i) ? (i < t.childCount ? t.GetChild(i) : null) : t.Find(part);
             }
-            UIButton button = t != null && t.gameObject.activeInHierarchy ? t.GetComponent<UIButton>() : null;
-            if (button == null)
+            if (t == null || !t.gameObject.activeInHierarchy || (t.GetComponent<UIButton>() == null && t.GetComponent<UIToggle>() == null))
             {
                 throw new ArgumentException("no shown button at " + path);
             }
             if (!t.Cast<Transform>().Any(c => c.gameObject.activeSelf && c.GetComponent<Collider>() != null && c.GetComponent<Collider>().enabled))
             {
-                button.CallClick();
+                t.gameObject.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
             }
+            EngineLoop.Frame(FrameTime);
+        }
+
+        /// <summary>A finger pressed at from, moved to to and lifted there, over two frames.</summary>
+        public static void Swipe(Vector3 from, Vector3 to)
+        {
+            Input.mousePosition = from;
+            Input.Press(KeyCode.Mouse0);
+            EngineLoop.Frame(FrameTime);
+            Input.mousePosition = to;
             EngineLoop.Frame(FrameTime);
         }
 

@@ -22,14 +22,12 @@ namespace Tests
             GameHost.Wait(0.1f);
         }
 
-        /// <summary>A swipe of the mouse from one x to another.</summary>
-        private static void Swipe(float fromX, float toX)
+        /// <summary>The start's swipe command, from one x to another.</summary>
+        private static void Swipe(int fromX, int toX)
         {
-            Input.mousePosition = new Vector3(fromX, 300f, 0f);
-            Input.Press(KeyCode.Mouse0);
-            GameHost.Wait(GameHost.FrameTime);
-            Input.mousePosition = new Vector3(toX, 300f, 0f);
-            GameHost.Wait(GameHost.FrameTime);
+            var output = new StringWriter();
+            GameHost.Execute($"swipe {fromX} 300 {toX} 300", output);
+            Assert.Equal("", output.ToString());
         }
 
         private static bool MenuShown(string room)
@@ -59,7 +57,7 @@ namespace Tests
             Assert.Equal(90f, HouseAngle(), 3);
             Assert.True(MenuShown("Office"));
             Assert.False(MenuShown("Street"));
-            Swipe(500f, 300f);
+            Swipe(500, 300);
             GameHost.Wait(2f);
             Assert.Equal(HOME_ROOM.GYM_ROOM, HomeScene.Instance.Get_Room());
             Assert.Equal(180f, HouseAngle(), 3);
@@ -69,7 +67,7 @@ namespace Tests
             Assert.Equal(HOME_ROOM.HOME_ROOM, HomeScene.Instance.Get_Room());
             Assert.Equal(0f, HouseAngle(), 3);
             Assert.True(MenuShown("Home"));
-            Swipe(300f, 500f);
+            Swipe(300, 500);
             GameHost.Wait(2f);
             Assert.Equal(HOME_ROOM.GYM_ROOM, HomeScene.Instance.Get_Room());
 
@@ -108,7 +106,7 @@ namespace Tests
             Assert.Equal(HOME_ROOM.OFFICE_ROOM, HomeScene.Instance.Get_Room());
 
             GameHost.Call("HomeScene", "Button_MonthEvent");
-            Swipe(500f, 300f);
+            Swipe(500, 300);
             GameHost.Wait(2f);
             Assert.Equal(HOME_ROOM.OFFICE_ROOM, HomeScene.Instance.Get_Room());
             Assert.True(HomeScene.Instance.Check_PopupIsActive());

@@ -149,6 +149,12 @@ public class UIButton : UIButtonColor
             : state == State.Pressed ? pressedSprite : state == State.Disabled ? null : mNormalSprite);
     }
 
+    /// <summary>A click on the button: runs onClick.</summary>
+    protected virtual void OnClick()
+    {
+        CallClick();
+    }
+
     /// <summary>Project addition: clicks the button from code (runs onClick as a click would).</summary>
     public void CallClick()
     {
@@ -212,6 +218,15 @@ public class UIToggle : UIWidgetContainer
         mIsActive = !startsActive;
         mStarted = true;
         Set(startsActive, true);
+    }
+
+    /// <summary>A click flips the value (one of a group only turns on).</summary>
+    private void OnClick()
+    {
+        if (enabled)
+        {
+            value = !value;
+        }
     }
 
     /// <summary>Sets the state; notify runs onChange when it changes.</summary>
