@@ -43,21 +43,14 @@ public static class ItemDB
         string path = Get_SavePath();
         if (File.Exists(path))
         {
-            try
+            using (FileStream stream = File.OpenRead(path))
             {
-                using (FileStream stream = File.OpenRead(path))
-                {
 #pragma warning disable SYSLIB0011
-                    userData = (UserData)new BinaryFormatter().Deserialize(stream);
+                userData = (UserData)new BinaryFormatter().Deserialize(stream);
 #pragma warning restore SYSLIB0011
-                }
-            }
-            catch (Exception e)
-            {
-                Debug.LogError("Save could not be read, starting a new player: " + e.Message);
             }
         }
-        if (userData == null)
+        else
         {
             userData = new UserData();
         }
@@ -73,13 +66,12 @@ public static class ItemDB
         }
         string path = Get_SavePath();
         Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using (FileStream stream = File.Create(path + ".tmp"))
+        using (FileStream stream = File.Create(path))
         {
 #pragma warning disable SYSLIB0011
             new BinaryFormatter().Serialize(stream, userData);
 #pragma warning restore SYSLIB0011
         }
-        File.Move(path + ".tmp", path, true);
     }
 
     private static string Get_SavePath()
