@@ -140,9 +140,20 @@ public class DownHillRider : UnitySingleton<DownHillRider>
     }
 
     #region Mode and state
-    public RIDING_GAME_MODE Get_GameMode() => GameStruct.Instance.mode;
-    public bool Check_GameMode(RIDING_GAME_MODE mode) => Get_GameMode() == mode;
-    public bool Check_RacingState(RacingState state) => racingState == state;
+    public RIDING_GAME_MODE Get_GameMode()
+    {
+        return GameStruct.Instance.mode;
+    }
+
+    public bool Check_GameMode(RIDING_GAME_MODE mode)
+    {
+        return Get_GameMode() == mode;
+    }
+
+    public bool Check_RacingState(RacingState state)
+    {
+        return racingState == state;
+    }
 
     /// <summary>
     /// Riding starts the clock (the first time, after the countdown, also every racer); any other
@@ -173,18 +184,34 @@ public class DownHillRider : UnitySingleton<DownHillRider>
     }
 
     /// <summary> Race time in milliseconds. </summary>
-    public long CallGetResultTime() => sw.ElapsedMilliseconds;
+    public long CallGetResultTime()
+    {
+        return sw.ElapsedMilliseconds;
+    }
     #endregion
 
     #region Racers
-    public int GetRiderCount() => iRiderCount;
-    public List<PlayerRaceData> GetPlayerDataList() => playerDataList;
+    public int GetRiderCount()
+    {
+        return iRiderCount;
+    }
+
+    public List<PlayerRaceData> GetPlayerDataList()
+    {
+        return playerDataList;
+    }
 
     /// <summary> The human racer with that number, or null (an AI or an unused number). </summary>
-    public PlayerRaceData GetPlayerData(PlayerNum num) => playerDataList.Find(p => p.Check_PlayerNum(num));
+    public PlayerRaceData GetPlayerData(PlayerNum num)
+    {
+        return playerDataList.Find(p => p.Check_PlayerNum(num));
+    }
 
     /// <summary> The human racer at that 0-based index, or null. </summary>
-    public PlayerRaceData GetPlayerData(int index) => index >= 0 && index < playerDataList.Count ? playerDataList[index] : null;
+    public PlayerRaceData GetPlayerData(int index)
+    {
+        return index >= 0 && index < playerDataList.Count ? playerDataList[index] : null;
+    }
 
     public bool IsRetirePlayer(PlayerNum num)
     {

@@ -28,14 +28,36 @@ public class PlayerRaceData
     /// <summary> Per-racer skill manager (multiplayer input); single play uses the CharacterDB one. </summary>
     public SkillManager skillManager { get; } = new SkillManager();
 
-    public PlayerNum Get_PlayerNum() => playerNum;
-    public bool Check_PlayerNum(PlayerNum num) => playerNum == num;
-    public bool Check_RiderState(RideMode mode) => rideMode == mode;
-    public ResultRank Get_ResultRank() => resultRank;
-    public bool Check_ResultRank(ResultRank rank) => resultRank == rank;
+    public PlayerNum Get_PlayerNum()
+    {
+        return playerNum;
+    }
+
+    public bool Check_PlayerNum(PlayerNum num)
+    {
+        return playerNum == num;
+    }
+
+    public bool Check_RiderState(RideMode mode)
+    {
+        return rideMode == mode;
+    }
+
+    public ResultRank Get_ResultRank()
+    {
+        return resultRank;
+    }
+
+    public bool Check_ResultRank(ResultRank rank)
+    {
+        return resultRank == rank;
+    }
 
     /// <summary> True once the racer has a result: finished, or retired. </summary>
-    public bool Check_RaceFinish() => resultRank != ResultRank.Rank_Playing;
+    public bool Check_RaceFinish()
+    {
+        return resultRank != ResultRank.Rank_Playing;
+    }
 
     /// <summary> 1st to 3rd give 3 to 1 stars; 4th, retire and playing give none. </summary>
     public int Get_StarCountByResultRank()
@@ -44,7 +66,10 @@ public class PlayerRaceData
     }
 
     /// <summary> Hit points left, 0..1. </summary>
-    public float Get_HPGauge() => GetRider.Get_ClampHp01();
+    public float Get_HPGauge()
+    {
+        return GetRider.Get_ClampHp01();
+    }
 
     /// <summary> Boost gauge, 0..1, of the bike or of the runner carrying it. </summary>
     public float Get_BoosterGauge()
