@@ -137,13 +137,15 @@ namespace Tests
             Assert.Contains("Skip ads left 30/30", GameHost.Labels());
         }
 
-        /// <summary>Five slots: a sixth box is refused and the slots show five.</summary>
+        /// <summary>Five slots: a sixth box is refused (and not counted as obtained) and the slots show five.</summary>
         [Fact]
         public void Slots_HoldFiveBoxes()
         {
             EnterHome(0, 10800001, 10800002, 10800003, 10800004, 10800005);
+            CharacterDB db = ItemDB.Get_CharacterDB();
             Assert.False(ItemDB.Process_ObtainRandomBox(10800001));
-            Assert.Equal(5, ItemDB.Get_CharacterDB().Get_RandomBoxAmount());
+            Assert.Equal(5, db.Get_RandomBoxAmount());
+            Assert.Equal(1f, db.Get_StatisticsData(E_STATISTICS_KEY.KEY_BOX_BRONZE_OBTAIN));
             Assert.Equal(5, GameObject.Find("HomeBase").GetComponentsInChildren<RandomBoxObj>().Length);
         }
 

@@ -53,20 +53,6 @@ namespace Tests
             Assert.Equal(0, db.Get_FinalCash());
         }
 
-        [Fact]
-        public void SixthBox_IsRefused()
-        {
-            CharacterDB db = NewPlayerAtTitle();
-            for (int i = 0; i < 5; i++)
-            {
-                Assert.True(ItemDB.Process_ObtainRandomBox(10800001 + i));
-            }
-
-            Assert.False(ItemDB.Process_ObtainRandomBox(10800001));
-            Assert.Equal(5, db.Get_RandomBoxAmount());
-            Assert.Equal(1f, db.Get_StatisticsData(E_STATISTICS_KEY.KEY_BOX_BRONZE_OBTAIN));
-        }
-
         /// <summary>Exp from a task reward climbs every level it reaches, each one announced.</summary>
         [Fact]
         public void EnoughExp_RaisesLevelUpDelegate_WithTheNewLevels()
