@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Host;
 using Xunit;
 
@@ -51,21 +50,6 @@ namespace Tests
             Assert.Equal(cash, db.Get_FinalCash());
             Assert.True(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash));
             Assert.Equal(0, db.Get_FinalCash());
-        }
-
-        /// <summary>Exp from a task reward climbs every level it reaches, each one announced.</summary>
-        [Fact]
-        public void EnoughExp_RaisesLevelUpDelegate_WithTheNewLevels()
-        {
-            CharacterDB db = NewPlayerAtTitle();
-            var levels = new List<int>();
-            ItemDB.levelUpDelegate += levels.Add;
-            int exp = TableManager.GetInstance().Get_LevelUpInfoData(3).iTotalExp;
-
-            ItemDB.Set_ObtainTaskReward(10333333, exp);
-
-            Assert.Equal(new[] { 2, 3 }, levels);
-            Assert.Equal(3, db.Get_Level());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -337,16 +338,22 @@ namespace Tests
             Assert.Equal(1, ItemDB.Get_CharacterDB().Get_LeftRefill(TaskRefillPopup.RefillType.REFILL_AP));
         }
 
-        /// <summary>J22: the exp of a task raises the level and the AP; the popup shows the level and the trick points, and its
-        /// close shows the task buttons the level opens.</summary>
+        /// <summary>J22: the exp of a task raises the level and the AP (each level reached is announced); the popup shows the
+        /// level and the trick points, and its close shows the task buttons the level opens.</summary>
         [Fact]
         public void LevelUp_ShowsPopupAndOpensTasks()
         {
-            StringWriter log = EnterHome(75);
+            var levels = new List<int>();
+            StringWriter log = EnterHome(0, db =>
+            {
+                ItemDB.levelUpDelegate += levels.Add;
+                db.Progress_AddExp(75);
+            });
             Turn(1);
             Assert.False(Shown("OFFICE_STEVE_PHONETASK"));
             Tap("OFFICE_STEVE_DAILYTASK");
             Work();
+            Assert.Equal(new[] { 2, 3 }, levels);
             Assert.True(Shown("LevelUpPopup"));
             Assert.Equal("3", Text("levelLabel"));
             Assert.Equal("+ 3", Text("skillPoint"));
