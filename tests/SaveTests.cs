@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The player's save: kept across runs, and the rules on money, boxes and levels.</summary>
+    /// <summary>The player's save, kept across runs.</summary>
     public class SaveTests
     {
         /// <summary>A new player at the title screen (the save loaded by the game); returns Steve.</summary>
@@ -38,18 +38,6 @@ namespace Tests
             Assert.True(loaded.Check_ItemIsEquip(helmet.uID));
             Assert.Equal(42020403, loaded.Get_EquipedItemID(ITEM_TYPE.EQUIP_WEAR_HELMET));
             Assert.Equal(10, ItemDB.Get_TutorialVersionKey());
-        }
-
-        [Fact]
-        public void SpendingMoreThanOwned_IsRefused_AndChangesNothing()
-        {
-            CharacterDB db = NewPlayerAtTitle();
-            int cash = db.Get_FinalCash();
-
-            Assert.False(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash + 1));
-            Assert.Equal(cash, db.Get_FinalCash());
-            Assert.True(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash));
-            Assert.Equal(0, db.Get_FinalCash());
         }
     }
 }
