@@ -184,6 +184,27 @@ namespace Tests
             Assert.Equal(1000, db.Get_FinalGold());
         }
 
+        /// <summary>J27 on a consumable page (the inventory's item tab or the race-ready popup's), with one of 22000000
+        /// and 22000010 owned: a consumable none is owned of is not set; a tap sets each owned one in its slot (active,
+        /// passive); the remove button of the slot of type removed takes its item out, the other stays, and the slot
+        /// shows empty.</summary>
+        private static void SetAndTakeOutConsumables(CharacterDB db, ConsumableItemSlot.ConsumableItem removed)
+        {
+            bool active = removed == ConsumableItemSlot.ConsumableItem.Active;
+            Tap("Consum_22000001");
+            Assert.Equal(0, db.useActiveItem);
+
+            Tap("Consum_22000000", "Consum_22000010");
+            Assert.Equal(22000000, db.useActiveItem);
+            Assert.Equal(22000010, db.usePassiveItem);
+            Assert.DoesNotContain(removed + " item: empty", GameHost.Labels());
+
+            Tap(removed + "ItemSlot/Button_Remove");
+            Assert.Equal(active ? 0 : 22000000, db.useActiveItem);
+            Assert.Equal(active ? 22000010 : 0, db.usePassiveItem);
+            Assert.Contains(removed + " item: empty", GameHost.Labels());
+        }
+
         [Fact]
         public void J27_ConsumablesSetInActiveAndPassiveSlots_TakenOut_NoneLeftCannotBeSet()
         {
@@ -192,45 +213,20 @@ namespace Tests
                 ItemDB.Set_ObtainItem(22000000);
                 ItemDB.Set_ObtainItem(22000010);
             });
-            Tap("Tab_Item", "Consum_22000001");
-            Assert.Equal(0, db.useActiveItem);
-
-            Tap("Consum_22000000", "Consum_22000010");
-            Assert.Equal(22000000, db.useActiveItem);
-            Assert.Equal(22000010, db.usePassiveItem);
-            Assert.DoesNotContain("Active item: empty", GameHost.Labels());
-
-            Tap("ActiveItemSlot/Button_Remove");
-            Assert.Equal(0, db.useActiveItem);
-            Assert.Equal(22000010, db.usePassiveItem);
-            Assert.Contains("Active item: empty", GameHost.Labels());
+            Tap("Tab_Item");
+            SetAndTakeOutConsumables(db, ConsumableItemSlot.ConsumableItem.Active);
         }
 
         [Fact]
         public void J27_RaceReadyPopup_SetsAndTakesOutConsumables_NoneLeftCannotBeSet()
         {
-            SelectTests.Player(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            CharacterDB db = ItemDB.Get_CharacterDB(KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE);
-            db.Add_ItemCount(22000000, 1);
-            db.Add_ItemCount(22000010, 1);
-            SelectTests.OpenSelect();
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-            while (HomeScene.Instance.Check_PopupIsActive())
+            TestRun.EnterHome(db =>
             {
-                GameHost.Execute("key Escape", TextWriter.Null);
-            }
-            Tap("Menu_Steve_Street/STREET_RACE", "Button_Consumable", "Consum_22000001");
-            Assert.Equal(0, db.useActiveItem);
-
-            Tap("Consum_22000000", "Consum_22000010");
-            Assert.Equal(22000000, db.useActiveItem);
-            Assert.Equal(22000010, db.usePassiveItem);
-            Assert.DoesNotContain("Passive item: empty", GameHost.Labels());
-
-            Tap("PassiveItemSlot/Button_Remove");
-            Assert.Equal(0, db.usePassiveItem);
-            Assert.Contains("Passive item: empty", GameHost.Labels());
+                db.Add_ItemCount(22000000, 1);
+                db.Add_ItemCount(22000010, 1);
+            });
+            Tap("Menu_Steve_Street/STREET_RACE", "Button_Consumable");
+            SetAndTakeOutConsumables(ItemDB.Get_CharacterDB(), ConsumableItemSlot.ConsumableItem.Passive);
         }
 
         /// <summary>A part replaces the part of its slot; a set takes every part of its kind off, and
