@@ -25,15 +25,6 @@ namespace Tests
             return TestRun.EnterHome();
         }
 
-        /// <summary>Goes to the select scene and back into the home, as a later visit.</summary>
-        private static void Revisit()
-        {
-            GameHost.Call("HomeScene", "Button_CharacterSelect");
-            GameHost.Wait(3f);
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-        }
-
         /// <summary>The home object at path under the home scene's root, if active.</summary>
         internal static GameObject Home(string path)
         {
@@ -96,13 +87,13 @@ namespace Tests
             Home("MonthPopup/DontShowToggle").GetComponent<UIToggle>().value = true;
             GameHost.Call("MonthPopup", "Button_DontShowDay");
             GameHost.Call("MonthPopup", "Button_Close");
-            Revisit();
+            TestRun.Revisit();
             Assert.False(HomeScene.Instance.Check_PopupIsActive());
             Assert.Equal(new[] { 10800001 }, MailItems(db));
             Assert.Equal(1, db.Get_AttendanceDay());
 
             NextDay(db);
-            Revisit();
+            TestRun.Revisit();
             Assert.NotNull(Home("AttendancePopup"));
             Assert.Equal(new[] { 10800001, 10800002 }, MailItems(db));
             Assert.Equal(2, db.Get_AttendanceDay());
@@ -111,7 +102,7 @@ namespace Tests
 
             Attendance(db).obtainDay = 6;
             NextDay(db);
-            Revisit();
+            TestRun.Revisit();
             Assert.Equal(new[] { 10800001, 10800002, 42010001, 41011101 }, MailItems(db));
             Assert.Equal("Costume_STEVE_Gorilla", Home("AttendancePopup/Day6/setItemSprite").GetComponent<UISprite>().spriteName);
             Assert.Equal(1, db.Get_AttendanceWeek());

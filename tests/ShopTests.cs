@@ -18,15 +18,6 @@ namespace Tests
             GameHost.Wait(0.1f);
         }
 
-        /// <summary>Leaves the home for the select scene and comes back.</summary>
-        private static void ComeBackHome()
-        {
-            GameHost.Call("HomeScene", "Button_CharacterSelect");
-            GameHost.Wait(3f);
-            GameHost.Call("CharacterSelect", "Button_GameStart");
-            GameHost.Wait(1f);
-        }
-
         /// <summary>J12: the tabs; gold and a box bought with gems (the box by mail); the free ad box, then its
         /// 5-minute wait; the odds of each box.</summary>
         [Fact]
@@ -175,12 +166,12 @@ namespace Tests
             Assert.Equal(mails + month.boxAmount, db.Get_MailList().Count);
             Assert.Equal(month.boxKey, db.Get_MailList()[mails].Get_ItemKey());
 
-            ComeBackHome();
+            TestRun.Revisit();
             Assert.False(BoxTests.Shown("MonthPopup"));
             Assert.Equal(cash + month.gemCount, db.Get_FinalCash());
             object check = BoxTests.Saved(db, "monthEvent");
             BoxTests.Saved(check, "purchedTime", ((DateTime)BoxTests.Saved(check, "purchedTime")).AddMonths(-1));
-            ComeBackHome();
+            TestRun.Revisit();
             Assert.True(BoxTests.Shown("MonthPopup"));
             Assert.DoesNotContain("Exception", log.ToString());
         }

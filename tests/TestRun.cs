@@ -36,6 +36,15 @@ namespace Tests
             return log;
         }
 
+        /// <summary>Goes from the home to the select scene and back into the home, as a later visit.</summary>
+        public static void Revisit()
+        {
+            GameHost.Call("HomeScene", "Button_CharacterSelect");
+            GameHost.Wait(3f);
+            GameHost.Call("CharacterSelect", "Button_GameStart");
+            GameHost.Wait(1f);
+        }
+
         /// <summary>A new run on the same save folder, as when the program is started again.</summary>
         public static void Restart()
         {
