@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using DownHillMasters;
 using Host;
 using UnityEngine;
@@ -69,7 +70,8 @@ namespace Tests
             Assert.DoesNotContain("Exception", log.ToString());
         }
 
-        /// <summary>The second character can be taken 24 hours after the tutorial ended, not a minute before.</summary>
+        /// <summary>The second character can be taken 24 hours after the tutorial ended, not a minute before; each
+        /// character's key gives its name (by which its starting gear and costumes are found).</summary>
         [Fact]
         public void SecondCharacter_OpensADayAfterTheTutorial()
         {
@@ -92,6 +94,8 @@ namespace Tests
             Assert.True(user.Check_HaveCharacter(KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE));
             Assert.Equal(KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE, user.Get_PlayCharacterEnum());
             Assert.False(user.Check_CanGetCharacter());
+            var keys = new[] { KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE, KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO, KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE };
+            Assert.Equal(new[] { "STEVE", "DEVITO", "MARIE" }, keys.Select(k => GlobalDataManager.Get_CharacterEnName((int)k)));
         }
 
         /// <summary>The third character waits 48 hours from the second; none opens before the tutorial ends or
