@@ -123,6 +123,18 @@ namespace Tests
             Assert.Equal(1300, ItemDB.Get_CharacterDB().Get_FinalGold());
         }
 
+        /// <summary>Taps a task the player can't pay for: its uses stay 3/3, the avatar does not play, and the gems,
+        /// gold and AP are left as given.</summary>
+        private static void Refused(string task, int cash, int gold, int actionPoint)
+        {
+            Tap(task);
+            GameHost.Wait(1.5f);
+            Assert.Equal("3/3", Label(task, "countLabel"));
+            Assert.False(UnityEngine.Object.FindObjectOfType<SteveCharacter>().Check_PlayAnimation());
+            CharacterDB db = ItemDB.Get_CharacterDB();
+            Assert.Equal(new[] { cash, gold, actionPoint }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+        }
+
         /// <summary>A task paid in gems or gold spends them; one that can't be paid (gems, gold, AP) changes nothing:
         /// no spend, no use, no animation.</summary>
         [Fact]
@@ -135,13 +147,8 @@ namespace Tests
                 db.apChargeDateTime = DateTime.Now.AddHours(1);
             });
             CharacterDB db = ItemDB.Get_CharacterDB();
-            SteveCharacter avatar = UnityEngine.Object.FindObjectOfType<SteveCharacter>();
             Turn(3);
-            Tap("HOME_STEVE_DRONE");
-            GameHost.Wait(1.5f);
-            Assert.Equal("3/3", Label("HOME_STEVE_DRONE", "countLabel"));
-            Assert.False(avatar.Check_PlayAnimation());
-            Assert.Equal(new[] { 4, 1000, 21 }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+            Refused("HOME_STEVE_DRONE", 4, 1000, 21);
 
             db.Add_Money(TYPE_KEY.RESOURCE_CASH, 26);
             Tap("HOME_STEVE_DRONE");
@@ -152,11 +159,7 @@ namespace Tests
             db.Add_Money(TYPE_KEY.RESOURCE_GOLD, -990);
             db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, -20);
             GameHost.Wait(1f);
-            Tap("HOME_STEVE_SLEEP");
-            GameHost.Wait(1.5f);
-            Assert.Equal("3/3", Label("HOME_STEVE_SLEEP", "countLabel"));
-            Assert.False(avatar.Check_PlayAnimation());
-            Assert.Equal(new[] { 25, 10, 9 }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+            Refused("HOME_STEVE_SLEEP", 25, 10, 9);
             db.Add_Money(TYPE_KEY.RESOURCE_GOLD, 990);
             Tap("HOME_STEVE_SLEEP");
             Work();
@@ -165,10 +168,7 @@ namespace Tests
             db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, -11);
             GameHost.Wait(1f);
             Turn(2);
-            Tap("OFFICE_STEVE_PAPERTASK");
-            GameHost.Wait(1.5f);
-            Assert.Equal("3/3", Label("OFFICE_STEVE_PAPERTASK", "countLabel"));
-            Assert.Equal(new[] { 25, 980, 1 }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+            Refused("OFFICE_STEVE_PAPERTASK", 25, 980, 1);
         }
 
         /// <summary>J8: tapped tasks queue and run in turn; a second tap takes a task out; no uses left opens the
