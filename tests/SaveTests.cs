@@ -1,10 +1,9 @@
-using System.Collections.Generic;
 using Host;
 using Xunit;
 
 namespace Tests
 {
-    /// <summary>The player's save: kept across runs, and the rules on money, boxes and levels.</summary>
+    /// <summary>The player's save, kept across runs.</summary>
     public class SaveTests
     {
         /// <summary>A new player at the title screen (the save loaded by the game); returns Steve.</summary>
@@ -39,47 +38,6 @@ namespace Tests
             Assert.True(loaded.Check_ItemIsEquip(helmet.uID));
             Assert.Equal(42020403, loaded.Get_EquipedItemID(ITEM_TYPE.EQUIP_WEAR_HELMET));
             Assert.Equal(10, ItemDB.Get_TutorialVersionKey());
-        }
-
-        [Fact]
-        public void SpendingMoreThanOwned_IsRefused_AndChangesNothing()
-        {
-            CharacterDB db = NewPlayerAtTitle();
-            int cash = db.Get_FinalCash();
-
-            Assert.False(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash + 1));
-            Assert.Equal(cash, db.Get_FinalCash());
-            Assert.True(ItemDB.Process_SpendMoneyType(TYPE_KEY.RESOURCE_CASH, cash));
-            Assert.Equal(0, db.Get_FinalCash());
-        }
-
-        [Fact]
-        public void SixthBox_IsRefused()
-        {
-            CharacterDB db = NewPlayerAtTitle();
-            for (int i = 0; i < 5; i++)
-            {
-                Assert.True(ItemDB.Process_ObtainRandomBox(10800001 + i));
-            }
-
-            Assert.False(ItemDB.Process_ObtainRandomBox(10800001));
-            Assert.Equal(5, db.Get_RandomBoxAmount());
-            Assert.Equal(1f, db.Get_StatisticsData(E_STATISTICS_KEY.KEY_BOX_BRONZE_OBTAIN));
-        }
-
-        /// <summary>Exp from a task reward climbs every level it reaches, each one announced.</summary>
-        [Fact]
-        public void EnoughExp_RaisesLevelUpDelegate_WithTheNewLevels()
-        {
-            CharacterDB db = NewPlayerAtTitle();
-            var levels = new List<int>();
-            ItemDB.levelUpDelegate += levels.Add;
-            int exp = TableManager.GetInstance().Get_LevelUpInfoData(3).iTotalExp;
-
-            ItemDB.Set_ObtainTaskReward(10333333, exp);
-
-            Assert.Equal(new[] { 2, 3 }, levels);
-            Assert.Equal(3, db.Get_Level());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -122,6 +123,18 @@ namespace Tests
             Assert.Equal(1300, ItemDB.Get_CharacterDB().Get_FinalGold());
         }
 
+        /// <summary>Taps a task the player can't pay for: its uses stay 3/3, the avatar does not play, and the gems,
+        /// gold and AP are left as given.</summary>
+        private static void Refused(string task, int cash, int gold, int actionPoint)
+        {
+            Tap(task);
+            GameHost.Wait(1.5f);
+            Assert.Equal("3/3", Label(task, "countLabel"));
+            Assert.False(UnityEngine.Object.FindObjectOfType<SteveCharacter>().Check_PlayAnimation());
+            CharacterDB db = ItemDB.Get_CharacterDB();
+            Assert.Equal(new[] { cash, gold, actionPoint }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+        }
+
         /// <summary>A task paid in gems or gold spends them; one that can't be paid (gems, gold, AP) changes nothing:
         /// no spend, no use, no animation.</summary>
         [Fact]
@@ -134,13 +147,8 @@ namespace Tests
                 db.apChargeDateTime = DateTime.Now.AddHours(1);
             });
             CharacterDB db = ItemDB.Get_CharacterDB();
-            SteveCharacter avatar = UnityEngine.Object.FindObjectOfType<SteveCharacter>();
             Turn(3);
-            Tap("HOME_STEVE_DRONE");
-            GameHost.Wait(1.5f);
-            Assert.Equal("3/3", Label("HOME_STEVE_DRONE", "countLabel"));
-            Assert.False(avatar.Check_PlayAnimation());
-            Assert.Equal(new[] { 4, 1000, 21 }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+            Refused("HOME_STEVE_DRONE", 4, 1000, 21);
 
             db.Add_Money(TYPE_KEY.RESOURCE_CASH, 26);
             Tap("HOME_STEVE_DRONE");
@@ -151,11 +159,7 @@ namespace Tests
             db.Add_Money(TYPE_KEY.RESOURCE_GOLD, -990);
             db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, -20);
             GameHost.Wait(1f);
-            Tap("HOME_STEVE_SLEEP");
-            GameHost.Wait(1.5f);
-            Assert.Equal("3/3", Label("HOME_STEVE_SLEEP", "countLabel"));
-            Assert.False(avatar.Check_PlayAnimation());
-            Assert.Equal(new[] { 25, 10, 9 }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+            Refused("HOME_STEVE_SLEEP", 25, 10, 9);
             db.Add_Money(TYPE_KEY.RESOURCE_GOLD, 990);
             Tap("HOME_STEVE_SLEEP");
             Work();
@@ -164,10 +168,7 @@ namespace Tests
             db.Add_Money(TYPE_KEY.RESOURCE_ACTION_POINT, -11);
             GameHost.Wait(1f);
             Turn(2);
-            Tap("OFFICE_STEVE_PAPERTASK");
-            GameHost.Wait(1.5f);
-            Assert.Equal("3/3", Label("OFFICE_STEVE_PAPERTASK", "countLabel"));
-            Assert.Equal(new[] { 25, 980, 1 }, new[] { db.Get_FinalCash(), db.Get_FinalGold(), db.Get_FinalAP() });
+            Refused("OFFICE_STEVE_PAPERTASK", 25, 980, 1);
         }
 
         /// <summary>J8: tapped tasks queue and run in turn; a second tap takes a task out; no uses left opens the
@@ -337,16 +338,22 @@ namespace Tests
             Assert.Equal(1, ItemDB.Get_CharacterDB().Get_LeftRefill(TaskRefillPopup.RefillType.REFILL_AP));
         }
 
-        /// <summary>J22: the exp of a task raises the level and the AP; the popup shows the level and the trick points, and its
-        /// close shows the task buttons the level opens.</summary>
+        /// <summary>J22: the exp of a task raises the level and the AP (each level reached is announced); the popup shows the
+        /// level and the trick points, and its close shows the task buttons the level opens.</summary>
         [Fact]
         public void LevelUp_ShowsPopupAndOpensTasks()
         {
-            StringWriter log = EnterHome(75);
+            var levels = new List<int>();
+            StringWriter log = EnterHome(0, db =>
+            {
+                ItemDB.levelUpDelegate += levels.Add;
+                db.Progress_AddExp(75);
+            });
             Turn(1);
             Assert.False(Shown("OFFICE_STEVE_PHONETASK"));
             Tap("OFFICE_STEVE_DAILYTASK");
             Work();
+            Assert.Equal(new[] { 2, 3 }, levels);
             Assert.True(Shown("LevelUpPopup"));
             Assert.Equal("3", Text("levelLabel"));
             Assert.Equal("+ 3", Text("skillPoint"));
