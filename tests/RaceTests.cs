@@ -224,6 +224,7 @@ namespace Tests
             string shown = Timer();
             GameHost.Wait(2f);
             Assert.True(GameObject.Find("PopupMenu").activeSelf);
+            Assert.Contains("Resume", GameHost.Labels());
             Assert.Equal(paused, DownHillRider.Instance.CallGetResultTime());
             Assert.Equal(shown, Timer());
 

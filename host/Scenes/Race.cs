@@ -8,7 +8,9 @@ namespace Host
         /// <summary>
         /// The race scene: the race director, the sound, the four player cameras (each stand-by camera
         /// animator carries StandByCamState), and the UI root with PlayUIManager, the traffic-light
-        /// countdown, the fade and the pause menu (hidden). The course comes as its own scene.
+        /// countdown, the fade and the pause menu (hidden) with its buttons: resume and quit of
+        /// PlayUIManager, restart, home and title of player 1's HUD (made at the race's start). The
+        /// course comes as its own scene.
         /// </summary>
         [Scene("Santorini")]
         private static void BuildRace()
@@ -46,7 +48,21 @@ namespace Host
             countdown.gameObject.AddComponent<TweenScale>();
             Wire(ui.trafficLightPanel.AddComponent<TraffocCountMgr>(), ("countdownLabel", countdown));
             ui.popupMenu = Make("PopupMenu", ui.transform, false);
-            Make<UILabel>("PauseLabel", ui.popupMenu.transform).text = "PAUSE";
+            Transform menu = ui.popupMenu.transform;
+            Make<UILabel>("PauseLabel", menu).text = "PAUSE";
+            Captioned("Button_Return", menu, "Resume", ui.Button_Return);
+            Captioned("RestartTouchBtn", menu, "Restart", () => ui.Get_PlayerUI(PlayerNum.Player_Num1).RestartTouchBtn());
+            Captioned("GoHomeTouchBtn", menu, "Home", () => ui.Get_PlayerUI(PlayerNum.Player_Num1).GoHomeTouchBtn());
+            Captioned("GoTitleTouchBtn", menu, "Title", () => ui.Get_PlayerUI(PlayerNum.Player_Num1).GoTitleTouchBtn());
+            Captioned("Button_QuitGame", menu, "Quit", ui.Button_QuitGame);
+        }
+
+        /// <summary>A button named after its handler, with its caption.</summary>
+        private static UIButton Captioned(string name, Transform parent, string caption, EventDelegate.Callback click)
+        {
+            UIButton button = Button(name, parent, click);
+            Make<UILabel>("Caption", button.transform).text = caption;
+            return button;
         }
 
         /// <summary>
