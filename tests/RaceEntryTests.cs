@@ -124,7 +124,7 @@ namespace Tests
             Assert.Equal(new[] { "Santorini", "World_0" }, EngineLoop.OpenScenes);
             Assert.Equal((RIDING_GAME_MODE.PVE_4PLAYER, 0, 0), (GameStruct.Instance.mode, GameStruct.Instance.chapterIndex, GameStruct.Instance.stageIndex));
             Race("Lucas");
-            GameHost.Call("PlayerUI", "Button_NextStage");
+            GameHost.Tap("Button_NextStage");
             GameHost.Wait(0.5f);
 
             Assert.Equal(new[] { "HomeScene" }, EngineLoop.OpenScenes);
@@ -200,7 +200,7 @@ namespace Tests
             Assert.Equal(10800002, DB.Get_RandomBox(0).Get_BoxID());
             Assert.True(DB.Check_BossClear(29000027));
 
-            GameHost.Call("PlayerUI", "Button_ReStart");
+            GameHost.Tap("Button_ReStart");
             Race();
             Assert.Equal(10800001, DB.Get_RandomBox(1).Get_BoxID());
             Assert.DoesNotContain("Exception", log.ToString());
@@ -257,7 +257,7 @@ namespace Tests
             Race();
             string best = DB.Get_FreeModeRecord();
             Assert.Matches(@"^00:0\d:\d\d$", best);
-            GameHost.Call("PlayerUI", "GoHomeTouchBtn");
+            GameHost.Tap("Button_GoHome");
             GameHost.Wait(0.5f);
 
             OpenRacePopup();

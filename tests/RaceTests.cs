@@ -136,7 +136,7 @@ namespace Tests
 
             GameHost.Wait(4f);
             Assert.Contains("Boxes : 1 / 5", GameHost.Labels());
-            GameHost.Call("PlayerUI", "Button_NextStage");
+            GameHost.Tap("Button_NextStage");
             GameHost.Wait(0.1f);
             Assert.Equal(new[] { "HomeScene" }, EngineLoop.OpenScenes);
             Assert.True(GameObject.Find("MapSelectPopup").activeSelf);
@@ -169,7 +169,7 @@ namespace Tests
             Assert.Contains("3rd place", GameHost.Labels());
             Assert.Equal(0, db.Get_RandomBoxAmount());
 
-            GameHost.Call("PlayerUI", "Button_ReStart");
+            GameHost.Tap("Button_ReStart");
             GameHost.Wait(0.1f);
             Assert.Equal(new[] { "Santorini", "World_0" }, EngineLoop.OpenScenes);
             Assert.True(DownHillRider.Instance.Check_RacingState(RacingState.Racing_Start));

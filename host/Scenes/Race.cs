@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -65,11 +66,21 @@ namespace Host
             return button;
         }
 
+        /// <summary>A result's exits under parent, joined to the HUD's handlers: Next stage (where a stage
+        /// follows), Restart and Home.</summary>
+        private static UIButton[] Exits(Transform parent, PlayerUI hud, bool nextStage)
+        {
+            UIButton next = nextStage ? Captioned("Button_NextStage", parent, "Next stage", hud.Button_NextStage) : null;
+            UIButton[] exits = { next, Captioned("Button_ReStart", parent, "Restart", hud.Button_ReStart), Captioned("Button_GoHome", parent, "Home", hud.Button_GoHome) };
+            return exits.Where(b => b != null).ToArray();
+        }
+
         /// <summary>
         /// One player's race HUD (PlayUIManager makes one per human racer): the play panel with
         /// timer, speed, live rank, gauges, touch buttons, active item and skill input, and the result
-        /// panel (hidden) with the rank popup, the three result tables of four rows, the box popup and
-        /// the no-box popup.
+        /// panel (hidden) with the rank popup, the three result tables, the box popup (its stage and
+        /// Grand Prix exits, the tutorial's covers over all but Home) and the no-box popup (the exits
+        /// of each panel).
         /// </summary>
         [Prefab("Prefabs/UI/PlayerUI")]
         private static GameObject BuildPlayerUI()
@@ -122,16 +133,20 @@ namespace Host
             GameObject full = Make("CantObtainBoxPanel", box.transform, false);
             Make<UILabel>("Label", full.transform).TextKey = 60002211;
             Wire(box, ("cantObtainBoxPanel", full));
-            Wire(box, ("normalButtons", Make("NormalButtons", box.transform, false)));
-            Wire(box, ("worldButtons", Make("WorldButtons", box.transform, false)));
-            Wire(box, ("blockPanels", new[] { Make("BlockPanel0", box.transform, false), Make("BlockPanel1", box.transform, false), Make("BlockPanel2", box.transform, false) }));
-            Wire(box, ("tutoArrowObj", Make("TutoArrow", box.transform, false)));
+            GameObject normal = Make("NormalButtons", box.transform, false);
+            GameObject world = Make("WorldButtons", box.transform, false);
+            UIButton[] exits = Exits(normal.transform, hud, true);
+            Exits(world.transform, hud, false);
+            Wire(box, ("normalButtons", normal), ("worldButtons", world), ("tutoArrowObj", Make("TutoArrow", exits[2].transform, false)),
+                ("blockPanels", exits.Select((b, i) => Blocker("BlockPanel" + i, b.transform)).ToArray()));
             Fill(box);
             Wire(result, ("randomBoxResultUI", box));
             var noBox = Make<NoBoxResultUI>("NoBoxResultUI", result.transform, false);
             foreach (string panel in new[] { "losePanel", "worldLosePanel", "winPanel", "freePanel" })
             {
-                Wire(noBox, (panel, Make(panel, noBox.transform, false)));
+                GameObject shown = Make(panel, noBox.transform, false);
+                Exits(shown.transform, hud, panel == "winPanel");
+                Wire(noBox, (panel, shown));
             }
             Wire(noBox, ("winLabel", Make<UILabel>("WinLabel", noBox.transform.Find("winPanel"))));
             Make<UILabel>("LoseLabel", noBox.transform.Find("losePanel")).TextKey = 60002274;
