@@ -83,7 +83,7 @@ namespace Tests
             GameHost.Call("StandByCamState", "OnStateExit", "FlexibleCam1");
             Assert.True(Find("PlaySceneTuto00").activeSelf);
             Assert.Null(Find("TrafficLight"));
-            GameHost.Call("PlayUIManager", "PlayTrafficEffect");
+            GameHost.Tap("NextButton");
             GameHost.Wait(3.5f);
             Assert.True(DownHillRider.Instance.Check_RacingState(RacingState.Raicng_Riding));
             RiderControll rider = DownHillRider.Instance.GetPlayerData(PlayerNum.Player_Num1).GetRider;

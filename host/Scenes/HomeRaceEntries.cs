@@ -88,7 +88,8 @@ namespace Host
 
         /// <summary>
         /// The tutorial course, loaded beside the race scene by the title: a course as the stage
-        /// maps have, TutorialMgrPlay with its 27 step objects (hidden; PlayTutorial shows one), and
+        /// maps have, TutorialMgrPlay with its 27 step objects (hidden; PlayTutorial shows one; the first,
+        /// a step with its text, starts the race scene's countdown on its button), and
         /// the tutorial trigger with its collider "Collider_TutorialTrigger", which TutorialMgrPlay
         /// looks up every frame.
         /// </summary>
@@ -101,6 +102,7 @@ namespace Host
             {
                 Wire(tutorial, ("playSceneTuto" + i.ToString("00"), Make("PlaySceneTuto" + i.ToString("00"), tutorial.transform, false)));
             }
+            Step(tutorial.playSceneTuto00, "Ride down the hill to the goal line. Ready?", end: () => PlayUIManager.Instance.PlayTrafficEffect());
             var trigger = Make<BoxCollider>("Collider_TutorialTrigger", Make("TutorialTrigger").transform);
             trigger.tag = "TutorialTrigger";
             trigger.isTrigger = true;
