@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -8,7 +9,9 @@ namespace Host
         /// <summary>
         /// The race scene: the race director, the sound, the four player cameras (each stand-by camera
         /// animator carries StandByCamState), and the UI root with PlayUIManager, the traffic-light
-        /// countdown, the fade and the pause menu (hidden). The course comes as its own scene.
+        /// countdown, the fade and the pause menu (hidden) with its buttons: resume and quit of
+        /// PlayUIManager, restart, home and title of player 1's HUD (made at the race's start). The
+        /// course comes as its own scene.
         /// </summary>
         [Scene("Santorini")]
         private static void BuildRace()
@@ -46,14 +49,38 @@ namespace Host
             countdown.gameObject.AddComponent<TweenScale>();
             Wire(ui.trafficLightPanel.AddComponent<TraffocCountMgr>(), ("countdownLabel", countdown));
             ui.popupMenu = Make("PopupMenu", ui.transform, false);
-            Make<UILabel>("PauseLabel", ui.popupMenu.transform).text = "PAUSE";
+            Transform menu = ui.popupMenu.transform;
+            Make<UILabel>("PauseLabel", menu).text = "PAUSE";
+            Captioned("Button_Return", menu, "Resume", ui.Button_Return);
+            Captioned("RestartTouchBtn", menu, "Restart", () => ui.Get_PlayerUI(PlayerNum.Player_Num1).RestartTouchBtn());
+            Captioned("GoHomeTouchBtn", menu, "Home", () => ui.Get_PlayerUI(PlayerNum.Player_Num1).GoHomeTouchBtn());
+            Captioned("GoTitleTouchBtn", menu, "Title", () => ui.Get_PlayerUI(PlayerNum.Player_Num1).GoTitleTouchBtn());
+            Captioned("Button_QuitGame", menu, "Quit", ui.Button_QuitGame);
+        }
+
+        /// <summary>A button named after its handler, with its caption.</summary>
+        private static UIButton Captioned(string name, Transform parent, string caption, EventDelegate.Callback click)
+        {
+            UIButton button = Button(name, parent, click);
+            Make<UILabel>("Caption", button.transform).text = caption;
+            return button;
+        }
+
+        /// <summary>A result's exits under parent, joined to the HUD's handlers: Next stage (where a stage
+        /// follows), Restart and Home.</summary>
+        private static UIButton[] Exits(Transform parent, PlayerUI hud, bool nextStage)
+        {
+            UIButton next = nextStage ? Captioned("Button_NextStage", parent, "Next stage", hud.Button_NextStage) : null;
+            UIButton[] exits = { next, Captioned("Button_ReStart", parent, "Restart", hud.Button_ReStart), Captioned("Button_GoHome", parent, "Home", hud.Button_GoHome) };
+            return exits.Where(b => b != null).ToArray();
         }
 
         /// <summary>
         /// One player's race HUD (PlayUIManager makes one per human racer): the play panel with
         /// timer, speed, live rank, gauges, touch buttons, active item and skill input, and the result
-        /// panel (hidden) with the rank popup, the three result tables of four rows, the box popup and
-        /// the no-box popup.
+        /// panel (hidden) with the rank popup, the three result tables, the box popup (its stage and
+        /// Grand Prix exits, the tutorial's covers over all but Home) and the no-box popup (the exits
+        /// of each panel).
         /// </summary>
         [Prefab("Prefabs/UI/PlayerUI")]
         private static GameObject BuildPlayerUI()
@@ -106,16 +133,20 @@ namespace Host
             GameObject full = Make("CantObtainBoxPanel", box.transform, false);
             Make<UILabel>("Label", full.transform).TextKey = 60002211;
             Wire(box, ("cantObtainBoxPanel", full));
-            Wire(box, ("normalButtons", Make("NormalButtons", box.transform, false)));
-            Wire(box, ("worldButtons", Make("WorldButtons", box.transform, false)));
-            Wire(box, ("blockPanels", new[] { Make("BlockPanel0", box.transform, false), Make("BlockPanel1", box.transform, false), Make("BlockPanel2", box.transform, false) }));
-            Wire(box, ("tutoArrowObj", Make("TutoArrow", box.transform, false)));
+            GameObject normal = Make("NormalButtons", box.transform, false);
+            GameObject world = Make("WorldButtons", box.transform, false);
+            UIButton[] exits = Exits(normal.transform, hud, true);
+            Exits(world.transform, hud, false);
+            Wire(box, ("normalButtons", normal), ("worldButtons", world), ("tutoArrowObj", Make("TutoArrow", exits[2].transform, false)),
+                ("blockPanels", exits.Select((b, i) => Blocker("BlockPanel" + i, b.transform)).ToArray()));
             Fill(box);
             Wire(result, ("randomBoxResultUI", box));
             var noBox = Make<NoBoxResultUI>("NoBoxResultUI", result.transform, false);
             foreach (string panel in new[] { "losePanel", "worldLosePanel", "winPanel", "freePanel" })
             {
-                Wire(noBox, (panel, Make(panel, noBox.transform, false)));
+                GameObject shown = Make(panel, noBox.transform, false);
+                Exits(shown.transform, hud, panel == "winPanel");
+                Wire(noBox, (panel, shown));
             }
             Wire(noBox, ("winLabel", Make<UILabel>("WinLabel", noBox.transform.Find("winPanel"))));
             Make<UILabel>("LoseLabel", noBox.transform.Find("losePanel")).TextKey = 60002274;
