@@ -93,8 +93,7 @@ namespace Tests
             EnterHome();
             CharacterDB db = ItemDB.Get_CharacterDB();
             GameHost.Call("AttendancePopup", "Button_Close");
-            Home("MonthPopup/DontShowToggle").GetComponent<UIToggle>().value = true;
-            GameHost.Call("MonthPopup", "Button_DontShowDay");
+            GameHost.Tap("MonthPopup/DontShowToggle");
             GameHost.Call("MonthPopup", "Button_Close");
             Revisit();
             Assert.False(HomeScene.Instance.Check_PopupIsActive());

@@ -17,7 +17,7 @@ namespace Tests
         private static StringWriter OpenProfile(string tab)
         {
             StringWriter log = DailyTests.EnterHomeQuiet();
-            GameHost.Call("HomePortrait", "Button_PortraitPopup");
+            GameHost.Tap("HomePortrait");
             GameHost.Call("ProfilePopup", tab);
             GameHost.Wait(0.1f);
             return log;
@@ -148,7 +148,7 @@ namespace Tests
             db.Add_StatisticsValue(E_STATISTICS_KEY.KEY_TASK_GYM, 2);
             db.Set_FreeModeRecord(83450);
 
-            GameHost.Call("HomePortrait", "Button_PortraitPopup");
+            GameHost.Tap("HomePortrait");
             Assert.Equal("Lv.02", Text("profileInfo/charLevel"));
             Assert.Equal("55", Text("profileInfo/totalExp"));
             Assert.Equal("[50%]", Text("profileInfo/currentExpPercent"));

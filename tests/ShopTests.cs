@@ -14,7 +14,7 @@ namespace Tests
 
         private static void OpenShop()
         {
-            GameHost.Call("HomeScene", "Button_Shop");
+            GameHost.Tap("ShopButton");
             GameHost.Wait(0.1f);
         }
 
@@ -112,7 +112,7 @@ namespace Tests
             }
             Assert.False(BoxTests.Shown("PurchedPopup"));
             GameHost.Call("CashShopPopup", "Button_ClosePopup");
-            GameHost.Call("HomeScene", "Button_MonthEvent");
+            GameHost.Tap("MonthEventButton");
             BoxTests.Tap("BuyButton");
             Assert.True(BoxTests.Shown("MonthPopup"));
             Assert.False(BoxTests.Shown("PurchedPopup"));

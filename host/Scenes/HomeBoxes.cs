@@ -168,6 +168,8 @@ namespace Host
             var popup = Make<MonthPopup>("MonthPopup", ui, false);
             Transform t = popup.transform;
             UIToggle dontShow = Make<UIToggle>("DontShowToggle", t);
+            dontShow.gameObject.AddComponent<BoxCollider>();
+            Make<UILabel>("Label", dontShow.transform).text = "Don't show today";
             dontShow.onChange.Add(new EventDelegate(popup.Button_DontShowDay));
             Button("BuyButton", t, popup.Button_RequestPurch);
             Button("CloseButton", t, popup.Button_Close);

@@ -13,8 +13,8 @@ namespace Host
         /// <summary>
         /// The home scene: the three houses (the one of the played character is kept) with their doors, room
         /// signs and start positions, the street's cars and dog, the menu groups of every character and room, the
-        /// resource labels, portrait, quest panel, box slots, flying boxes, buttons, the home tutorial and every
-        /// popup the home opens, hidden; a SoundMgr.
+        /// resource labels, portrait (a tap opens the profile), quest panel, box slots, flying boxes, buttons (the shop
+        /// and the month's package among them), the home tutorial and every popup the home opens, hidden; a SoundMgr.
         /// </summary>
         [Scene("HomeScene")]
         private static void BuildHome()
@@ -49,6 +49,7 @@ namespace Host
 
             var portrait = Make<HomePortrait>("HomePortrait", ui);
             Wire(portrait, ("profilePopup", profile));
+            Tappable(portrait.gameObject, portrait.Button_PortraitPopup);
             var quests = Make<QuestPanel>("QuestPanel", ui);
             GameObject drop = Make("DailyDrop", quests.transform);
             Wire(quests, ("dailyDrop", drop), ("dailyQuestRows", Many<QuestPrefab>("Quest", drop.transform, 3)));
@@ -80,6 +81,8 @@ namespace Host
             }
             PurchedPopup purched = Purched(ui);
             CashShopPopup cashShop = CashShop(ui, purched);
+            Make<UILabel>("Label", Button("ShopButton", ui, home.Button_Shop).transform).text = "Shop";
+            Make<UILabel>("Label", Button("MonthEventButton", ui, home.Button_MonthEvent).transform).text = "Monthly package";
             var attendance = Make<AttendancePopup>("AttendancePopup", ui, false);
             Wire(attendance, ("attendanceItems", Many<AttendanceItem>("Day", attendance.transform, 7, true, item =>
             {
