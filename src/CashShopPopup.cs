@@ -473,7 +473,7 @@ public class CashShopPopup : MonoBehaviour, IStoreListener
 
     public void Button_AdBoxPurch()
     {
-        HomeScene.Instance.isFlyReward = false;
+        if (HomeScene.Instance != null) HomeScene.Instance.isFlyReward = false;
 
         UnityAdsHelper.Instance.Progress_ShowRewardedAd(
                 new ShowOptions() { resultCallback = Progress_ShowResult });

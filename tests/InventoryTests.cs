@@ -233,6 +233,28 @@ namespace Tests
             Assert.Contains("Passive item: empty", GameHost.Labels());
         }
 
+        /// <summary>J12-J13 in the inventory, entered from the home: its gold button opens the shop's gold tab, the free
+        /// ad box is taken there, and a box short of gems opens the redirect, which opens the gem tab.</summary>
+        [Fact]
+        public void Shop_FromTheInventory_GivesTheFreeBox_AndRedirectsToGems()
+        {
+            StringWriter log = TestRun.EnterHome();
+            CharacterDB db = ItemDB.Get_CharacterDB();
+            int mails = db.Get_MailList().Count;
+            Tap("Menu_Steve_Street/STREET_REINFORCE");
+            GameHost.Call("SteveCharacter", "AniEvent_AnimationEnd");
+            GameHost.Wait(3f);
+            Tap("Button_Gold");
+            Assert.True(BoxTests.Shown("GoldPanel"));
+            Tap("boxToggle", "ADButton");
+            Assert.Equal(10800001, db.Get_MailList()[mails].Get_ItemKey());
+            Tap("PurchedPopup/CloseButton", "BoxPanel/2");
+            Assert.True(BoxTests.Shown("GemRequirePopup"));
+            Tap("GoShopButton");
+            Assert.True(BoxTests.Shown("GemPanel"));
+            Assert.DoesNotContain("Exception", log.ToString());
+        }
+
         /// <summary>A part replaces the part of its slot; a set takes every part of its kind off, and
         /// a part takes the set off.</summary>
         [Fact]

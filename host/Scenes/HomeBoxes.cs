@@ -83,11 +83,11 @@ namespace Host
         }
 
         /// <summary>
-        /// The cash shop: the gem, gold and box tabs (toggles in one group) over their panels. Gem buttons are named
-        /// after their store product (gem40 ... gem1800) and show the local price; gold buttons 0-4 and box buttons 1-4
-        /// are named by their index in CashPurchPopup's tables; the free ad box, its button shown (with the "new" marks)
-        /// when the box can be taken, else its timer; the odds
-        /// popup with a label per box, the loading panel, the close button.
+        /// The cash shop, the home's and the inventory's: the gem, gold and box tabs (toggles in one group) over their
+        /// panels. Gem buttons are named after their store product (gem40 ... gem1800) and show the local price; gold
+        /// buttons 0-4 and box buttons 1-4 are named by their index in CashPurchPopup's tables; the free ad box, its
+        /// button shown (with the "new" marks) when the box can be taken, else its timer; the odds popup with a label per
+        /// box, the loading panel, the close button.
         /// </summary>
         private static CashShopPopup CashShop(Transform ui, PurchedPopup purched)
         {

@@ -13,7 +13,7 @@ namespace Host
         /// the stat gauges, the rider's place, the upgrade, dismantle and home buttons with their
         /// blockers, the left popup, the item cell template (hidden), the tutorial marks (the
         /// tutorial panel's Button_Next points the arrow at the tutorial item) and the popups it
-        /// closes, hidden; a SoundMgr.
+        /// closes, hidden (the cash shop and the not-enough-gems popup as the home builds them); a SoundMgr.
         /// </summary>
         [Scene("InventoryScene")]
         private static void BuildInventory()
@@ -68,12 +68,6 @@ namespace Host
             next.onClick.Add(new EventDelegate(manager.Progress_TutoWearItems));
             next.onClick.Add(new EventDelegate(() => tutorial.SetActive(false)));
 
-            var cashShop = Make<CashShopPopup>("CashShopPopup", ui, false);
-            Wire(cashShop, ("gemLabel", Many<UILabel>("GemPrice", cashShop.transform, 5)),
-                ("goldDisablePanel", Many<Transform>("GoldDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()),
-                ("boxDisablePanel", Many<Transform>("BoxDisable", cashShop.transform, 4).Select(t => t.gameObject).ToList()));
-            Fill(cashShop);
-
             Wire(manager, ("blockPanel", Make("BlockPanel", ui, false)), ("modelPosition", Make("ModelPosition", ui).transform),
                 ("panels", new[] { wearTab, bikeTab, itemTab }), ("wearGrid", wearGrid), ("bikeGrid", bikeGrid),
                 ("wearScrollView", wearPanel.gameObject.AddComponent<UIScrollView>()), ("bikeScrollView", bikePanel.gameObject.AddComponent<UIScrollView>()),
@@ -91,10 +85,10 @@ namespace Host
                 }).ToArray()),
                 ("activeItemSlot", ConsumableSlot("ActiveItemSlot", ui, ConsumableItemSlot.ConsumableItem.Active, manager)),
                 ("passiveItemSlot", ConsumableSlot("PassiveItemSlot", ui, ConsumableItemSlot.ConsumableItem.Passive, manager)),
-                ("cashShopPopup", cashShop), ("itemPrefab", ItemCell(Make("Templates", ui, false).transform, manager)),
+                ("cashShopPopup", CashShop(ui, Purched(ui))), ("itemPrefab", ItemCell(Make("Templates", ui, false).transform, manager)),
                 ("upgradeDisableObj", Blocker("UpgradeDisable", upgrade.transform)),
                 ("disassembleDisableObj", Blocker("DisassembleDisable", disassemble.transform)),
-                ("gemRequirePopup", Make<GemRequirePopup>("GemRequirePopup", ui, false)), ("profile", Make<ProfilePopup>("ProfilePopup", ui, false)),
+                ("gemRequirePopup", GemRequire(ui)), ("profile", Make<ProfilePopup>("ProfilePopup", ui, false)),
                 ("tutoItemArrowObj", Make("TutoItemArrow", ui, false)), ("inventoryTutorial", tutorial),
                 ("toturialMainDisable", Blocker("TutorialHomeDisable", home.transform)), ("toturialMainArrowObj", Make("TutorialHomeArrow", ui, false)),
                 ("tutoToggles", new[] { tabs[1], tabs[2] }.Concat(wearToggles).ToArray()), ("tutoWearScrollView", wearPanel.GetComponent<UIScrollView>()));
