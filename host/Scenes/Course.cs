@@ -109,12 +109,7 @@ namespace Host
                 Wire(sensor, ("riderObj", rider));
                 Wire(rider, (sensorName, sensor.gameObject));
             }
-            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), ("riderSteve", rider));
-            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), ("riderSteve", rider));
-            Wire(Make<ResetSensor>("ResetSensor", root.transform), ("obj", root));
-            var goal = Make<BoxCollider>("GoalColliderRider", root.transform);
-            goal.tag = "RiderGoalInCollider";
-            goal.isTrigger = true;
+            Sensors(root, "riderSteve", rider, "Rider");
             return Fill(rider);
         }
 
@@ -142,12 +137,7 @@ namespace Host
             runner.forGroundCollider = Make<WheelCollider>("GroundCollider", root.transform);
             runner.runnerSound = Make<AudioSource>("RunnerSound", root.transform);
             runner.respawnObj = Make("RespawnObj", root.transform);
-            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), ("runner", runner));
-            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), ("runner", runner));
-            Wire(Make<ResetSensor>("ResetSensor", root.transform), ("obj", root));
-            var goal = Make<BoxCollider>("GoalColliderRunner", root.transform);
-            goal.tag = "RunnerGoalInCollider";
-            goal.isTrigger = true;
+            Sensors(root, "runner", runner, "Runner");
             return runner;
         }
 
@@ -182,9 +172,23 @@ namespace Host
             ai.boneHandle = Make("BoneHandle", root.transform);
             Wire(ai, ("fixedBoxCollider", Make<BoxCollider>("FixedBoxCollider", root.transform)));
             ai.transform.Find("FixedBoxCollider").gameObject.SetActive(false);
-            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), ("riderAI", ai));
-            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), ("riderAI", ai));
+            Sensors(root, "riderAI", ai);
             return root;
+        }
+
+        /// <summary>A racer's rank and save-point sensors, each holding it in field; a player (kind Rider or Runner)
+        /// also gets the reset sensor and its goal collider, tagged for the goal line.</summary>
+        private static void Sensors(GameObject root, string field, Component racer, string kind = null)
+        {
+            Wire(Make<RankMakerCenser>("RankMakerCenser", root.transform), (field, racer));
+            Wire(Make<RespawnCenser>("RespawnCenser", root.transform), (field, racer));
+            if (kind != null)
+            {
+                Wire(Make<ResetSensor>("ResetSensor", root.transform), ("obj", root));
+                var goal = Make<BoxCollider>("GoalCollider" + kind, root.transform);
+                goal.tag = kind + "GoalInCollider";
+                goal.isTrigger = true;
+            }
         }
     }
 }
