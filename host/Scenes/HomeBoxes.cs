@@ -46,10 +46,8 @@ namespace Host
             UIButton ad = Button("ADSkipButton", skips.transform, hud.Button_ADSkip);
             UIButton tuto = Button("TutorialOpenButton", skips.transform, hud.Button_TutorialOpen);
             tuto.gameObject.SetActive(false);
-            UIButton unlock = Button("UnlockButton", t, hud.Button_UnLock);
-            Make<UILabel>("Label", unlock.transform).text = "Unlock";
-            UIButton open = Button("OpenButton", t, hud.OpenBox);
-            Make<UILabel>("Label", open.transform).text = "Open";
+            UIButton unlock = Captioned("UnlockButton", t, "Unlock", hud.Button_UnLock);
+            UIButton open = Captioned("OpenButton", t, "Open", hud.OpenBox);
             return Wire(hud, ("boxName", Make<UILabel>("BoxName", t)), ("boxSprite", Make<UISprite>("BoxSprite", t)), ("boxLeftTime", Make<UILabel>("LeftTime", t)),
                 ("skipButtons", skips), ("gemSkipObj", gem.gameObject), ("gemCostLabel", Make<UILabel>("GemCost", gem.transform)), ("gemBlock", Blocker("GemBlock", gem.transform)),
                 ("adSkipLabel", Make<UILabel>("SkipsLeft", ad.transform)), ("adBlock", Blocker("ADBlock", ad.transform)), ("tutoOpenObj", tuto.gameObject),

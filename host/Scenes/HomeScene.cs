@@ -81,8 +81,8 @@ namespace Host
             }
             PurchedPopup purched = Purched(ui);
             CashShopPopup cashShop = CashShop(ui, purched);
-            Make<UILabel>("Label", Button("ShopButton", ui, home.Button_Shop).transform).text = "Shop";
-            Make<UILabel>("Label", Button("MonthEventButton", ui, home.Button_MonthEvent).transform).text = "Monthly package";
+            Captioned("ShopButton", ui, "Shop", home.Button_Shop);
+            Captioned("MonthEventButton", ui, "Monthly package", home.Button_MonthEvent);
             var attendance = Make<AttendancePopup>("AttendancePopup", ui, false);
             Wire(attendance, ("attendanceItems", Many<AttendanceItem>("Day", attendance.transform, 7, true, item =>
             {

@@ -58,14 +58,6 @@ namespace Host
             Captioned("Button_QuitGame", menu, "Quit", ui.Button_QuitGame);
         }
 
-        /// <summary>A button named after its handler, with its caption.</summary>
-        private static UIButton Captioned(string name, Transform parent, string caption, EventDelegate.Callback click)
-        {
-            UIButton button = Button(name, parent, click);
-            Make<UILabel>("Caption", button.transform).text = caption;
-            return button;
-        }
-
         /// <summary>A result's exits under parent, joined to the HUD's handlers: Next stage (where a stage
         /// follows), Restart and Home.</summary>
         private static UIButton[] Exits(Transform parent, PlayerUI hud, bool nextStage)
