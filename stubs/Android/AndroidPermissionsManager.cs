@@ -5,14 +5,10 @@ using System;
 public class AndroidPermissionCallback
 {
     internal readonly Action<string> granted;
-    internal readonly Action<string> denied;
-    internal readonly Action<string> deniedAndDontAskAgain;
 
     public AndroidPermissionCallback(Action<string> onGrantedCallback, Action<string> onDeniedCallback, Action<string> onDeniedAndDontAskAgainCallback)
     {
         granted = onGrantedCallback;
-        denied = onDeniedCallback;
-        deniedAndDontAskAgain = onDeniedAndDontAskAgainCallback;
     }
 }
 
