@@ -98,16 +98,9 @@ public class SpringPanel : MonoBehaviour
     }
 }
 
-/// <summary>Lays its active children out in cells, row by row (or column by column).</summary>
+/// <summary>Lays its active children out in cells, row by row.</summary>
 public class UIGrid : UIWidgetContainer
 {
-    public enum Arrangement
-    {
-        Horizontal,
-        Vertical,
-    }
-
-    public Arrangement arrangement = Arrangement.Horizontal;
     public int maxPerLine;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
@@ -148,9 +141,7 @@ public class UIGrid : UIWidgetContainer
                 continue;
             }
             float depth = t.localPosition.z;
-            t.localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * x, -cellHeight * y, depth)
-                : new Vector3(cellWidth * y, -cellHeight * x, depth);
+            t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
             if (++x >= maxPerLine && maxPerLine > 0)
             {
                 x = 0;
