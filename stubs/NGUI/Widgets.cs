@@ -40,8 +40,6 @@ public abstract class UIBasicSprite : UIWidget
     {
         Nothing,
         Horizontally,
-        Vertically,
-        Both,
     }
 
     [SerializeField] private float mFillAmount = 1f;
