@@ -80,12 +80,6 @@ public class UIButtonColor : UIWidgetContainer
     protected State mState = State.Normal;
     private Color? mDefaultColor;
 
-    public State state
-    {
-        get { return mState; }
-        set { SetState(value, false); }
-    }
-
     /// <summary>Sets the state and the target widget's colour for it (at once: nothing animates here).</summary>
     public virtual void SetState(State state, bool instant)
     {
