@@ -38,16 +38,6 @@ namespace UnityEngine
         /// <summary>The local user when no game service is available.</summary>
         private class OfflineUser : ILocalUser
         {
-            public string userName
-            {
-                get { return ""; }
-            }
-
-            public string id
-            {
-                get { return ""; }
-            }
-
             public bool authenticated
             {
                 get { return false; }
