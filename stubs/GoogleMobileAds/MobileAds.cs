@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads Unity plugin v3-v5's MobileAds, Reward and the ad outcome switch (outside library GoogleMobileAds.Api).
+// Stand-in for the Google Mobile Ads Unity plugin v3-v5's MobileAds, Reward, the ad outcome switch and the body the rewarded ads share (outside library GoogleMobileAds.Api).
 using System;
 
 namespace GoogleMobileAds.Api
@@ -21,13 +21,38 @@ namespace GoogleMobileAds.Api
     {
         /// <summary>True (default): a shown ad is watched to the end and earns the reward; false: skipped or failed, no reward.</summary>
         public static bool watched = true;
+    }
 
-        /// <summary>Shows a loaded ad, using it up: true when it is watched and earns the reward.</summary>
-        internal static bool Show(ref bool loaded)
+    /// <summary>
+    /// Not part of the plugin: the body of RewardedAd and RewardBasedVideoAd. The ad loads at once;
+    /// Show uses it up and, when it is watched (StandInGoogleAds.watched), calls the game's reward handler.
+    /// </summary>
+    public abstract class StandInRewardedAd
+    {
+        private bool loaded;
+
+        public bool IsLoaded()
+        {
+            return loaded;
+        }
+
+        /// <summary>Uses up the loaded ad; when it is watched, <see cref="RewardHandler"/> is called.</summary>
+        public void Show()
         {
             bool shown = loaded;
             loaded = false;
-            return shown && watched;
+            if (shown && StandInGoogleAds.watched)
+            {
+                RewardHandler?.Invoke(this, new Reward());
+            }
         }
+
+        protected void Load()
+        {
+            loaded = true;
+        }
+
+        /// <summary>The handler the game set for the reward (OnUserEarnedReward, OnAdRewarded).</summary>
+        protected abstract EventHandler<Reward> RewardHandler { get; }
     }
 }

@@ -3,11 +3,9 @@ using System;
 
 namespace GoogleMobileAds.Api
 {
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : StandInRewardedAd
     {
         private static readonly RewardBasedVideoAd instance = new RewardBasedVideoAd();
-
-        private bool loaded;
 
         private RewardBasedVideoAd()
         {
@@ -23,21 +21,13 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            loaded = true;
+            Load();
         }
 
-        public bool IsLoaded()
+        /// <summary>Called by Show when the ad is watched.</summary>
+        protected override EventHandler<Reward> RewardHandler
         {
-            return loaded;
-        }
-
-        /// <summary>Uses up the loaded ad; when it is watched, OnAdRewarded is called.</summary>
-        public void Show()
-        {
-            if (StandInGoogleAds.Show(ref loaded))
-            {
-                OnAdRewarded?.Invoke(this, new Reward());
-            }
+            get { return OnAdRewarded; }
         }
     }
 }

@@ -3,10 +3,8 @@ using System;
 
 namespace GoogleMobileAds.Api
 {
-    public class RewardedAd
+    public class RewardedAd : StandInRewardedAd
     {
-        private bool loaded;
-
         public RewardedAd(string adUnitId)
         {
         }
@@ -16,21 +14,13 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
+            Load();
         }
 
-        public bool IsLoaded()
+        /// <summary>Called by Show when the ad is watched.</summary>
+        protected override EventHandler<Reward> RewardHandler
         {
-            return loaded;
-        }
-
-        /// <summary>Uses up the loaded ad; when it is watched, OnUserEarnedReward is called.</summary>
-        public void Show()
-        {
-            if (StandInGoogleAds.Show(ref loaded))
-            {
-                OnUserEarnedReward?.Invoke(this, new Reward());
-            }
+            get { return OnUserEarnedReward; }
         }
     }
 }
