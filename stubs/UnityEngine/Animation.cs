@@ -89,8 +89,6 @@ namespace UnityEngine
         [field: SerializeField] public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
 
-        /// <summary>Parameters set so far: bool, float, int; a trigger is a bool (true while set).</summary>
-        public IReadOnlyDictionary<string, object> Parameters { get { return parameters; } }
         /// <summary>State last played ("" before any).</summary>
         public string CurrentState { get; private set; } = "";
         /// <summary>Normalized time of the current state; Play sets it, the host may advance it.</summary>
@@ -105,7 +103,6 @@ namespace UnityEngine
         public void ResetTrigger(string name) { parameters[name] = false; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 
         /// <summary>Makes stateName the current state; without a normalizedTime a new state starts at 0, the same state goes on.</summary>
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
@@ -133,23 +130,12 @@ namespace UnityEngine
             return new[] { new AnimatorClipInfo(clip) };
         }
 
-        /// <summary>Attaches a behaviour, as the controller's states would; the host sends its events.</summary>
-        public void AddBehaviour(StateMachineBehaviour behaviour)
-        {
-            behaviours.Add(behaviour);
-        }
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour
-        {
-            return Behaviours().OfType<T>().FirstOrDefault();
-        }
-
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour
         {
             return Behaviours().OfType<T>().ToArray();
         }
 
-        /// <summary>The added behaviours and this Animator's own instances of the controller's.</summary>
+        /// <summary>This Animator's own instances of the controller's behaviours.</summary>
         private List<StateMachineBehaviour> Behaviours()
         {
             if (runtimeAnimatorController != null && behavioursOf != runtimeAnimatorController)
