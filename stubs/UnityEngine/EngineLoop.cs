@@ -12,10 +12,7 @@ namespace UnityEngine
     /// <summary>One open scene, built by the code the host registered under its name.</summary>
     public sealed class SceneData
     {
-        private static int nextHandle;
-        internal readonly int handle = ++nextHandle;
         public string Name { get; internal set; }
-        public bool IsLoaded { get; internal set; }
     }
 
     public static class EngineLoop
@@ -41,7 +38,7 @@ namespace UnityEngine
         private static int holdMessages;
         private static bool buildingAsset;
         internal static SceneData ActiveScene;
-        internal static readonly SceneData DontDestroyScene = new SceneData { Name = "DontDestroyOnLoad", IsLoaded = true };
+        internal static readonly SceneData DontDestroyScene = new SceneData { Name = "DontDestroyOnLoad" };
 
         /// <summary>The names of the open scenes, in load order.</summary>
         public static IEnumerable<string> OpenScenes
@@ -487,16 +484,6 @@ namespace UnityEngine
             invokes.Add(new PendingInvoke { Owner = owner, Method = method, At = Time.time + delay, Repeat = repeat });
         }
 
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            invokes.RemoveAll(i => i.Owner == owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => i.Owner == owner && i.Method == method);
-        }
-
         private static void RunInvokes()
         {
             foreach (PendingInvoke i in invokes.Where(i => Time.time >= i.At).OrderBy(i => i.At).ToList())
@@ -558,7 +545,7 @@ namespace UnityEngine
                 }
                 scenes.Clear();
             }
-            var scene = new SceneData { Name = sceneName, IsLoaded = true };
+            var scene = new SceneData { Name = sceneName };
             scenes.Add(scene);
             SceneData previous = ActiveScene;
             if (mode == SceneManagement.LoadSceneMode.Single || previous == null)
