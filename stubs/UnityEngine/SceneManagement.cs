@@ -107,10 +107,5 @@ namespace UnityEngine.SceneManagement
             EngineLoop.ActiveScene = scene.data;
             return true;
         }
-
-        public static int sceneCount
-        {
-            get { return EngineLoop.scenes.Count; }
-        }
     }
 }
