@@ -44,25 +44,14 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
         Mouse0 = 323
     }
 
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Ended
     }
 
     public struct Touch
@@ -71,23 +60,16 @@ namespace UnityEngine
         public Vector2 position { get; set; }
     }
 
-    /// <summary>Keys and axes the host sets: a pressed key is down for the next frame.</summary>
+    /// <summary>Keys the host presses: a pressed key is down for the next frame.</summary>
     public static class Input
     {
         private static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
-        private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         /// <summary>Presses the key for the next frame (the host's "key" command).</summary>
         public static void Press(KeyCode key)
         {
             down.Add(key);
-        }
-
-        /// <summary>Sets an axis that GetAxis reads until it is set again.</summary>
-        public static void SetAxis(string axisName, float value)
-        {
-            axes[axisName] = value;
         }
 
         internal static void EndFrame()
@@ -102,11 +84,6 @@ namespace UnityEngine
             return down.Contains(key);
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return down.Contains(key);
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return up.Contains(key);
@@ -117,9 +94,10 @@ namespace UnityEngine
             get { return down.Count > 0; }
         }
 
+        /// <summary>No joystick or axis input here: every axis is at rest.</summary>
         public static float GetAxis(string axisName)
         {
-            return axes.TryGetValue(axisName, out float value) ? value : 0f;
+            return 0f;
         }
 
         public static bool GetMouseButtonDown(int button)
@@ -152,11 +130,6 @@ namespace UnityEngine
             Console.Error.WriteLine(message);
         }
 
-        public static void LogFormat(string format, params object[] args)
-        {
-            Console.Error.WriteLine(format, args);
-        }
-
         public static void LogWarning(object message)
         {
             Console.Error.WriteLine("Warning: " + message);
@@ -175,22 +148,15 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
         IPhonePlayer = 8,
         Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
+        LinuxPlayer = 13
     }
 
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown
+        Danish, English, French, German, Italian, Japanese, Korean, Norwegian, Portuguese, Russian, Spanish, Swedish,
+        Thai, Vietnamese, ChineseSimplified, ChineseTraditional
     }
 
     public static class Application
@@ -219,17 +185,14 @@ namespace UnityEngine
         /// <summary>Set once Quit is called; the host ends the run.</summary>
         public static bool quitRequested { get; private set; }
 
-        /// <summary>The last address OpenURL was asked to open (no browser here).</summary>
-        public static string lastOpenedURL { get; private set; }
-
         public static void Quit()
         {
             quitRequested = true;
         }
 
+        /// <summary>No browser here: the address is logged.</summary>
         public static void OpenURL(string url)
         {
-            lastOpenedURL = url;
             Debug.Log("OpenURL " + url);
         }
     }
@@ -244,14 +207,12 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static bool fullScreen { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 
@@ -267,11 +228,6 @@ namespace UnityEngine
         public string text
         {
             get { return content; }
-        }
-
-        public byte[] bytes
-        {
-            get { return System.Text.Encoding.UTF8.GetBytes(content); }
         }
     }
 
