@@ -92,11 +92,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tagName)
-        {
-            return tag == tagName;
-        }
-
         #region Components
 
         public Component AddComponent(Type componentType)
@@ -187,16 +182,6 @@ namespace UnityEngine
 
         #region Messages
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -245,11 +230,6 @@ namespace UnityEngine
         public static GameObject FindWithTag(string tag)
         {
             return EngineLoop.LiveGameObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop.LiveGameObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
 
         #endregion
