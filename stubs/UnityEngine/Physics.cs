@@ -18,16 +18,12 @@ namespace UnityEngine
 
     public enum RigidbodyInterpolation
     {
-        None = 0,
         Interpolate = 1
     }
 
     public enum CollisionFlags
     {
-        None = 0,
-        Sides = 1,
-        Above = 2,
-        Below = 4
+        None = 0
     }
 
     public class Rigidbody : Component
@@ -35,7 +31,6 @@ namespace UnityEngine
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
         [field: SerializeField] public float mass { get; set; } = 1f;
-        [field: SerializeField] public float drag { get; set; }
         [field: SerializeField] public float angularDrag { get; set; } = 0.05f;
         public Vector3 centerOfMass { get; set; }
         public Vector3 inertiaTensor { get; set; } = Vector3.one;
@@ -107,10 +102,6 @@ namespace UnityEngine
 
     public struct WheelFrictionCurve
     {
-        public float extremumSlip { get; set; }
-        public float extremumValue { get; set; }
-        public float asymptoteSlip { get; set; }
-        public float asymptoteValue { get; set; }
         public float stiffness { get; set; }
     }
 
@@ -120,28 +111,16 @@ namespace UnityEngine
         public float motorTorque { get; set; }
         public float brakeTorque { get; set; }
         public float steerAngle { get; set; }
-        [field: SerializeField] public WheelFrictionCurve forwardFriction { get; set; } = Friction(0.4f, 1f, 0.8f, 0.5f);
-        [field: SerializeField] public WheelFrictionCurve sidewaysFriction { get; set; } = Friction(0.2f, 1f, 0.5f, 0.75f);
+        [field: SerializeField] public WheelFrictionCurve forwardFriction { get; set; } = new WheelFrictionCurve { stiffness = 1f };
+        [field: SerializeField] public WheelFrictionCurve sidewaysFriction { get; set; } = new WheelFrictionCurve { stiffness = 1f };
 
         /// <summary>Read-only in Unity; here the host sets it (no ground to test against). Starts true.</summary>
         public bool isGrounded { get; set; } = true;
-
-        private static WheelFrictionCurve Friction(float exSlip, float exValue, float asSlip, float asValue)
-        {
-            return new WheelFrictionCurve { extremumSlip = exSlip, extremumValue = exValue, asymptoteSlip = asSlip, asymptoteValue = asValue, stiffness = 1f };
-        }
     }
 
     public class Collision
     {
-        /// <summary>Stand-in constructor: the collision as seen by the other side, which hit with <paramref name="other"/>.</summary>
-        public Collision(Collider other)
-        {
-            collider = other;
-        }
-
         public Collider collider { get; }
-        public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
     }
 
@@ -150,7 +129,6 @@ namespace UnityEngine
         public Collider collider { get; set; }
         public float distance { get; set; }
         public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
         public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
