@@ -86,11 +86,6 @@ namespace UnityEngine
             colorArrays[name] = values.ToArray();
         }
 
-        public void SetColorArray(string name, Color[] values)
-        {
-            colorArrays[name] = (Color[])values.Clone();
-        }
-
         /// <summary>A copy of the array set under name; empty if none was set.</summary>
         public Color[] GetColorArray(string name)
         {
@@ -107,7 +102,6 @@ namespace UnityEngine
         [SerializeField] private Material[] m_Materials = new Material[0];
         private bool instanced;
 
-        [field: SerializeField] public bool enabled { get; set; } = true;
         [field: SerializeField] public bool receiveShadows { get; set; } = true;
 
         public Material sharedMaterial
