@@ -37,7 +37,7 @@ public class DownHillRider : UnitySingleton<DownHillRider>
     public GhostSaveObjMgr GhostSaveObjMgr { get; } = new GhostSaveObjMgr();
 
     /// <summary> Seconds from the last human finish to the retire of the others and the result. </summary>
-    public float GetRetireTimer => retireTimer;
+    public float GetRetireTimer { get => retireTimer; }
     #endregion
 
     #region Setup
@@ -371,7 +371,7 @@ public class RaceStopwatch
 
     public bool IsRunning { get; private set; }
 
-    public long ElapsedMilliseconds => (long)((elapsed + (IsRunning ? Time.realtimeSinceStartup - startedAt : 0f)) * 1000f);
+    public long ElapsedMilliseconds { get => (long)((elapsed + (IsRunning ? Time.realtimeSinceStartup - startedAt : 0f)) * 1000f); }
 
     public void Start()
     {
