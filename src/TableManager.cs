@@ -66,11 +66,7 @@ public class TableManager
             }
             dicItem[item.itemID] = item;
         }
-        foreach (var row in Read_Table("ItemLookOutData"))
-        {
-            ItemLookOutData look = Fill<ItemLookOutData>(row);
-            dicLookOut[look.iID] = look;
-        }
+        Load_Table("ItemLookOutData", dicLookOut, data => data.iID);
         foreach (var row in Read_Table("LocalizationData"))
         {
             LocalizationData data = new LocalizationData(To_Int(row["id"]), To_Int(row["textId"]));
@@ -97,36 +93,16 @@ public class TableManager
             }
             dicGemPrice[data.PriceSlot] = data;
         }
-        foreach (var row in Read_Table("TextData"))
-        {
-            TextData data = Fill<TextData>(row);
-            dicText[data.iTextID] = data;
-        }
-        foreach (var row in Read_Table("CharacterTaskData"))
-        {
-            CharacterTaskData data = Fill<CharacterTaskData>(row);
-            dicTask[data.iTaskID] = data;
-        }
-        foreach (var row in Read_Table("InGameStatData"))
-        {
-            InGameStatData data = Fill<InGameStatData>(row);
-            dicInGameStat[data.iIndex] = data;
-        }
-        foreach (var row in Read_Table("LevelUpInfoData"))
-        {
-            LevelUpInfoData data = Fill<LevelUpInfoData>(row);
-            dicLevelUp[data.iLv] = data;
-        }
+        Load_Table("TextData", dicText, data => data.iTextID);
+        Load_Table("CharacterTaskData", dicTask, data => data.iTaskID);
+        Load_Table("InGameStatData", dicInGameStat, data => data.iIndex);
+        Load_Table("LevelUpInfoData", dicLevelUp, data => data.iLv);
         foreach (LevelUpInfoData data in dicLevelUp.Values)
         {
             dicLevelUp.TryGetValue(data.iLv - 1, out data.prevLevelInfo);
             dicLevelUp.TryGetValue(data.iLv + 1, out data.nextLevelInfo);
         }
-        foreach (var row in Read_Table("SkillBuyPointData"))
-        {
-            SkillBuyPointData data = Fill<SkillBuyPointData>(row);
-            dicSkillBuyPointData[data.iSkillID] = data;
-        }
+        Load_Table("SkillBuyPointData", dicSkillBuyPointData, data => data.iSkillID);
         foreach (var row in Read_Table("WorldGrandPrixBossData"))
         {
             WorldGrandPrixBossData data = Fill<WorldGrandPrixBossData>(row);
@@ -144,21 +120,9 @@ public class TableManager
             dicBossHead[data.iAIIndex] = row["headPath"];
             dicBossAnimKey[data.iAIIndex] = row["animKey"];
         }
-        foreach (var row in Read_Table("MultyRacingClothData"))
-        {
-            MultyRacingClothData data = Fill<MultyRacingClothData>(row);
-            dicCloth[data.iIndex] = data;
-        }
-        foreach (var row in Read_Table("ItemEnchantData"))
-        {
-            ItemEnchantData data = Fill<ItemEnchantData>(row);
-            dicItemEnchant[data.iItemId] = data;
-        }
-        foreach (var row in Read_Table("RandomReward"))
-        {
-            RandomReward data = Fill<RandomReward>(row);
-            dicRandomReward[data.iLevel] = data;
-        }
+        Load_Table("MultyRacingClothData", dicCloth, data => data.iIndex);
+        Load_Table("ItemEnchantData", dicItemEnchant, data => data.iItemId);
+        Load_Table("RandomReward", dicRandomReward, data => data.iLevel);
         foreach (var row in Read_Table("AchievementData"))
         {
             AchievementGoalInfo[] goals = new AchievementGoalInfo[3];
@@ -195,6 +159,18 @@ public class TableManager
             ITEM_TYPE type = To_Enum<ITEM_TYPE>(row["ItemType"]);
             enchantManager.Add(grade, type, new TableItemEnchantDisassemleData(Fill<ReadEnchantDisassembleData>(row)));
             enchantPairs.Add((grade, type));
+        }
+    }
+
+    /// <summary>
+    /// Fills dic with a table's rows, each made by Fill and kept under its key.
+    /// </summary>
+    private static void Load_Table<T>(string tableName, Dictionary<int, T> dic, Func<T, int> key) where T : new()
+    {
+        foreach (var row in Read_Table(tableName))
+        {
+            T data = Fill<T>(row);
+            dic[key(data)] = data;
         }
     }
 
