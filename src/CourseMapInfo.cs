@@ -78,7 +78,10 @@ public class CourseMapInfo : MonoBehaviour {
     public Transform GetRandomStartPosition()
     {
         int maxLength = startPositions.Length;
-        // Keeps drawing until it hits a free slot, then marks it taken.
+        // With every slot taken (a full grid), any slot is given; else it keeps drawing until it
+        // hits a free slot, then marks it taken.
+        if( System.Array.TrueForAll( startPositions, slot => slot.haveRider ) )
+            return startPositions[ Random.Range( 0, maxLength ) ].startPosition;
         while( true )
         {
             int randomNum = Random.Range( 0, maxLength );

@@ -133,6 +133,7 @@ namespace Tests
             Assert.Matches(@"^00:04:\d\d$", Rows("matchRecord")[0]);
             Assert.Equal("--:--:--", Rows("matchRecord")[3]);
             Assert.Equal(new[] { 3, 2, 1, 0 }, Stars());
+            Assert.Equal(new Color(153f / 255f, 190f / 255f, 0f, 1f), Row(1, "playerName").effectColor);
 
             GameHost.Wait(4f);
             Assert.Contains("Boxes : 1 / 5", GameHost.Labels());
@@ -234,6 +235,52 @@ namespace Tests
             Assert.InRange(DownHillRider.Instance.CallGetResultTime() - paused, 900, 1100);
         }
 
+        /// <summary>A crash whose respawn point is no save point sends the rider to a start slot, though the
+        /// four riders hold all four.</summary>
+        [Fact]
+        public void Respawn_OffASavePointWithEveryStartSlotTaken()
+        {
+            NewRace();
+            CountDown();
+            GameHost.Call("RiderControll", "Set_RespawnTransform", "StartFence");
+            GameHost.Call("CrashNormalState", "OnStateEnter", Rider);
+            var respawn = new System.Threading.Thread(() => GameHost.Call("CrashNormalState", "OnStateExit", Rider)) { IsBackground = true };
+            respawn.Start();
+
+            Assert.True(respawn.Join(5000));
+            Assert.Contains(Player.transform.position, Enumerable.Range(1, 4).Select(i => GameObject.Find("StartPosition_0" + i).transform.position));
+        }
+
+        /// <summary>The runner carrying the bike at its speed, on a device of 100 frames a second, is not taken
+        /// for stuck and sent back to the start.</summary>
+        [Fact]
+        public void Runner_AtSpeedOnAFastDeviceIsNotRespawned()
+        {
+            NewRace();
+            CountDown();
+            for (int i = 1; i <= 10; i++)
+            {
+                GameHost.Call("RiderCrashSensor", "OnTriggerEnter", "RoadWall");
+                GameHost.Wait(1.1f);
+            }
+            GameHost.Call("BikeFallCritialState", "OnStateEnter", Rider);
+            RunnerControll runner = DownHillRider.Instance.GetPlayerData(PlayerNum.Player_Num1).GetRunner;
+            while (!runner.gameObject.activeSelf)
+            {
+                GameHost.Call("BikeFallCritialState", "OnStateUpdate", Rider);
+                GameHost.Wait(GameHost.FrameTime);
+            }
+
+            Vector3 from = runner.transform.position;
+            for (int i = 0; i < 150; i++)
+            {
+                // No physics engine here: the runner moves as its velocity would carry it.
+                runner.transform.position += runner.myRigidbody.velocity * 0.01f;
+                EngineLoop.Frame(0.01f);
+            }
+            Assert.InRange(Vector3.Distance(from, runner.transform.position), 11f, 13f);
+        }
+
         private static string Rank()
         {
             return Object.FindObjectOfType<RaceRank>().transform.Find("playerRank").GetComponent<UILabel>().text;
@@ -249,6 +296,11 @@ namespace Tests
         {
             Transform table = GameObject.Find("normalResultPanel").transform;
             return Enumerable.Range(1, 4).Select(i => table.Find("Row" + i + "/" + label).GetComponent<UILabel>().text).ToArray();
+        }
+
+        private static UILabel Row(int row, string label)
+        {
+            return GameObject.Find("normalResultPanel").transform.Find("Row" + row + "/" + label).GetComponent<UILabel>();
         }
 
         /// <summary>The filled stars of each row of the stage result table.</summary>
