@@ -273,9 +273,10 @@ public class RunnerControll : MonoBehaviour, IRespawn
         Vector3 vecCurRunnerPos = this.gameObject.transform.localPosition;
         Vector3 vecDiff = (vecCurRunnerPos - vecBeforeRunnerPos);
 
-        // Stuck check: each frame that moves under 0.1 local units uses up the 1 second timer.
-        // When it runs out the runner respawns. Any larger step refills the timer.
-        if (vecDiff.magnitude < 0.1f)
+        // Stuck check: each frame that moves under 6 local units per second (0.1 a frame at the
+        // race's 60 fps) uses up the 1 second timer. When it runs out the runner respawns. Any
+        // larger step refills the timer.
+        if (vecDiff.magnitude < 6f * Time.deltaTime)
         {
             fRemainPosTime -= Time.deltaTime;
             if (fRemainPosTime < 0)
@@ -426,11 +427,11 @@ public class RunnerControll : MonoBehaviour, IRespawn
     public void Progress_Respawn()
     {
         // A respawn point at local origin means no checkpoint has been reached yet. The runner is
-        // then sent to Player_Num1's start position, whatever its own playerNum is.
+        // then sent to its own player's start position.
         if (respawnObj.transform.localPosition == Vector3.zero)
         {
             //코스에 처음 위치로 보내 준다.
-            gameObject.transform.localPosition = UnitySingleton<DownHillRider>.Instance.GetPlayerData(PlayerNum.Player_Num1).GetRider.Get_StartPos();
+            gameObject.transform.localPosition = UnitySingleton<DownHillRider>.Instance.GetPlayerData(playerNum).GetRider.Get_StartPos();
             myRigidbody.velocity = Vector3.zero;
             return;
         }
