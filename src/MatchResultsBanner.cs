@@ -34,8 +34,8 @@ public class MatchResultsBanner : MonoBehaviour
     private UISprite banner;
 
     private bool isRetier = false;
-    private Color playerLabelShadow = new Color(153.0f, 190.0f, 0.0f, 255.0f);
-    private Color playerBanerColor = new Color(204.0f, 255.0f, 0.0f, 255.0f);
+    private Color playerLabelShadow = new Color(153.0f / 255.0f, 190.0f / 255.0f, 0.0f, 1.0f);
+    private Color playerBanerColor = new Color(204.0f / 255.0f, 1.0f, 0.0f, 1.0f);
 
     /// <summary>
     /// The three character type keys get the player styling and the player's character name. Other
