@@ -39,6 +39,7 @@ public class PlayerUI : MonoBehaviour
     [SerializeField] PassivePopup passivePopup;
 
     [SerializeField, Header("Active 아이템 라벨")] UILabel activeLabel;
+    IEnumerator activeLabelHide;
 
     [Header("튜토리얼 및 모바일 UI제어")]
     [SerializeField] public GameObject leftTouchBtn;
@@ -208,6 +209,7 @@ public class PlayerUI : MonoBehaviour
         Debug.Log("러너용 UI 활성화");
         // 브레이크 버튼 비활성
         brakeTouchBtn.GetComponent<UIButton>().enabled = false;
+        brakeTouchBtn.GetComponent<BoxCollider>().enabled = false;
     }
 
     #region Check Func   
@@ -410,14 +412,17 @@ public class PlayerUI : MonoBehaviour
             // 아이템 텍스트 출력창..
             activeLabel.text = Get_ItemEffectString(iActiveItemKey);
             // Tweens are rewound before the label is shown so each use replays the pop-in from the
-            // start. The coroutine hides the label after one second.
+            // start. The coroutine hides the label one second after the last use.
             activeLabel.GetComponent<TweenScale>().ResetToBeginning();
             activeLabel.GetComponent<TweenAlpha>().ResetToBeginning();
             activeLabel.gameObject.SetActive(true);
             activeLabel.GetComponent<TweenScale>().enabled = true;
             activeLabel.GetComponent<TweenAlpha>().enabled = true;
 
-            StartCoroutine(Progress_StartActiveLabel());
+            if (activeLabelHide != null)
+                StopCoroutine(activeLabelHide);
+            activeLabelHide = Progress_StartActiveLabel();
+            StartCoroutine(activeLabelHide);
         }
         // Refreshed whether or not spending succeeded, so the slot reflects the item state after
         // the attempt.
