@@ -460,14 +460,14 @@ namespace RGSK
                 car_controller.motorInput = newMotor;
                 car_controller.brakeInput = newBrake;
                 car_controller.handbrakeInput = 0;
-                car_controller.steerInput = newSteer + avoidanceSteer;
+                car_controller.steerInput = newSteer;
             }
 
             if (bike_controller)
             {
                 bike_controller.motorInput = newMotor;
                 bike_controller.brakeInput = newBrake;
-                bike_controller.steerInput = newSteer + avoidanceSteer;
+                bike_controller.steerInput = newSteer;
             }
         }
 
