@@ -129,7 +129,7 @@ public class LookAtCamera : MonoBehaviour
             targetPlayerNum = tRiderControll.GetPlayerNum();
         }
 
-        if ((int)targetPlayerNum == 0) yield return null;
+        if ((int)targetPlayerNum == 0) yield break;
 
         string pathName = string.Empty;
         iTweenPath tempITweenPath = new iTweenPath();

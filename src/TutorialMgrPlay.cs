@@ -63,7 +63,8 @@ public class TutorialMgrPlay : MonoBehaviour {
     void Update()
     {
         GameObject colTutoTrigger = GameObject.Find("Collider_TutorialTrigger");
-        colTutoTrigger.SetActive(true);
+        if (colTutoTrigger != null)
+            colTutoTrigger.SetActive(true);
     }
 
     public void PlayTutorial( PLAYSCENE_TUTO tuto )
