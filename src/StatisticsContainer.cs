@@ -6,7 +6,8 @@ using System.Runtime.Serialization;
 public class StatisticsContainer
 {
     /// <summary>
-    /// OptionalField lets saves that lack these fields still deserialize.
+    /// OptionalField lets saves that lack these fields still deserialize; they are then null until
+    /// Init_StatisticsContainer makes them.
     /// </summary>
     [OptionalField]
     Dictionary<E_STATISTICS_KEY, StatisticsData> statisticsList = new Dictionary<E_STATISTICS_KEY, StatisticsData>();
@@ -26,6 +27,8 @@ public class StatisticsContainer
     public void Init_StatisticsContainer()
     {
         Dictionary<int, StatisticsKey> keyData = TableManager.GetInstance().dicStatistics;
+        statisticsList = statisticsList ?? new Dictionary<E_STATISTICS_KEY, StatisticsData>();
+        statisticsObserver = statisticsObserver ?? new StatisticsObserver();
 
         foreach (KeyValuePair<int, StatisticsKey> key in keyData)
         {

@@ -1,4 +1,8 @@
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Host;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -38,6 +42,40 @@ namespace Tests
             Assert.True(loaded.Check_ItemIsEquip(helmet.uID));
             Assert.Equal(42020403, loaded.Get_EquipedItemID(ITEM_TYPE.EQUIP_WEAR_HELMET));
             Assert.Equal(10, ItemDB.Get_TutorialVersionKey());
+        }
+
+        /// <summary>Writes a StatisticsContainer with none of its fields, as a save older than them.</summary>
+        private class WithoutFields : ISerializationSurrogate
+        {
+            public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
+            {
+            }
+
+            public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
+            {
+                return obj;
+            }
+        }
+
+        /// <summary>A save older than the statistics' fields loads, and statistics then count.</summary>
+        [Fact]
+        public void OlderSaveWithoutStatistics_LoadsAndCounts()
+        {
+            NewPlayerAtTitle();
+            var selector = new SurrogateSelector();
+            selector.AddSurrogate(typeof(StatisticsContainer), new StreamingContext(StreamingContextStates.All), new WithoutFields());
+            using (FileStream stream = File.Create(Path.Combine(Application.persistentDataPath, "UserData.sav")))
+            {
+#pragma warning disable SYSLIB0011
+                new BinaryFormatter { SurrogateSelector = selector }.Serialize(stream, ItemDB.userData);
+#pragma warning restore SYSLIB0011
+            }
+
+            TestRun.Restart();
+            GameHost.Wait(4f);
+            CharacterDB db = ItemDB.Get_CharacterDB();
+            db.Add_StatisticsValue(E_STATISTICS_KEY.KEY_RACE_1st, 1);
+            Assert.Equal(1, db.Get_StatisticsData(E_STATISTICS_KEY.KEY_RACE_1st));
         }
     }
 }
