@@ -86,8 +86,8 @@ public class DBAchievementInfo : IReciver
         if (difficult < data.achievementRewards.Length - 1)
         {
             difficult++;
-            // obtainedReward here holds whether the new tier's goal is already met.
-            obtainedReward = Check_ObtainReward();
+            // A new tier whose goal is already met is ready to claim at once.
+            isDirty = Check_ObtainReward();
         }
         else
         {

@@ -65,6 +65,12 @@ namespace Tests
             Assert.NotNull(Find(row + "blockPanel"));
             GameHost.Call("AchievementPrefab@KEY_RACE_1st", "Button_GetReward");
             Assert.Equal(gold + 500, db.Get_FinalGold());
+
+            // Past the last tier's goal at once: the middle tier's claim leaves the last one to claim.
+            db.Add_StatisticsValue(E_STATISTICS_KEY.KEY_RACE_1st, 49);
+            GameHost.Call("AchievementPrefab@KEY_RACE_1st", "Button_GetReward");
+            Assert.Equal("50/50", Text(row + "contentsLabel"));
+            Assert.Null(Find(row + "blockPanel"));
             Assert.DoesNotContain("Exception", log.ToString());
         }
 
