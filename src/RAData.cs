@@ -75,9 +75,9 @@ public class ItemData
             this.curEnchantVal = 1;
         }
 
-        // The copy holds the same list instance as the source, so changes to the list's contents
-        // show in both items.
-        this.attributeList = replaceItem.attributeList;
+        // The copy gets its own list holding the source's stat entries, so EnchantUp on one item
+        // leaves the other's stats as they are.
+        this.attributeList = new List<ItemAttributeInfo>(replaceItem.attributeList);
         this.itemCount = 0;
         this.isNew = true;
     }
@@ -115,7 +115,7 @@ public class ItemData
             this.curEnchantVal = 1;
         }
 
-        this.attributeList = replaceItem.attributeList;
+        this.attributeList = new List<ItemAttributeInfo>(replaceItem.attributeList);
         this.itemCount = 0;
         this.isNew = tNew;
     }
