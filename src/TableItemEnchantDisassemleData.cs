@@ -76,16 +76,16 @@ public class TableItemEnchantDisassemleData
 
     public int Get_UpgradeStat(int enchantLevel)
     {
-        if (enchantLevel < 0)
+        if (enchantLevel < 1)
         {
-            enchantLevel = 0;
+            enchantLevel = 1;
         }
         else if (enchantLevel >= 5)
         {
             enchantLevel = 4;
         }
-        // Also reads one below the level: level 2 gives StatModifier2, and 5 or more gives
-        // StatModifier4.
+        // Also reads one below the level: level 2 gives StatModifier2, 1 or less gives the level-0
+        // entry's 0, and 5 or more gives StatModifier4.
         return infos[enchantLevel-1].statModifier;
     }
 
