@@ -160,12 +160,12 @@ public static class ExtensionMethod
     {
         switch (type)
         {
-            case ITEM_TYPE.EQUIP_WEAR_HELMET:   return 42021601;
-            case ITEM_TYPE.EQUIP_WEAR_JERSEY:   return 42031601;
-            case ITEM_TYPE.EQUIP_WEAR_PANTS:    return 42041601;
-            case ITEM_TYPE.EQUIP_WEAR_GLOVES:   return 42051601;
-            case ITEM_TYPE.EQUIP_WEAR_SHOES:    return 42061601;
-            case ITEM_TYPE.EQUIP_WEAR_PADS:     return 42071601;
+            case ITEM_TYPE.EQUIP_BIKE_FRAME:        return 41020103;
+            case ITEM_TYPE.EQUIP_BIKE_SUSPENSION:   return 41030103;
+            case ITEM_TYPE.EQUIP_BIKE_GEAR:         return 41040103;
+            case ITEM_TYPE.EQUIP_BIKE_FRONTTIRE:    return 41050103;
+            case ITEM_TYPE.EQUIP_BIKE_REARTIRE:     return 41060103;
+            case ITEM_TYPE.EQUIP_BIKE_SADDLE:       return 41070103;
             default:
                 break;
         }
