@@ -21,7 +21,7 @@ public class MailData
     {
         mailTitleKey = tMailTitleKey;
         itemKey = tItemKey;
-        itemAmount = 1;
+        itemAmount = Amount;
     }
 
     public int Get_ItemKey()
