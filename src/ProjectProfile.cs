@@ -116,7 +116,7 @@ public class ProjectProfile : MonoBehaviour {
         Rect rect = new Rect(0, 0, w, h * 2 / 100);
         style.alignment = TextAnchor.UpperLeft;
         style.fontSize = h * 2 / 100;
-        style.normal.textColor = new Color(1.0f, 0.0f, 0.0f);
+        style.normal.textColor = tx_Color;
 
         // Before the first interval finishes, tx is still empty and nothing is drawn.
         GUI.Label(rect, tx.ToString(), style);
