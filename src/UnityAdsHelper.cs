@@ -65,7 +65,7 @@ public class UnityAdsHelper : MonoBehaviour
 
     private void Init_UnityAD()
     {
-        Advertisement.Initialize(unity_android_game_id);
+        Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? unity_ios_game_id : unity_android_game_id);
     }
 
     /// <summary>
