@@ -49,7 +49,7 @@ public class UnityAdsHelper : MonoBehaviour
 
     /// <summary>
     /// Set while a show coroutine waits for an ad to load, so a second request is ignored. Cleared
-    /// as soon as Show is called.
+    /// as soon as Show is called, or when the ad fails to load.
     /// </summary>
     private bool showRewardAD = false;
 
@@ -124,6 +124,7 @@ public class UnityAdsHelper : MonoBehaviour
     public RewardedAd CreateAndLoadRewardedAd(string adUnitId)
     {
         RewardedAd rewardAd = new RewardedAd(adUnitId);
+        rewardAd.OnAdFailedToLoad += (sender, args) => showRewardAD = false;
 
         AdRequest request = new AdRequest.Builder().Build();
         rewardAd.LoadAd(request);
@@ -132,8 +133,8 @@ public class UnityAdsHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Ignored while another show is pending. The handler is assigned, not added, so only the
-    /// latest caller's handler is attached.
+    /// Ignored while another show is pending. An ad that is not loaded (its load failed) is made
+    /// anew, so each ad gets the handler of one request.
     /// </summary>
     public void Progress_ShowBoxRewardAD(EventHandler<Reward> reward)
     {
@@ -142,7 +143,10 @@ public class UnityAdsHelper : MonoBehaviour
         }
 
         showRewardAD = true;
-        boxRewardAD.OnUserEarnedReward = reward;
+        if (!boxRewardAD.IsLoaded()) {
+            boxRewardAD = CreateAndLoadRewardedAd(googleAD_RandomBox);
+        }
+        boxRewardAD.OnUserEarnedReward += reward;
 
         StartCoroutine(ShowGoogleAD(boxRewardAD));
     }
@@ -154,18 +158,21 @@ public class UnityAdsHelper : MonoBehaviour
         }
 
         showRewardAD = true;
-        boxTimeRewardAD.OnUserEarnedReward = reward;
+        if (!boxTimeRewardAD.IsLoaded()) {
+            boxTimeRewardAD = CreateAndLoadRewardedAd(googleAD_RandomBox60);
+        }
+        boxTimeRewardAD.OnUserEarnedReward += reward;
 
         StartCoroutine(ShowGoogleAD(boxTimeRewardAD));
     }
 
     /// <summary>
     /// Polls once per frame until the ad reports it is loaded, then shows it. There is no time
-    /// limit on the wait.
+    /// limit on the wait; a failed load ends it.
     /// </summary>
     IEnumerator ShowGoogleAD(RewardedAd rewardedAd)
     {
-        while (true) {
+        while (showRewardAD) {
             yield return null;
             if (rewardedAd.IsLoaded()) {
                 // Mutes all game audio while the ad plays.
@@ -202,6 +209,8 @@ public class UnityAdsHelper : MonoBehaviour
         Debug.Log("광고 인스 턴스 할당");
         // 광고를 이벤트로 할당 받기
         this.rewardAD = RewardBasedVideoAd.Instance;
+        this.rewardAD.OnAdFailedToLoad -= RewardAD_OnAdFailedToLoad;
+        this.rewardAD.OnAdFailedToLoad += RewardAD_OnAdFailedToLoad;
 
 
         // 광고가 로드 완료되었을 때 처리 해준다.
@@ -212,7 +221,8 @@ public class UnityAdsHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// Older RewardBasedVideoAd path. rewardAD must already have been set by Init_GoogleRewardAD.
+    /// Older RewardBasedVideoAd path. Each request loads the ad through Init_GoogleRewardAD; the
+    /// singleton holds the handler once.
     /// </summary>
     public void Progress_ShowGoogleRewardAD(EventHandler<Reward> reward)
     {
@@ -221,10 +231,12 @@ public class UnityAdsHelper : MonoBehaviour
         }
 
         showRewardAD = true;
+        Init_GoogleRewardAD();
 
         // 구글 광고 이벤트 함수
         Debug.Log("광고 보상 할당");
-        this.rewardAD.OnAdRewarded = reward;
+        this.rewardAD.OnAdRewarded -= reward;
+        this.rewardAD.OnAdRewarded += reward;
 
 
         // 광고 보이기 시작
@@ -238,7 +250,7 @@ public class UnityAdsHelper : MonoBehaviour
     /// </summary>
     IEnumerator ShowGoogleAD()
     {
-        while (true) {
+        while (showRewardAD) {
             yield return null;
     
             Debug.Log("광고 로드 완료");
@@ -258,6 +270,11 @@ public class UnityAdsHelper : MonoBehaviour
 
     public void Progress_ShowGoogleNoRewardAD()
     {
+    }
+
+    private void RewardAD_OnAdFailedToLoad(object sender, AdErrorEventArgs e)
+    {
+        showRewardAD = false;
     }
 
     private void InterstitialAD_OnAdClosed(object sender, EventArgs e)

@@ -226,5 +226,27 @@ namespace Tests
             Assert.Contains(TableManager.GetInstance().Get_LocalizationText(boxID), GameHost.Labels());
             Assert.DoesNotContain("Exception", log.ToString());
         }
+
+        /// <summary>An ad skip whose ad fails to load (no network) skips nothing; the next tap, with the network
+        /// back, plays the ad and takes the hour off.</summary>
+        [Fact]
+        public void AdSkip_AfterAFailedLoad_PlaysTheNextAd()
+        {
+            GoogleMobileAds.Api.StandInGoogleAds.loads = false;
+            try
+            {
+                EnterHome(0, 10800003);
+                GameHost.Call("RandomBoxObj", "Click_BoxEvent");
+                Tap("UnlockButton");
+                Tap("ADSkipButton");
+                Assert.Equal("30", GameObject.Find("GemCost").GetComponent<UILabel>().text);
+            }
+            finally
+            {
+                GoogleMobileAds.Api.StandInGoogleAds.loads = true;
+            }
+            Tap("ADSkipButton");
+            Assert.Equal("20", GameObject.Find("GemCost").GetComponent<UILabel>().text);
+        }
     }
 }

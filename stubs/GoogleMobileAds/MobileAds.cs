@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads Unity plugin v3-v5's MobileAds, Reward, the ad outcome switch and the body the rewarded ads share (outside library GoogleMobileAds.Api).
+// Stand-in for the Google Mobile Ads Unity plugin v3-v5's MobileAds, Reward, AdErrorEventArgs, the ad outcome switches and the body the rewarded ads share (outside library GoogleMobileAds.Api).
 using System;
 
 namespace GoogleMobileAds.Api
@@ -16,11 +16,19 @@ namespace GoogleMobileAds.Api
     {
     }
 
+    /// <summary>Passed to load failure handlers.</summary>
+    public class AdErrorEventArgs : EventArgs
+    {
+    }
+
     /// <summary>Not part of the plugin: how shown ads end. Only tests set it.</summary>
     public static class StandInGoogleAds
     {
         /// <summary>True (default): a shown ad is watched to the end and earns the reward; false: skipped or failed, no reward.</summary>
         public static bool watched = true;
+
+        /// <summary>True (default): an ad loads at once; false: its load fails (no network), as OnAdFailedToLoad reports.</summary>
+        public static bool loads = true;
     }
 
     /// <summary>

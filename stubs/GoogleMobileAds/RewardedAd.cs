@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads Unity plugin v3-v5's RewardedAd (outside library GoogleMobileAds.Api): loads at once; Show rewards unless StandInGoogleAds.watched is false.
+// Stand-in for the Google Mobile Ads Unity plugin v3-v5's RewardedAd (outside library GoogleMobileAds.Api): loads at once (or fails, StandInGoogleAds.loads); Show rewards unless StandInGoogleAds.watched is false.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -9,12 +9,20 @@ namespace GoogleMobileAds.Api
         {
         }
 
-        /// <summary>A field, not an event: the game assigns it with `=`.</summary>
-        public EventHandler<Reward> OnUserEarnedReward;
+        public event EventHandler<Reward> OnUserEarnedReward;
+
+        public event EventHandler<AdErrorEventArgs> OnAdFailedToLoad;
 
         public void LoadAd(AdRequest request)
         {
-            Load();
+            if (StandInGoogleAds.loads)
+            {
+                Load();
+            }
+            else
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdErrorEventArgs());
+            }
         }
 
         /// <summary>Called by Show when the ad is watched.</summary>
