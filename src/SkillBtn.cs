@@ -272,8 +272,12 @@ public class SkillBtn : MonoBehaviour
 		SkillBuyPointData skillPointData = TableManager.GetInstance().GetSkillBuyPointData(GetSkillIdx());
 
 		int needPoint = 0;
-		// Tiers outside 1–4 leave needPoint at 0, so the check always passes for them.
-		if (nowInfo.iSkillTier == 1)
+		// An unowned skill (tier 0) needs its buy price. Tier 5 leaves needPoint at 0, so the check passes for it.
+		if (nowInfo.iSkillTier == 0)
+		{
+			needPoint = skillPointData.iBuyTrickPoint;
+		}
+		else if (nowInfo.iSkillTier == 1)
 		{
 			needPoint = skillPointData.iReinforce2TrickPoint;
 		}

@@ -92,8 +92,8 @@ namespace Tests
             Assert.Equal(20900002, saved.skillManager.dicSkillInputInfo[22].iItemID);
         }
 
-        /// <summary>Too few points or the preceding skill missing: the learn button is covered, and a learn still
-        /// given keeps the points.</summary>
+        /// <summary>Too few points or the preceding skill missing: the learn button is covered, the skill does not blink
+        /// as learnable, and a learn still given keeps the points.</summary>
         [Fact]
         public void Learning_WithoutPointsOrPrecedingSkill_KeepsThePoints()
         {
@@ -107,6 +107,7 @@ namespace Tests
             Select(0);
             Assert.False(Part("LearnButton/DisableButton").activeSelf);
             Learn();
+            Assert.False(Part("SkillBtn2/Selected").activeSelf);
             Select(2);
             Assert.True(Part("LearnButton/DisableButton").activeSelf);
             Learn();
