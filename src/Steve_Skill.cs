@@ -412,6 +412,7 @@ public class SkillManager
         kInfo.iItemID = kItemInfo.itemID;
         kInfo.strAniTriggerName = sSkillTriggerName;
         kInfo.skill = kSteveSkill;
+        kInfo.iSkillTier = 1;
 
         if (dicSkillDataInfo.ContainsKey(kInfo.iItemID) == true)
         {
@@ -440,26 +441,27 @@ public class SkillManager
         PlayUIManager.Instance.Set_SkillInputSkillScrollView(playerNum, false);
     }
 
-    // 숫자 입력받기(최대 3개까지 리스트[0,1,2 만 입력받기]
+    // 숫자 입력받기(최대 3개까지 리스트[0,1,2 만 입력받기, 모바일이 아니면 3까지]
     public void Progress_InputSkillKey(int iKey)
     {
         if (Check_SkillInputTime == false)
             return;
 
-        // Only keys 0 to 2 are appended. Input is ignored while the window is closed.
-        if (iKey > 2)
+        // Only keys 0 to 2 are appended, 0 to 3 off mobile (its combos use 3). Input is ignored while the
+        // window is closed.
+        if (iKey > (TableManager.Check_Platform(PLATFORM.MOBILE) ? 2 : 3))
             return;
 
         PlayUIManager.Instance.Set_AddInputSkillUI(iKey);
         inputList.Add(iKey);
     }
-    // 숫자 입력받기(최대 3개까지 리스트[0,1,2 만 입력받기]
+    // 숫자 입력받기(최대 3개까지 리스트[0,1,2 만 입력받기, 모바일이 아니면 3까지]
     public void Progress_InputSkillKey(PlayerNum playerNum, int iKey)
     {
         if (Check_SkillInputTime == false)
             return;
 
-        if (iKey > 2)
+        if (iKey > (TableManager.Check_Platform(PLATFORM.MOBILE) ? 2 : 3))
             return;
 
         PlayUIManager.Instance.Set_AddInputSkillUI(playerNum, iKey);
