@@ -74,9 +74,7 @@ public class TaskData
     public void Progress_TaskCountRefresh()
     {
         // A refresh also sets progressTime to now, which ends any pending cooldown.
-        if (progressTime.Year < DateTime.Now.Year
-            || progressTime.Month < DateTime.Now.Month
-            || progressTime.Day < DateTime.Now.Day) {
+        if (progressTime.Date < DateTime.Now.Date) {
             progressTime = DateTime.Now;
             currentCount = maxCount;
         }

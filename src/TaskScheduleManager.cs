@@ -200,7 +200,8 @@ public class TaskScheduleManager : MonoBehaviour
         // left behind.
         Init_ScheduleList();
 
-        StopCoroutine(scheduleCoroutine);
+        if (scheduleCoroutine != null)
+            StopCoroutine(scheduleCoroutine);
 
         running = false;
 

@@ -88,6 +88,8 @@ public class TaskScheduleUI : MonoBehaviour
 		{
 			// 해제후 정보를 한칸 땡김.
 			HomeTaskInfo nextTask = null;
+			// The removed slot is emptied first, so the final slot is cleared too.
+			scheduleButtonList[index].Set_ScheduleInfo(null);
 			// Shift left: each slot takes the next slot's task and the next is emptied. Removing
 			// index 1 of [A,B,C] gives [A,C,empty].
 			for(int i = index; i < scheduleButtonList.Count - 1; i++)
