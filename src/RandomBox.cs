@@ -106,7 +106,7 @@ public class RandomBox
         if (!boxDismantling) {
             DateTime boxOpenTime = DateTime.Now.AddMinutes(boxOpeningTime);
             timeSpan = (boxOpenTime - DateTime.Now);
-            var hour = (float)timeSpan.TotalMinutes / 60;
+            var hour = (int)(float)timeSpan.TotalMinutes / 60;
             var min = (float)timeSpan.TotalMinutes % 60;
             var sec = timeSpan.Seconds % 3600 % 60;
             return hour.ToString("00") + ":" + min.ToString("00") + ":" + sec.ToString("00");
@@ -128,7 +128,7 @@ public class RandomBox
         if (!boxDismantling) {
             DateTime boxOpenTime = DateTime.Now.AddMinutes(boxOpeningTime);
             var timeSpan = (boxOpenTime - DateTime.Now);
-            var hour = (float)timeSpan.TotalHours % 60;
+            var hour = (int)(float)timeSpan.TotalHours % 60;
             var min = (float)timeSpan.TotalMinutes % 60;
             return hour.ToString("00") + ":" + min.ToString("00") + ":" + "00";
         } else {

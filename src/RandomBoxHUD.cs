@@ -220,6 +220,7 @@ public class RandomBoxHUD : MonoBehaviour
         else
         {
             // 튜토리얼 헀을 때 광고 보기
+            tutoOpenObj.SetActive(false);
             gemSkipObj.SetActive(true);
             adBlock.SetActive(ItemDB.Get_CharacterDB().Get_BoxSkipLeft() <= 0);
         }

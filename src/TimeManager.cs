@@ -121,9 +121,9 @@ public class TimeManager : MonoBehaviour
     // 싱글 턴이 실행되고, 00.00.000으로 Print.
     public string IsStartTime()
     {       
-        float fMinute = (float)f_StartTime / 60.0f;
-        float fSecond =  f_StartTime % 60.0f;
-        float fNanoSecond =  f_StartTime * 100.0f % 100.0f;
+        float fMinute = (int)(f_StartTime / 60.0f);
+        float fSecond =  (int)(f_StartTime % 60.0f);
+        float fNanoSecond =  (int)(f_StartTime * 100.0f % 100.0f);
 
         string temp = string.Format("{0:00} : {1:00} : {2:000}",fMinute, fSecond, fNanoSecond);
         return temp;
@@ -147,9 +147,9 @@ public class TimeManager : MonoBehaviour
     // 타이머가 시작한 시간 00.00.000으로 Print.
     public string IsTimmer()
     {
-        float fMinute = (float)f_Timmer / 60.0f;
-        float fSecond = f_Timmer % 60.0f;
-        float fNanoSecond = f_Timmer * 100.0f % 100.0f;
+        float fMinute = (int)(f_Timmer / 60.0f);
+        float fSecond = (int)(f_Timmer % 60.0f);
+        float fNanoSecond = (int)(f_Timmer * 100.0f % 100.0f);
 
         string temp = string.Format("{0:00} : {1:00} : {2:000}",
             fMinute, fSecond, fNanoSecond);
