@@ -291,7 +291,7 @@ public class CharacterDB
     private ItemData New_OwnedItem(ItemData template, bool isNew)
     {
         ItemData item = new ItemData(template, isNew);
-        // The copy constructor shares the template's stat list, which EnchantUp would clear.
+        // The copy constructor's list holds the template's own stat entries; the owned item gets entries of its own.
         item.attributeList = new List<ItemAttributeInfo>();
         foreach (ItemAttributeInfo attr in template.attributeList)
         {

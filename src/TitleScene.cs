@@ -144,6 +144,12 @@ public class TitleScene : BaseScene
             SceneManager.LoadScene("Tutorial", LoadSceneMode.Additive);
             return;
         }
+        if (loadScene == KEY_SCENE_LIST.KEY_HOME_SCENE)
+        {
+            // A player with a recent character goes to the preloaded home: it activates and replaces this scene.
+            async.allowSceneActivation = true;
+            return;
+        }
         // Loads the select scene by key in single mode, which replaces this scene.
         SceneManager.LoadScene(KeyEnum.GetKeyValue<KEY_SCENE_LIST>(KEY_SCENE_LIST.KEY_SELECT_SCENE));
     }

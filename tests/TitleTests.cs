@@ -40,9 +40,10 @@ namespace Tests
             Assert.Equal(new[] { "Santorini", "Tutorial" }, EngineLoop.OpenScenes);
         }
 
-        /// <summary>A player past the race tutorial goes to the select scene.</summary>
+        /// <summary>A player past the tutorials with a recent character goes to the home the title
+        /// preloaded, as that character.</summary>
         [Fact]
-        public void PlayerPastRaceTutorial_GoesToSelectScene()
+        public void PlayerWithRecentCharacter_GoesToThePreloadedHome()
         {
             TestRun.NewPlayer();
             ItemDB.Set_RecentlyPlayCharacter(KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE);
@@ -52,7 +53,7 @@ namespace Tests
 
             GameHost.Call("TitleScene", "Button_LoadNextScene");
             GameHost.Wait(GameHost.FrameTime);
-            Assert.Equal(new[] { "SelectScene" }, EngineLoop.OpenScenes);
+            Assert.Equal(new[] { "HomeScene" }, EngineLoop.OpenScenes);
             Assert.Equal(KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE, GlobalDataManager.GetInstance().Get_CharacterNameEnum);
         }
 
