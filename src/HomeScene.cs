@@ -1472,16 +1472,16 @@ public class HomeScene : BaseScene
 
         Transform trans = GameObject.Find(KeyEnum.GetKeyValue(KEY_POSITION_LIST.KEY_POS_DEFAULT)).transform;
         if (Check_Room(HOME_ROOM.STREET_ROOM)) {
-            trans.rotation = new Quaternion(0, 285, 0, 0);
+            trans.rotation = Quaternion.Euler(0, 285, 0);
         }
         else if (Check_Room(HOME_ROOM.HOME_ROOM)) {
-            trans.rotation = new Quaternion(0, 25, 0, 0);
+            trans.rotation = Quaternion.Euler(0, 25, 0);
         }
         else if (Check_Room(HOME_ROOM.OFFICE_ROOM)) {
-            trans.rotation = new Quaternion(0, 160, 0, 0);
+            trans.rotation = Quaternion.Euler(0, 160, 0);
         }
         else if (Check_Room(HOME_ROOM.GYM_ROOM)) {
-            trans.rotation = new Quaternion(0, 115, 0, 0);
+            trans.rotation = Quaternion.Euler(0, 115, 0);
         }
 
         HomeCharacter.InitCharcterAnimation(trans);
@@ -2340,6 +2340,10 @@ public class HomeScene : BaseScene
         else if (eNextScene == KEY_SCENE_LIST.KEY_SELECT_SCENE)
         {
             sceneName = "SelectScene";
+        }
+        else if (eNextScene == KEY_SCENE_LIST.KEY_SHOP_SCENE)
+        {
+            sceneName = "ShopScene";
         }
 
         SceneManager.LoadScene(sceneName);

@@ -40,6 +40,13 @@ namespace Tests
             return GameObject.Find("HomeBase").transform.localEulerAngles.y;
         }
 
+        /// <summary>The avatar's start point is set to the room's facing half a second into the house's turn, and the
+        /// rest of the turn carries it on by some degrees.</summary>
+        private static void FacesRoom(float angle)
+        {
+            Assert.InRange(GameObject.Find("Pos_Default").transform.eulerAngles.y, angle, angle + 10f);
+        }
+
         [Fact]
         public void Home_TurnsBetweenRoomsAndLeaves()
         {
@@ -55,12 +62,14 @@ namespace Tests
             GameHost.Wait(2f);
             Assert.Equal(HOME_ROOM.OFFICE_ROOM, HomeScene.Instance.Get_Room());
             Assert.Equal(90f, HouseAngle(), 3);
+            FacesRoom(160f);
             Assert.True(MenuShown("Office"));
             Assert.False(MenuShown("Street"));
             Swipe(500, 300);
             GameHost.Wait(2f);
             Assert.Equal(HOME_ROOM.GYM_ROOM, HomeScene.Instance.Get_Room());
             Assert.Equal(180f, HouseAngle(), 3);
+            FacesRoom(115f);
             Assert.True(MenuShown("Gym"));
             GameHost.Call("HomeScene", "Progress_EventStart", "PSKEY_R1");
             GameHost.Wait(2f);
