@@ -293,7 +293,7 @@ public class CharacterBase : MonoBehaviour {
             return;
 
         GameObject thisPart = Instantiate(partObj) as GameObject;
-        partObj.transform.localPosition = gameObject.transform.localPosition;
+        thisPart.transform.localPosition = gameObject.transform.localPosition;
 
         SkinnedMeshRenderer[] check = partObj.GetComponentsInChildren<SkinnedMeshRenderer>();
 
