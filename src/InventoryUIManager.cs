@@ -488,7 +488,7 @@ public class InventoryUIManager : BaseScene
         List<ItemAttributeInfo> attriList = itemData.Get_StatList();
         for (int i=0;i< attriList.Count;i++)
         {
-            for(int j = i; j < gages.Length; j++)
+            for(int j = 0; j < gages.Length; j++)
             {
                 //장비를 선택했을 때 키가 일치하는 정보가 있으면
                 if (gages[j].Check_StatKey((CHAR_STAT)attriList[i].statKey))
@@ -502,7 +502,9 @@ public class InventoryUIManager : BaseScene
                         gages[j].Refresh_BikeItem(itemData);
                     }
                 }
-                else
+                // Only the first stat's pass resets the gauges it does not match, so a later stat
+                // does not undo a gauge an earlier one set.
+                else if (i == 0)
                 {
                     if (itemData.Check_TypeIsWear())
                     {
@@ -1146,7 +1148,8 @@ public class InventoryUIManager : BaseScene
 
     void LoadNextScene()
     {
-        SceneManager.LoadScene(KeyEnum.GetKeyValue(KEY_SCENE_LIST.KEY_HOME_SCENE));
+        // The home is already loading, held by Progress_LoadHomeAsync: letting it activate opens it.
+        homeAsync.allowSceneActivation = true;
     }
     #endregion
 
