@@ -119,13 +119,13 @@ public class BossCharacterAssembly : MonoBehaviour
             for (int i = 0; i < allMaterial.Count; i++)
             {
                 oriTexColor.Add(i, new List<Color>());
-                oriTexColor[i].AddRange(allMaterial[i].GetColorArray("_Color"));
+                oriTexColor[i].Add(allMaterial[i].GetColor("_Color"));
 
                 oriHColor.Add(i, new List<Color>());
-                oriHColor[i].AddRange(allMaterial[i].GetColorArray("_HColor"));
+                oriHColor[i].Add(allMaterial[i].GetColor("_HColor"));
 
                 oriSColor.Add(i, new List<Color>());
-                oriSColor[i].AddRange(allMaterial[i].GetColorArray("_SColor"));
+                oriSColor[i].Add(allMaterial[i].GetColor("_SColor"));
             }
         }
 
@@ -149,9 +149,9 @@ public class BossCharacterAssembly : MonoBehaviour
                     // Materials with no captured entry keep their current colours.
                     if (oriTexColor.ContainsKey(i))
                     {
-                        allMaterial[i].SetColorArray("_Color", oriTexColor[i]);
-                        allMaterial[i].SetColorArray("_HColor", oriHColor[i]);
-                        allMaterial[i].SetColorArray("_SColor", oriSColor[i]);
+                        allMaterial[i].SetColor("_Color", oriTexColor[i][0]);
+                        allMaterial[i].SetColor("_HColor", oriHColor[i][0]);
+                        allMaterial[i].SetColor("_SColor", oriSColor[i][0]);
                     }
                 }
             }
@@ -173,9 +173,9 @@ public class BossCharacterAssembly : MonoBehaviour
                 {
                     if (oriTexColor.ContainsKey(i))
                     {
-                        allMaterial[i].SetColorArray("_Color", oriTexColor[i]);
-                        allMaterial[i].SetColorArray("_HColor", oriHColor[i]);
-                        allMaterial[i].SetColorArray("_SColor", oriSColor[i]);
+                        allMaterial[i].SetColor("_Color", oriTexColor[i][0]);
+                        allMaterial[i].SetColor("_HColor", oriHColor[i][0]);
+                        allMaterial[i].SetColor("_SColor", oriSColor[i][0]);
                     }
                 }
             }
@@ -291,7 +291,7 @@ public class BossCharacterAssembly : MonoBehaviour
     {
         // Taps count only when the manager reports this boss in position. The animation plays only
         // when the level cap is met.
-        if (bossManager.Check_BossInposition(transform) == true)
+        if (bossManager != null && bossManager.Check_BossInposition(transform) == true)
         {
             SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
             if (bossManager != null)
