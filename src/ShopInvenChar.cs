@@ -531,6 +531,7 @@ public class ShopInvenChar : BaseCharModel
             modelPath = lookData03.Get_LookOutModelPath(curCharacter);
             materialPath = lookData03.Get_LookOutMaterialPath(curCharacter);
 
+            modelPath_off = string.Empty;
             // Same off-model rule as the jersey: fetched when steveLookOutOffModlePath is
             // non-empty.
             if (lookData03.steveLookOutOffModlePath != string.Empty) { modelPath_off = lookData03.Get_LookOutOffModelPath(curCharacter); }
@@ -930,6 +931,7 @@ public class ShopInvenChar : BaseCharModel
                 modelPath = lookData03.Get_LookOutModelPath(curCharacter);
                 materialPath = lookData03.Get_LookOutMaterialPath(curCharacter);
 
+                modelPath_off = string.Empty;
                 if (lookData03.steveLookOutOffModlePath != string.Empty) { modelPath_off = lookData03.Get_LookOutOffModelPath(curCharacter); }
                 Progress_AddEquipmentPartsByItemData(modelPath, materialPath);
 
@@ -1315,6 +1317,7 @@ public class ShopInvenChar : BaseCharModel
             modelPath = lookData03.Get_LookOutModelPath(curCharacter);
             materialPath = lookData03.Get_LookOutMaterialPath(curCharacter);
 
+            modelPath_off = string.Empty;
             if (lookData03.steveLookOutOffModlePath != string.Empty) { modelPath_off = lookData03.Get_LookOutOffModelPath(curCharacter); }
             Progress_AddEquipmentPartsByItemData(modelPath, materialPath);
 
