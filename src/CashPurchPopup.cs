@@ -143,8 +143,8 @@ public class CashPurchPopup : MonoBehaviour
         boxItem.spriteName = product.boxSprite;
         
 
-        purchItem.width = 234;
-        purchItem.height = 151;
+        boxItem.width = 234;
+        boxItem.height = 151;
 
         // Ad boxes show the third button info and leave the cost sprite and label as they were.
         if (product.costType == TYPE_KEY.COST_AD)

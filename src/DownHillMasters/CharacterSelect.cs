@@ -309,8 +309,7 @@ namespace DownHillMasters
                 ItemDB.Set_TutorialVersion(2);
             }
 
-            SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.charSelectSound);
-
+            // Progress_GameStart plays the select sound.
             Progress_GameStart();
         }
 
