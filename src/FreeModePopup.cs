@@ -84,7 +84,10 @@ public class FreeModePopup : MonoBehaviour
         }
         else
         {
+            // The ad's result comes when it closes, after this press: Progress_ShowResult starts the
+            // race then.
             UnityAdsHelper.Instance.Progress_ShowRewardedAd(new ShowOptions { resultCallback = Progress_ShowResult });
+            return;
         }
 
         // 준비 성공 조건
@@ -114,6 +117,9 @@ public class FreeModePopup : MonoBehaviour
 
                 // 광고 시청 완료
                 canPlay = true;
+                SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
+                HomeScene.Instance.Progress_StartJustRace();
+                HomeScene.Instance.SetNexRaceMap = "World_10";
                 break;
 
             case ShowResult.Skipped:

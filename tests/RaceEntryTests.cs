@@ -268,7 +268,7 @@ namespace Tests
         }
 
         /// <summary>Free ride is refused under level 20; with the five free starts used, the start shows an ad,
-        /// and a skipped ad starts nothing.</summary>
+        /// a skipped ad starts nothing, and one watched to the end starts the race when it closes.</summary>
         [Fact]
         public void FreeRide_NeedsLevel20_ThenFiveFreeStarts_ThenTheAd()
         {
@@ -299,7 +299,20 @@ namespace Tests
             GameHost.Wait(3f);
             Assert.Equal(ads + 1, DB.Get_StatisticsData(E_STATISTICS_KEY.KEY_SHOW_AD));
             Assert.Equal(new[] { "HomeScene" }, EngineLoop.OpenScenes);
-            StartRace();
+
+            // A watched ad reports when it closes, after the press: the race starts then.
+            UnityEngine.Advertisements.StandInAds.holdOpen = true;
+            try
+            {
+                Tap("StartButton");
+            }
+            finally
+            {
+                UnityEngine.Advertisements.StandInAds.holdOpen = false;
+            }
+            GameHost.Wait(1f);
+            UnityEngine.Advertisements.StandInAds.close();
+            GameHost.Call("SteveCharacter", "AniEvent_AnimationEnd");
             WaitFor("World_10");
         }
     }

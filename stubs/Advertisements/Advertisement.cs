@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads 3.x (outside library UnityEngine.Advertisements): ads are "shown" at once and report StandInAds.result.
+// Stand-in for Unity Ads 3.x (outside library UnityEngine.Advertisements): ads are "shown" at once and report StandInAds.result (later, if a test holds them open).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -32,10 +32,14 @@ namespace UnityEngine.Advertisements
             return isInitialized;
         }
 
-        /// <summary>Plays nothing and reports StandInAds.result to the options' callback.</summary>
+        /// <summary>Plays nothing and reports StandInAds.result to the options' callback (later, while a test holds the ad open).</summary>
         public static void Show(string placementId, ShowOptions showOptions)
         {
-            showOptions?.resultCallback?.Invoke(StandInAds.result);
+            StandInAds.close = () => showOptions?.resultCallback?.Invoke(StandInAds.result);
+            if (!StandInAds.holdOpen)
+            {
+                StandInAds.close();
+            }
         }
     }
 
@@ -44,5 +48,11 @@ namespace UnityEngine.Advertisements
     {
         /// <summary>Finished = the ad was watched to the end (default); tests may set Skipped or Failed.</summary>
         public static ShowResult result = ShowResult.Finished;
+
+        /// <summary>Set by a test to keep a shown ad open, as a real one is after Show returns: its result comes when the test calls close.</summary>
+        public static bool holdOpen;
+
+        /// <summary>Reports the last shown ad's result.</summary>
+        public static Action close;
     }
 }
