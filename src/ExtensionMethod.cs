@@ -158,18 +158,8 @@ public static class ExtensionMethod
 
     public static int Get_BasicBike(this global::ITEM_TYPE type)
     {
-        switch (type)
-        {
-            case ITEM_TYPE.EQUIP_BIKE_FRAME:        return 41020103;
-            case ITEM_TYPE.EQUIP_BIKE_SUSPENSION:   return 41030103;
-            case ITEM_TYPE.EQUIP_BIKE_GEAR:         return 41040103;
-            case ITEM_TYPE.EQUIP_BIKE_FRONTTIRE:    return 41050103;
-            case ITEM_TYPE.EQUIP_BIKE_REARTIRE:     return 41060103;
-            case ITEM_TYPE.EQUIP_BIKE_SADDLE:       return 41070103;
-            default:
-                break;
-        }
-        return 0;
+        // The basic bike parts are the same for every body, and any other type gives 0.
+        return type.Get_BasicBikeUID(0);
     }
 
 

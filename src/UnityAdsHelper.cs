@@ -43,6 +43,8 @@ public class UnityAdsHelper : MonoBehaviour
     private RewardedAd boxTimeRewardAD;
 
     private RewardBasedVideoAd rewardAD;
+    // The reward handler of the old path's last request, taken off the singleton by the next one.
+    private EventHandler<Reward> oldRewardHandler;
 
     // Interstitial 광고는 기본 광고
     private InterstitialAd interstitialAD;
@@ -222,7 +224,7 @@ public class UnityAdsHelper : MonoBehaviour
 
     /// <summary>
     /// Older RewardBasedVideoAd path. Each request loads the ad through Init_GoogleRewardAD; the
-    /// singleton holds the handler once.
+    /// singleton holds the latest request's handler alone.
     /// </summary>
     public void Progress_ShowGoogleRewardAD(EventHandler<Reward> reward)
     {
@@ -235,7 +237,8 @@ public class UnityAdsHelper : MonoBehaviour
 
         // 구글 광고 이벤트 함수
         Debug.Log("광고 보상 할당");
-        this.rewardAD.OnAdRewarded -= reward;
+        this.rewardAD.OnAdRewarded -= oldRewardHandler;
+        oldRewardHandler = reward;
         this.rewardAD.OnAdRewarded += reward;
 
 

@@ -32,7 +32,7 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary>
-    /// Not part of the plugin: the body of RewardedAd and RewardBasedVideoAd. The ad loads at once;
+    /// Not part of the plugin: the body of RewardedAd and RewardBasedVideoAd. The ad loads at once (or fails);
     /// Show uses it up and, when it is watched (StandInGoogleAds.watched), calls the game's reward handler.
     /// </summary>
     public abstract class StandInRewardedAd
@@ -55,10 +55,21 @@ namespace GoogleMobileAds.Api
             }
         }
 
+        /// <summary>Loads the ad, or, while StandInGoogleAds.loads is false, calls <see cref="FailedHandler"/>.</summary>
         protected void Load()
         {
-            loaded = true;
+            if (StandInGoogleAds.loads)
+            {
+                loaded = true;
+            }
+            else
+            {
+                FailedHandler?.Invoke(this, new AdErrorEventArgs());
+            }
         }
+
+        /// <summary>The handler the game set for a failed load (OnAdFailedToLoad).</summary>
+        protected abstract EventHandler<AdErrorEventArgs> FailedHandler { get; }
 
         /// <summary>The handler the game set for the reward (OnUserEarnedReward, OnAdRewarded).</summary>
         protected abstract EventHandler<Reward> RewardHandler { get; }

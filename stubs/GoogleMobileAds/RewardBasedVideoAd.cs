@@ -22,14 +22,13 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            if (StandInGoogleAds.loads)
-            {
-                Load();
-            }
-            else
-            {
-                OnAdFailedToLoad?.Invoke(this, new AdErrorEventArgs());
-            }
+            Load();
+        }
+
+        /// <summary>Called by Load when the load fails.</summary>
+        protected override EventHandler<AdErrorEventArgs> FailedHandler
+        {
+            get { return OnAdFailedToLoad; }
         }
 
         /// <summary>Called by Show when the ad is watched.</summary>
