@@ -29,10 +29,10 @@ public class GameStruct : MonoBehaviour
                 instance = FindObjectOfType<GameStruct>();
 
                 if (instance == null) {
-                    var obj = Instantiate(Resources.Load("Prefabs/GameStruct") as GameObject);
-                    obj.name = "DownHillInfoStruct";
-                    instance = obj.GetComponent<GameStruct>();
-                    DontDestroyOnLoad(obj);
+                    var structObject = Instantiate(Resources.Load("Prefabs/GameStruct") as GameObject);
+                    structObject.name = "DownHillInfoStruct";
+                    instance = structObject.GetComponent<GameStruct>();
+                    DontDestroyOnLoad(structObject);
                 }
             }
             return instance;

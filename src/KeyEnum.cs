@@ -7,7 +7,7 @@ public static class KeyEnum
     public static string GetKeyValue<T>(T value)
     {
         // Returned as null when the field carries no KeyValue attribute.
-        string str = null;
+        string keyValue = null;
         //Enum Type을 가지고 온다.
         Type type = value.GetType();
 
@@ -15,15 +15,15 @@ public static class KeyEnum
         FieldInfo field = type.GetField(value.ToString());
 
         //Enum 필드에서 KeyValue 속성을 가지고 온다.
-        KeyValue[] obj = field.GetCustomAttributes(typeof(KeyValue), false) as KeyValue[];
+        KeyValue[] attributes = field.GetCustomAttributes(typeof(KeyValue), false) as KeyValue[];
         //Value 속성을 가지고 온다.
-        if (obj.Length > 0)
+        if (attributes.Length > 0)
         {
             // Only the first KeyValue attribute is read.
-            str = obj[0].Value;
+            keyValue = attributes[0].Value;
         }
 
-        return str;
+        return keyValue;
 
     }
 }
