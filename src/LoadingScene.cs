@@ -53,11 +53,10 @@ public class LoadingScene : BaseScene
 
     private IEnumerator AsyncNextScene()
     {
-        AsyncOperation _async = new AsyncOperation();
-        _async = SceneManager.LoadSceneAsync(s_NextSceneName, LoadSceneMode.Additive);
-        _async.allowSceneActivation = true;
+        AsyncOperation loadOperation = SceneManager.LoadSceneAsync(s_NextSceneName, LoadSceneMode.Additive);
+        loadOperation.allowSceneActivation = true;
 
-        while (!_async.isDone)
+        while (!loadOperation.isDone)
             yield return null;
 
         ChangeScene();

@@ -97,20 +97,20 @@ public class NowLoadingScene : BaseScene
         // This waits one second of scaled time before the load starts.
         yield return new WaitForSeconds(1.0f);
 
-        AsyncOperation map1 = SceneManager.LoadSceneAsync("HomeScene", LoadSceneMode.Single);
+        AsyncOperation homeLoad = SceneManager.LoadSceneAsync("HomeScene", LoadSceneMode.Single);
 
-        map1.allowSceneActivation = false;
+        homeLoad.allowSceneActivation = false;
 
         // While allowSceneActivation is false, Unity holds progress at 0.9. So the loop exits
         // there and the bar is filled to 1 by hand.
-        while (map1.progress < 0.9f)
+        while (homeLoad.progress < 0.9f)
         {
-            loadingBar.value = map1.progress;
+            loadingBar.value = homeLoad.progress;
             yield return null;
         }
 
         loadingBar.value = 1.0f;
-        map1.allowSceneActivation = true;
+        homeLoad.allowSceneActivation = true;
     }
 
     // load santorini
@@ -119,19 +119,19 @@ public class NowLoadingScene : BaseScene
         yield return new WaitForSeconds(1.0f);
 
         // In Single mode, activation unloads every loaded scene, including this one.
-        AsyncOperation map1 = SceneManager.LoadSceneAsync("Santorini", LoadSceneMode.Single);
+        AsyncOperation santoriniLoad = SceneManager.LoadSceneAsync("Santorini", LoadSceneMode.Single);
 
-        map1.allowSceneActivation = false;
+        santoriniLoad.allowSceneActivation = false;
 
-        while (map1.progress < 0.9f)
+        while (santoriniLoad.progress < 0.9f)
         {
-            loadingBar.value = map1.progress;
+            loadingBar.value = santoriniLoad.progress;
             yield return null;
         }
 
         // Progress never goes past 0.9 while activation is off, so the bar is set to full here.
         loadingBar.value = 1.0f;
-        map1.allowSceneActivation = true;
+        santoriniLoad.allowSceneActivation = true;
 
         // load next scene after loading santorini
         SceneManager.LoadScene(nextSceneInfo.GetNextSceneName(), LoadSceneMode.Additive);
