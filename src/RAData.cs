@@ -143,10 +143,10 @@ public class ItemData
 
         for (int i = 0; i < this.attributeList.Count; i++)
         {
-            ItemAttributeInfo temp = new ItemAttributeInfo();
-            temp.statKey = this.attributeList[i].statKey;
-            temp.statValue = this.attributeList[i].statValue + upEnchantVal;
-            replaceList.Add(temp);
+            ItemAttributeInfo enchantedAttribute = new ItemAttributeInfo();
+            enchantedAttribute.statKey = this.attributeList[i].statKey;
+            enchantedAttribute.statValue = this.attributeList[i].statValue + upEnchantVal;
+            replaceList.Add(enchantedAttribute);
         }
 
         this.attributeList.Clear();
@@ -176,8 +176,7 @@ public class ItemData
 
     public ItemEnchantData Get_EnchantData()
     {
-        ItemEnchantData result = TableManager.GetInstance().GetItemEnchantData(this.itemID);
-        return result;
+        return TableManager.GetInstance().GetItemEnchantData(this.itemID);
     }
 
     public bool Check_TypeIsWearSet()
@@ -308,7 +307,7 @@ public class ItemData
         }
 
         // Set items and items whose grade value is 0 get no enchant bonus.
-        if (ExtensionMethod.Check_TypeIsBikeSet(this.itemType) || ExtensionMethod.Check_TypeIsWearSet(this.itemType) || (int)itemGrade == 0)
+        if (ExtensionMethod.Check_TypeIsBikeSet(this.itemType) || ExtensionMethod.Check_TypeIsWearSet(this.itemType) || itemGrade == ITEM_GRADE.NONE)
         {
             return basicStat;
         }
@@ -345,7 +344,7 @@ public class ItemData
             basicStat += this.attributeList[i].statValue;
         }
         
-        if (ExtensionMethod.Check_TypeIsBikeSet(this.itemType) || ExtensionMethod.Check_TypeIsWearSet(this.itemType) || (int)itemGrade == 0)
+        if (ExtensionMethod.Check_TypeIsBikeSet(this.itemType) || ExtensionMethod.Check_TypeIsWearSet(this.itemType) || itemGrade == ITEM_GRADE.NONE)
         {
             return basicStat;
         }

@@ -66,7 +66,7 @@ public class UserData
 	/// with no unlock time and a zero task count instead of skipping these resets.
 	/// </summary>
 	[System.Runtime.Serialization.OnDeserializingAttribute]
-	private void SetCountryRegionDefault(System.Runtime.Serialization.StreamingContext sc)
+	private void SetOptionalFieldDefaults(System.Runtime.Serialization.StreamingContext sc)
 	{
 		this.nextCharacterTime = DateTime.MinValue;
 		this.taskCount = 0;
@@ -142,9 +142,9 @@ public class UserData
 		{
 			// Before the tutorial ends the clock has not started, so the full wait is shown, e.g.
 			// 1440 gives "24:00:00" and 2880 gives "48:00:00".
-			DateTime temp = DateTime.Now.AddMinutes(nextTime);
+			DateTime unlockTime = DateTime.Now.AddMinutes(nextTime);
 
-			left = temp - DateTime.Now;
+			left = unlockTime - DateTime.Now;
 
 			hours = (float)left.TotalHours % (24 * 240);
 			minutes = (float)left.TotalMinutes % (60);
