@@ -75,7 +75,7 @@ public class ProjectProfile : MonoBehaviour {
 
             framesavtick+=1.0f;
             framesav += fps;
-            float n_t_s_fps = framesav / framesavtick;
+            float avgFps = framesav / framesavtick;
 
             // Setting Length to 0 reuses the builder each interval instead of allocating a new
             // one.
@@ -85,7 +85,7 @@ public class ProjectProfile : MonoBehaviour {
                             "GPU memory : {2}" +
                             "    (총 시스템 메모리)" + "Sys Memory : {3}mb\n",
                 fps,
-                n_t_s_fps,
+                avgFps,
                 SystemInfo.graphicsMemorySize,
                 SystemInfo.systemMemorySize)
 

@@ -16,7 +16,7 @@ public class UnityAdsHelper : MonoBehaviour
         get {
             // Created on demand; Start then keeps this object alive across scene loads.
             if (instance == null) {
-                UnityAdsHelper.instance = new GameObject("ADManager").AddComponent<UnityAdsHelper>() as UnityAdsHelper;
+                UnityAdsHelper.instance = new GameObject("ADManager").AddComponent<UnityAdsHelper>();
             }
             return UnityAdsHelper.instance;
         }
