@@ -35,11 +35,11 @@ public class CamBasePos : MonoBehaviour {
 	/// Must run before SetTarget and LateUpdate, which use the controllers and the DownHillRider
 	/// instance cached here. Both controllers get this player's FlexibleCam.
 	/// </summary>
-	public void InitCamBasePos( PlayerNum num )
+	public void InitCamBasePos( PlayerNum playerNum )
 	{
 		downHillRider = DownHillRider.Instance;
 		
-		playerData = downHillRider.GetPlayerData( num );
+		playerData = downHillRider.GetPlayerData( playerNum );
 		
 		riderSteve = playerData.GetRider.gameObject.GetComponent<RiderControll>();
 		riderSteve.Set_FlexiblCamera ( ownFlexibleCam );

@@ -10,8 +10,7 @@ public class CamTargetAniScript : MonoBehaviour {
         this.downHillRider = DownHillRider.Instance;
         targetAnimator = GetComponent<Animator>();
         // The clip name comes from the rider count, so three riders give StandByTarget03.
-        string animName = "StandByTarget0" + downHillRider.GetRiderCount();
-        targetAnimator.Play(animName, 0, 0.0f);
+        targetAnimator.Play("StandByTarget0" + downHillRider.GetRiderCount(), 0, 0.0f);
 	}
 
 	void Update () {

@@ -8,9 +8,7 @@ public class CameraStandByState : StateMachineBehaviour {
 		// PlayCam01.
 		if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime > 1) {
 			//애니메이션 종료 후 처리...
-            string cameraPlay = "PlayCam01";
-
-            animator.Play(cameraPlay, 0, 0);
+            animator.Play("PlayCam01", 0, 0);
 		}
 	}
 

@@ -53,7 +53,7 @@ public class FlexibleCam : MonoBehaviour {
         // The trigger box is created if the camera has none and is always tagged TransparentCheck.
         if (checkCollider == null)
         {
-            checkCollider = gameObject.AddComponent<BoxCollider>() as BoxCollider;
+            checkCollider = gameObject.AddComponent<BoxCollider>();
         }
         checkCollider.isTrigger = true;
         checkCollider.tag = "TransparentCheck";
@@ -114,7 +114,7 @@ public class FlexibleCam : MonoBehaviour {
             
             if(downHillRider.Get_GameMode() == RIDING_GAME_MODE.MULTY_GAME)
             {
-                if (PlayerData.GetRider.Get_CharacterID() == 21010002)
+                if (PlayerData.GetRider.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO)
                 {
                     animationName = "ArrivalCamAnimationDe";
                 }
@@ -155,7 +155,7 @@ public class FlexibleCam : MonoBehaviour {
 
             if (downHillRider.Get_GameMode() == RIDING_GAME_MODE.MULTY_GAME)
             {
-                if(PlayerData.GetRider.Get_CharacterID() == 21010002)
+                if(PlayerData.GetRider.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO)
                 {
                     animationName = "CeremonyCamAnimation_De";
                 }

@@ -125,11 +125,11 @@ public class LookAtCamera : MonoBehaviour
 
         if (targetGameObject.GetComponent<RunnerControll>() != null)
         {
-            RunnerControll tRiderControll = targetGameObject.GetComponent<RunnerControll>();
-            targetPlayerNum = tRiderControll.GetPlayerNum();
+            RunnerControll runnerControll = targetGameObject.GetComponent<RunnerControll>();
+            targetPlayerNum = runnerControll.GetPlayerNum();
         }
 
-        if ((int)targetPlayerNum == 0) yield break;
+        if (targetPlayerNum == PlayerNum.Player_Num_None) yield break;
 
         string pathName = string.Empty;
         iTweenPath tempITweenPath = new iTweenPath();

@@ -22,13 +22,9 @@ public class PlayCamState : StateMachineBehaviour {
             return;
         if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime > 1)
         {
-            Vector3 trans = new Vector3();
-
-            trans = animator.transform.transform.localPosition;
-
             // Copying the animated local offset onto the parent keeps the camera where the clip
             // left it once the animator no longer drives it.
-            animator.transform.parent.localPosition = trans;
+            animator.transform.parent.localPosition = animator.transform.localPosition;
             animator.enabled = false;
         }
     }

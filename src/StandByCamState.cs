@@ -17,12 +17,12 @@ public class StandByCamState : StateMachineBehaviour {
         // Only player 1's camera starts the tutorial or countdown, so a second camera leaving
         // standby does not trigger it again.
         if (flexibleCam.playerNum == PlayerNum.Player_Num1) {
-            DownHillRider Rider = DownHillRider.Instance;
+            DownHillRider downHillRider = DownHillRider.Instance;
 
             // 튜토리얼 재생! 
             //check if it is tutorial
             if (ItemDB.Check_TutorialFinished_All() == false
-                    && Rider.Get_GameMode() != RIDING_GAME_MODE.MULTY_GAME
+                    && downHillRider.Get_GameMode() != RIDING_GAME_MODE.MULTY_GAME
                     && FindObjectOfType<TutorialMgrPlay>() != null) {
                 FindObjectOfType<TutorialMgrPlay>().PlayTutorial( PLAYSCENE_TUTO.TUTO00 );
             }
