@@ -248,8 +248,7 @@ public class PlayUIManager : MonoBehaviour
         downHillRider.DestroyPlayerObject();
         downHillRider.DestroyGameStruct();
 
-        var cameraMgr = CameraMgr.Instance;
-        cameraMgr.DestroyAllCamera();
+        CameraMgr.Instance.DestroyAllCamera();
 
         SceneManager.LoadScene(KeyEnum.GetKeyValue<KEY_SCENE_LIST>(KEY_SCENE_LIST.KEY_TITLE_SCENE));
 
@@ -305,9 +304,7 @@ public class PlayUIManager : MonoBehaviour
         yield return new WaitForSeconds(0.8f);
 
         trafficLightPanel.SetActive(true);
-        TraffocCountMgr trafficCountMgr = trafficLightPanel.GetComponent<TraffocCountMgr>();
-
-        trafficCountMgr.Progress_CountDownStart();
+        trafficLightPanel.GetComponent<TraffocCountMgr>().Progress_CountDownStart();
     }
 
     public void EndTrafficGameGo()
@@ -334,21 +331,21 @@ public class PlayUIManager : MonoBehaviour
         minute = (totalSecond % 3600) / 60;
         second = (totalSecond % 3600) % 60;
 
-        long milisecond = timer % 1000;
-        milisecond = milisecond / 10;
+        long hundredths = timer % 1000;
+        hundredths = hundredths / 10;
 
-        string str = string.Format("{0:D2}", minute) + ":" + string.Format("{0:D2}", second) + ":"+ string.Format("{0:D2}", milisecond);
+        string timeText = string.Format("{0:D2}", minute) + ":" + string.Format("{0:D2}", second) + ":"+ string.Format("{0:D2}", hundredths);
 
         // Panels whose owner has already finished keep their frozen finish time.
         for(int i = 0; i < playerUIList.Count; ++i) {
             if(!playerUIList[i].Check_OwnerGoalIn()) {
-                playerUIList[i].SetTimer(str);
+                playerUIList[i].SetTimer(timeText);
             }
         }
     }
     
-    public void Progress_PlayerRaceGoalInUI(PlayerNum playerNum, int bodyId, bool player ,ResultRank raceRank) {
-        if(player) {
+    public void Progress_PlayerRaceGoalInUI(PlayerNum playerNum, int bodyId, bool isPlayer ,ResultRank raceRank) {
+        if(isPlayer) {
             if (raceRank == ResultRank.Rank_1ST && GameStruct.Instance.Check_GameMode(RIDING_GAME_MODE.WORLD_GRAND_PRIX)) {
                 SocialReportInfo.Progress_WorldClearReport(downHillRider.CallGetResultTime(), GameStruct.Instance.woldIndex);
             }
@@ -371,17 +368,17 @@ public class PlayUIManager : MonoBehaviour
 
         long second = 0, minute = 0;
 
-        long milisecond = 0;
+        long hundredths = 0;
 
         long totalSecond = timer / 1000;
 
         minute = (totalSecond % 3600) / 60;
         second = (totalSecond % 3600) % 60;
 
-        milisecond = timer % 1000;
-        milisecond = milisecond / 10;
+        hundredths = timer % 1000;
+        hundredths = hundredths / 10;
 
-        string str = string.Format("{0:D2}:{1:D2}:{2:D2}", minute, second, milisecond);
+        string timeText = string.Format("{0:D2}:{1:D2}:{2:D2}", minute, second, hundredths);
 
         // 최고기록 저장하기
         if(downHillRider.Check_GameMode(RIDING_GAME_MODE.PVE_4PLAYER)) {
@@ -398,15 +395,15 @@ public class PlayUIManager : MonoBehaviour
 
         // goalInList makes this idempotent per rider: only the first finish gets a result row and
         // advances the rank counter.
-        bool resultListEmpty = true;
+        bool firstGoalIn = true;
         for (int i = 0; i < goalInList.Count; ++i) {
             if(goalInList[i] == playerNum) {
-                resultListEmpty = false;
+                firstGoalIn = false;
             }
         }
 
         //만약 goalIn 한번이라도 입력 되었으면 return
-        if (resultListEmpty == false) {
+        if (firstGoalIn == false) {
             return;
         }
 
@@ -422,7 +419,7 @@ public class PlayUIManager : MonoBehaviour
             // row.
             try {
                 var panelResult = playerUIList[j].Get_ResultUI;
-                panelResult.Get_ResultPanel().Init_RiderResultData(iResultRankIdx - 1, playerNum, iResultRankIdx, str, typeID);
+                panelResult.Get_ResultPanel().Init_RiderResultData(iResultRankIdx - 1, playerNum, iResultRankIdx, timeText, typeID);
             } catch {
                 continue;
             }
@@ -549,8 +546,8 @@ public class PlayUIManager : MonoBehaviour
         }
     }
 
-    public void Set_HighSpeedEffect(PlayerNum num, bool active) {
-        playerUIList[(int)num - 1].BoosterEffectActive(active);
+    public void Set_HighSpeedEffect(PlayerNum playerNum, bool active) {
+        playerUIList[(int)playerNum - 1].BoosterEffectActive(active);
     }
 
     #endregion
@@ -614,7 +611,7 @@ public class PlayUIManager : MonoBehaviour
     }
 
     public void SetRankUI() {
-        int num = dicRaceRankWeight.Count;
+        int riderCount = dicRaceRankWeight.Count;
 
         // Before the race tutorial is finished, rank display is hidden outside multiplayer. Every
         // panel is still initialised with the rider count below.
@@ -625,7 +622,7 @@ public class PlayUIManager : MonoBehaviour
         }
 
         foreach(var item in playerUIList) {
-            item.InitRankUI(num);
+            item.InitRankUI(riderCount);
         }
 
     }

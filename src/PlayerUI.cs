@@ -186,12 +186,12 @@ public class PlayerUI : MonoBehaviour
 
     void CreateSlalomUI()
     {
-        GameObject obj = Instantiate(slalomPrefab);
+        GameObject slalomUI = Instantiate(slalomPrefab);
         // Parented under this panel, then local position and scale are reset so the prefab sits at
         // the panel origin at unit scale.
-        obj.transform.parent = transform;
-        obj.transform.localPosition = Vector3.zero;
-        obj.transform.localScale = Vector3.one;
+        slalomUI.transform.parent = transform;
+        slalomUI.transform.localPosition = Vector3.zero;
+        slalomUI.transform.localScale = Vector3.one;
     }
 
     public void SetCrashCorn(int count)
@@ -297,8 +297,8 @@ public class PlayerUI : MonoBehaviour
         // Loaded and instantiated without a parent; Init_SkillInputIcon attaches it to the grid.
         GameObject objSkillUI = Resources.Load("Prefabs/Prefab_SkillInputUI") as GameObject;
 
-        GameObject obj = Instantiate(objSkillUI);
-        UISprite skill = obj.GetComponent<UISprite>();
+        GameObject skillInputObj = Instantiate(objSkillUI);
+        UISprite skill = skillInputObj.GetComponent<UISprite>();
         skill.depth = 23;
         Init_SkillInputIcon(skill, iKey);
 
@@ -383,10 +383,10 @@ public class PlayerUI : MonoBehaviour
 
         // Restarts the scale tween on every icon in the grid, not only the new one. Each child
         // must carry a TweenScale.
-        foreach (Transform obj in skillInputedGrid.transform)
+        foreach (Transform icon in skillInputedGrid.transform)
         {
-            obj.GetComponent<TweenScale>().ResetToBeginning();
-            obj.GetComponent<TweenScale>().PlayForward();
+            icon.GetComponent<TweenScale>().ResetToBeginning();
+            icon.GetComponent<TweenScale>().PlayForward();
         }
     }
 

@@ -35,12 +35,11 @@ public class PreviewCommand : MonoBehaviour
 
         List<int> result = new List<int>();
 
-        int dividePerFive = key;
-        while (dividePerFive > 0)
+        int remaining = key;
+        while (remaining > 0)
         {
-			int value = dividePerFive % 10;
-            result.Add(value);
-			dividePerFive /= 10;
+            result.Add(remaining % 10);
+			remaining /= 10;
         }
         result.Reverse();
 
