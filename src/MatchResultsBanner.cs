@@ -71,13 +71,13 @@ public class MatchResultsBanner : MonoBehaviour
             }
         }
 
-        // This must be set before Refresh_Start, which reads it to empty all the stars.
+        // This must be set before Refresh_Stars, which reads it to empty all the stars.
         isRetier = DownHillRider.Instance.IsRetirePlayer( playerNum );
 
         // Retired racers show a placeholder instead of resultTime.
         matchRecord.text = isRetier == true ? "--:--:--" : resultTime;
 
-        Refresh_Start((ResultRank)rank);
+        Refresh_Stars((ResultRank)rank);
     }
 
     private void Refresh_PlayerShadow()
@@ -117,13 +117,13 @@ public class MatchResultsBanner : MonoBehaviour
         }
     }
     
-    private void Refresh_Start(ResultRank rank)
+    private void Refresh_Stars(ResultRank rank)
     {
         raceObj.SetActive( true);
         worldGrandObj.SetActive( false );
 
         //  3성 기준으로 테이블상 플레이어 #수치하고 계산.
-        int playerRank = 3 - ((int)rank - 1);
+        int starCount = 3 - ((int)rank - 1);
 
         // Retirement, and any world grand prix finish other than first, overrides the computed
         // count with all stars empty.
@@ -145,7 +145,7 @@ public class MatchResultsBanner : MonoBehaviour
         // Every slot is rewritten, so a reused banner carries no stars from an earlier result.
         for(int i = 0; i < raceStarts.Length; i++)
         {
-            if(i < playerRank)    
+            if(i < starCount)    
             {
                 raceStarts[i].spriteName = "Icon_Racing_Star_1";
             }

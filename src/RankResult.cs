@@ -33,17 +33,17 @@ public class RankResult : MonoBehaviour
         }
 
         // Body IDs other than these three show the AI icon and name.
-        if ( iBodyID == 21010001 )
+        if ( iBodyID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE )
         {
             charFaceImg.spriteName = "p icon_steve";
             playerName.text = "STEVE " + strNum;
         }
-        else if ( iBodyID == 21010002 )
+        else if ( iBodyID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO )
         {
             charFaceImg.spriteName = "p icon_devito";
             playerName.text = "DEVITO " + strNum;
         }
-        else if ( iBodyID == 21020001 )
+        else if ( iBodyID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE )
         {
             charFaceImg.spriteName = "p icon_marie";
             playerName.text = "MARIE " + strNum;

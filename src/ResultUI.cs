@@ -95,10 +95,10 @@ public class ResultUI : MonoBehaviour
         public string rewardSprite;
         public string rewardAmount;
 
-        private RewardString(string val1, string val2)
+        private RewardString(string sprite, string amount)
         {
-            rewardSprite = val1;
-            rewardAmount = val2;
+            rewardSprite = sprite;
+            rewardAmount = amount;
         }
     }
 
@@ -196,7 +196,7 @@ public class ResultUI : MonoBehaviour
         {
             // In the tutorial a fixed box UID replaces the chapter reward, and it is granted at
             // any rank.
-            boxUID = 10800001;
+            boxUID = (int)TYPE_KEY.ITEM_RANDOMBOX_BRONZE;
             bool randomBoxObtain = Progress_RankResultRandomBox( player.Get_ResultRank(), boxUID );
 
             randomBoxResultUI.Active_Panel( boxUID, randomBoxObtain );
@@ -251,7 +251,7 @@ public class ResultUI : MonoBehaviour
         {
             // On the first clear of this boss ID, two mails are sent instead of a box, and the
             // world result panel is swapped for the grand master popup.
-            if (bossCharID == 29000001)
+            if (bossCharID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_BOSS_OLD_TIME_RIDER)
             {
                 ItemDB.Progress_ObtainMail(42010099, 60002367);
                 ItemDB.Progress_ObtainMail(41010099, 60002367);
