@@ -113,9 +113,7 @@ public class TimeManager : MonoBehaviour
     {
         // In a custom format, '/' is the current culture's date separator, so the output can
         // differ by locale.
-        string strTime = System.DateTime.Now.ToString("yyyy/MM/dd");
-
-        return strTime;
+        return System.DateTime.Now.ToString("yyyy/MM/dd");
     }
 
     // 싱글 턴이 실행되고, 00.00.000으로 Print.
@@ -123,10 +121,9 @@ public class TimeManager : MonoBehaviour
     {       
         float fMinute = (int)(f_StartTime / 60.0f);
         float fSecond =  (int)(f_StartTime % 60.0f);
-        float fNanoSecond =  (int)(f_StartTime * 100.0f % 100.0f);
+        float fHundredths =  (int)(f_StartTime * 100.0f % 100.0f);
 
-        string temp = string.Format("{0:00} : {1:00} : {2:000}",fMinute, fSecond, fNanoSecond);
-        return temp;
+        return string.Format("{0:00} : {1:00} : {2:000}",fMinute, fSecond, fHundredths);
     }
 
     // 타이머를 특정 시간으로 설정 후 시작하기.
@@ -149,10 +146,9 @@ public class TimeManager : MonoBehaviour
     {
         float fMinute = (int)(f_Timmer / 60.0f);
         float fSecond = (int)(f_Timmer % 60.0f);
-        float fNanoSecond = (int)(f_Timmer * 100.0f % 100.0f);
+        float fHundredths = (int)(f_Timmer * 100.0f % 100.0f);
 
-        string temp = string.Format("{0:00} : {1:00} : {2:000}",
-            fMinute, fSecond, fNanoSecond);
-        return temp;
+        return string.Format("{0:00} : {1:00} : {2:000}",
+            fMinute, fSecond, fHundredths);
     }
 }

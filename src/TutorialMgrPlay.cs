@@ -99,7 +99,6 @@ public class TutorialMgrPlay : MonoBehaviour {
         iMrLeeCount = iMrLeeTempCount;
         // For example, a previous pose of 2 yields 1 or 3, giving "boss_01_pose_L01" or
         // "boss_01_pose_L03".
-        string strPath = "boss_01_pose_L0"+ iMrLeeCount.ToString();
-        return strPath;
+        return "boss_01_pose_L0"+ iMrLeeCount.ToString();
     }
 }
