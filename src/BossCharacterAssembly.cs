@@ -272,14 +272,14 @@ public class BossCharacterAssembly : MonoBehaviour
         return bossData;
     }
 
-    void Progress_CharacterHeadAssemBly(string setupUp)
+    void Progress_CharacterHeadAssemBly(string setupPath)
     {
-        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupUp, 25);
+        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupPath, 25);
     }
 
-    void Progress_CharacterAssemBly(string setupUp, string material)
+    void Progress_CharacterAssemBly(string setupPath, string material)
     {
-        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupUp, material, 25);
+        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupPath, material, 25);
     }
 
     public AIData Get_AIData()

@@ -25,14 +25,14 @@ public class CharAssemble : MonoBehaviour
 		Progress_CharacterAssemBly(aiData.safePadPath, aiData.safePadTexturePath);
 	}
 
-	void Progress_CharacterHeadAssemBly(string setupUp)
+	void Progress_CharacterHeadAssemBly(string setupPath)
 	{
-		AssemblyCharacter.Process_CharacterAssembly(this.gameObject, setupUp, 25);
+		AssemblyCharacter.Process_CharacterAssembly(this.gameObject, setupPath, 25);
 	}
 
-	void Progress_CharacterAssemBly(string setupUp, string material)
+	void Progress_CharacterAssemBly(string setupPath, string material)
 	{
-		AssemblyCharacter.Process_CharacterAssembly(gameObject, setupUp, material, 25);
+		AssemblyCharacter.Process_CharacterAssembly(gameObject, setupPath, material, 25);
 	}
 
 }

@@ -92,23 +92,23 @@ public class LoadingAssembly : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the camera at index count stays on. An index outside the array turns them all off.
+    /// Only the camera at cameraIndex stays on. An index outside the array turns them all off.
     /// </summary>
-    void Init_Camera(int count)
+    void Init_Camera(int cameraIndex)
     {
         for (int i = 0; i < cameras.Length; i++)
         {
-            cameras[i].SetActive(i == count);
+            cameras[i].SetActive(i == cameraIndex);
         }
     }
 
-    void Progress_CharacterHeadAssemBly(string setupUp)
+    void Progress_CharacterHeadAssemBly(string setupPath)
     {
-        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupUp, 25);
+        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupPath, 25);
     }
 
-    void Progress_CharacterAssemBly(string setupUp, string material)
+    void Progress_CharacterAssemBly(string setupPath, string material)
     {
-        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupUp, material, 25);
+        AssemblyCharacter.Process_CharacterAssembly(gameObject, setupPath, material, 25);
     }
 }
