@@ -292,14 +292,14 @@ public class CharacterBase : MonoBehaviour {
         if (partObj == null)
             return;
 
-        GameObject thisPart = Instantiate(partObj) as GameObject;
+        GameObject thisPart = Instantiate(partObj);
         thisPart.transform.localPosition = gameObject.transform.localPosition;
 
-        SkinnedMeshRenderer[] check = partObj.GetComponentsInChildren<SkinnedMeshRenderer>();
+        SkinnedMeshRenderer[] partMeshes = partObj.GetComponentsInChildren<SkinnedMeshRenderer>();
 
         // Each skinned mesh of the part is rebuilt on this character and bound to its own
         // skeleton.
-        foreach (SkinnedMeshRenderer child in check)
+        foreach (SkinnedMeshRenderer child in partMeshes)
             CharacterProcessBonedObjectParts(child, eCostumeType);
 
         DestroyObject(thisPart);
