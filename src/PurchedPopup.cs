@@ -82,31 +82,31 @@ public class PurchedPopup : MonoBehaviour
         gameObject.SetActive(true);
     }
 
-    public void Init_MonthPurced(int gemAmount, int goldAmount, int boxKey, int moxAmount)
+    public void Init_MonthPurced(int gemAmount, int goldAmount, int boxKey, int boxAmount)
     {
         boxPurchItem.gameObject.SetActive(false);
 
         purchItem.gameObject.SetActive(false);
 
         // The font is fetched once and shared by all three month labels.
-        Font liberation = TableManager.GetInstance().Get_FontData();
+        Font font = TableManager.GetInstance().Get_FontData();
 
         monthGemLabel.text = string.Format("{0} {1}", gemAmount, TableManager.GetInstance().Get_LocalizationText(10222222));
-        monthGemLabel.trueTypeFont = liberation;
+        monthGemLabel.trueTypeFont = font;
         monthGoldLabel.text = string.Format("{0} {1}", goldAmount, TableManager.GetInstance().Get_LocalizationText(10111111));
-        monthGoldLabel.trueTypeFont = liberation;
+        monthGoldLabel.trueTypeFont = font;
 
         monthBoxSprite.spriteName = TableManager.Get_BoxSprite(boxKey);
         // Only counts above 1 get a suffix: 3 gives "Name x3", while 1 or 0 shows the name alone.
-        if (moxAmount > 1)
+        if (boxAmount > 1)
         {
-            monthBoxLabel.text = string.Format("{0} x{1}", TableManager.GetInstance().Get_LocalizationText(boxKey), moxAmount);
+            monthBoxLabel.text = string.Format("{0} x{1}", TableManager.GetInstance().Get_LocalizationText(boxKey), boxAmount);
         }
         else
         {
             monthBoxLabel.text = string.Format("{0}", TableManager.GetInstance().Get_LocalizationText(boxKey));
         }
-        monthBoxLabel.trueTypeFont = liberation;
+        monthBoxLabel.trueTypeFont = font;
 
         monthObj.SetActive(true);
 
