@@ -600,15 +600,15 @@ public class InventoryUIManager : BaseScene
         }
         wearInfoUIs.Clear();
 
-        List<List<ItemData>> m_DictWearItemData = characterDB.Get_WearItemData();
+        List<List<ItemData>> wearItemData = characterDB.Get_WearItemData();
 
 
         List<int> equipUIDList = new List<int>();
 
         // 보유 머리/상의/하의/장갑/신발/프로텍터를 가져온다(현재 착용 중인 목록)
-        for (int i = 0; i < m_DictWearItemData.Count; i++)
+        for (int i = 0; i < wearItemData.Count; i++)
         {
-            List<ItemData> dataLst = m_DictWearItemData[i];
+            List<ItemData> dataLst = wearItemData[i];
             for (int j = 0; j < dataLst.Count; j++)
             {
                 ItemData itemData = dataLst[j];
@@ -656,13 +656,13 @@ public class InventoryUIManager : BaseScene
         bikeInfoUIs.Clear();
         bikeGrid.Reposition();
 
-        List<List<ItemData>> m_ArrBikeItemData = characterDB.Get_BikeItemData();
+        List<List<ItemData>> bikeItemData = characterDB.Get_BikeItemData();
 
         List<int> equipUIDList = new List<int>();
 
-        for (int i = 0; i < m_ArrBikeItemData.Count; i++)
+        for (int i = 0; i < bikeItemData.Count; i++)
         {
-            List<ItemData> dataLst = m_ArrBikeItemData[i];
+            List<ItemData> dataLst = bikeItemData[i];
             for (int j = 0; j < dataLst.Count; j++)
             {
                 ItemData itemData = dataLst[j];
@@ -1078,7 +1078,7 @@ public class InventoryUIManager : BaseScene
         Refresh_CounsumItemTap();
     }
 
-    public void Button_WearMiddle(GameObject obj)
+    public void Button_WearMiddle(GameObject categoryButton)
     {
         if (!ItemDB.Check_TutorialFinished_All())
         {
@@ -1088,10 +1088,10 @@ public class InventoryUIManager : BaseScene
         SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
         // The tapped object's name must be a plain integer, or int.Parse throws a FormatException.
         // Values outside 0 to 6 fall back to helmet.
-        Progress_WearMiddleButton(int.Parse(obj.name));
+        Progress_WearMiddleButton(int.Parse(categoryButton.name));
     }
 
-    public void Button_BikeMiddle(GameObject obj)
+    public void Button_BikeMiddle(GameObject categoryButton)
     {
         if (!ItemDB.Check_TutorialFinished_All())
         {
@@ -1101,7 +1101,7 @@ public class InventoryUIManager : BaseScene
         SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
         // The object name must parse as an integer, or int.Parse throws. Values outside 0 to 6
         // fall back to the frame.
-        Progress_BikeMiddleButton(int.Parse(obj.name));
+        Progress_BikeMiddleButton(int.Parse(categoryButton.name));
     }
 
     // 광고 보여주기 대신 보석 팝업
