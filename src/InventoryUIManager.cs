@@ -946,7 +946,7 @@ public class InventoryUIManager : BaseScene
     {
         Init_WearItem();
         Refresh_WearMaterial();
-        Progress_TapPanelControl(0);
+        Progress_TapPanelControl((int)InventoryTap.WEAR);
         Refresh_StatGage();
     }
 
@@ -954,13 +954,13 @@ public class InventoryUIManager : BaseScene
     {
         Init_BikeItem();
         Refresh_BikeMaterial();
-        Progress_TapPanelControl(1);
+        Progress_TapPanelControl((int)InventoryTap.BIKE);
         Refresh_StatGage();
     }
 
     void Refresh_CounsumItemTap()
     {
-        Progress_TapPanelControl(2);
+        Progress_TapPanelControl((int)InventoryTap.ITEM);
     }
 
     public void Button_Disassemble()
