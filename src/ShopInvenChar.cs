@@ -365,7 +365,7 @@ public class ShopInvenChar : BaseCharModel
         int preEquipJersey = 0;
         int preEquipPants = 0;
         int preEquipGlove = 0;
-        int padsPants = 0;
+        int preEquipPads = 0;
         int preEquipShose = 0;
 
         int preSetHelmat = 0;
@@ -373,7 +373,7 @@ public class ShopInvenChar : BaseCharModel
         int preSetPants = 0;
         int preSetGlove = 0;
         int preSetShose = 0;
-        int preEquipPadsPants = 0;
+        int preSetPads = 0;
 
         #region 미리 코스튬 아이템 확인하기
         // A set applies only when its ID resolves in the item table. With 0 or an unresolved ID
@@ -428,7 +428,7 @@ public class ShopInvenChar : BaseCharModel
                 preSetPants = 42049901;
                 preSetGlove = 42069901;
                 preSetShose = 42059901;
-                preEquipPadsPants = 42079901;
+                preSetPads = 42079901;
             }
         }
         #endregion 미리 코스튬 아이템 확인하기
@@ -456,9 +456,9 @@ public class ShopInvenChar : BaseCharModel
         // even when iShopProductSafePadIdx is non-zero.
         if (check_preEquipWearSetItem != null)
         {
-            if (check_preEquipWearSetItem.itemID == 42010099) { padsPants = preEquipPadsPants; }
+            if (check_preEquipWearSetItem.itemID == 42010099) { preEquipPads = preSetPads; }
         }
-        else if (check_preEquipWearSetItem == null && iShopProductSafePadIdx != 0) { padsPants = iShopProductSafePadIdx; }
+        else if (check_preEquipWearSetItem == null && iShopProductSafePadIdx != 0) { preEquipPads = iShopProductSafePadIdx; }
         #endregion
 
         #region 선택된 아이템을 합성하기.
@@ -469,14 +469,14 @@ public class ShopInvenChar : BaseCharModel
         ItemData check_preEquipItem03 = TableManager.GetInstance().Get_DBItem(preEquipPants);
         ItemData check_preEquipItem04 = TableManager.GetInstance().Get_DBItem(preEquipGlove);
         ItemData check_preEquipItem05 = TableManager.GetInstance().Get_DBItem(preEquipShose);
-        ItemData check_preEquipItem06 = TableManager.GetInstance().Get_DBItem(padsPants);
+        ItemData check_preEquipItem06 = TableManager.GetInstance().Get_DBItem(preEquipPads);
 
         ItemLookOutData lookData01 = TableManager.GetInstance().GetItemLookOutData(preEquipHelmat);
         ItemLookOutData lookData02 = TableManager.GetInstance().GetItemLookOutData(preEquipJersey);
         ItemLookOutData lookData03 = TableManager.GetInstance().GetItemLookOutData(preEquipPants);
         ItemLookOutData lookData04 = TableManager.GetInstance().GetItemLookOutData(preEquipGlove);
         ItemLookOutData lookData05 = TableManager.GetInstance().GetItemLookOutData(preEquipShose);
-        ItemLookOutData lookData06 = TableManager.GetInstance().GetItemLookOutData(padsPants);
+        ItemLookOutData lookData06 = TableManager.GetInstance().GetItemLookOutData(preEquipPads);
 
         #region 헬멧 관련
         if (check_preEquipItem01 != null && lookData01 != null)
@@ -772,7 +772,7 @@ public class ShopInvenChar : BaseCharModel
             int preEquipJersey = 0;
             int preEquipPants = 0;
             int preEquipGlove = 0;
-            int padsPants = 0;
+            int preEquipPads = 0;
             int preEquipShose = 0;
 
             int preSetHelmat = 0;
@@ -780,7 +780,7 @@ public class ShopInvenChar : BaseCharModel
             int preSetPants = 0;
             int preSetGlove = 0;
             int preSetShose = 0;
-            int preEquipPadsPants = 0;
+            int preSetPads = 0;
 
             #region 미리 코스튬 아이템 확인하기
             // Same set table, precedence and pads rule as PreEquipShopProduct(); the IDs must stay
@@ -835,7 +835,7 @@ public class ShopInvenChar : BaseCharModel
                     preSetPants = 42049901;
                     preSetGlove = 42069901;
                     preSetShose = 42059901;
-                    preEquipPadsPants = 42079901;
+                    preSetPads = 42079901;
                 }
             }
             #endregion 미리 코스튬 아이템 확인하기
@@ -860,9 +860,9 @@ public class ShopInvenChar : BaseCharModel
             // builder.
             if (check_preEquipWearSetItem != null)
             {
-                if (check_preEquipWearSetItem.itemID == 42010099) { padsPants = preEquipPadsPants; }
+                if (check_preEquipWearSetItem.itemID == 42010099) { preEquipPads = preSetPads; }
             }
-            else if (check_preEquipWearSetItem == null && iShopProductSafePadIdx != 0) { padsPants = iShopProductSafePadIdx; }
+            else if (check_preEquipWearSetItem == null && iShopProductSafePadIdx != 0) { preEquipPads = iShopProductSafePadIdx; }
             #endregion
 
             #region 선택된 아이템을 합성하기.
@@ -871,14 +871,14 @@ public class ShopInvenChar : BaseCharModel
             ItemData check_preEquipItem03 = TableManager.GetInstance().Get_DBItem(preEquipPants);
             ItemData check_preEquipItem04 = TableManager.GetInstance().Get_DBItem(preEquipGlove);
             ItemData check_preEquipItem05 = TableManager.GetInstance().Get_DBItem(preEquipShose);
-            ItemData check_preEquipItem06 = TableManager.GetInstance().Get_DBItem(padsPants);
+            ItemData check_preEquipItem06 = TableManager.GetInstance().Get_DBItem(preEquipPads);
 
             ItemLookOutData lookData01 = TableManager.GetInstance().GetItemLookOutData(preEquipHelmat);
             ItemLookOutData lookData02 = TableManager.GetInstance().GetItemLookOutData(preEquipJersey);
             ItemLookOutData lookData03 = TableManager.GetInstance().GetItemLookOutData(preEquipPants);
             ItemLookOutData lookData04 = TableManager.GetInstance().GetItemLookOutData(preEquipGlove);
             ItemLookOutData lookData05 = TableManager.GetInstance().GetItemLookOutData(preEquipShose);
-            ItemLookOutData lookData06 = TableManager.GetInstance().GetItemLookOutData(padsPants);
+            ItemLookOutData lookData06 = TableManager.GetInstance().GetItemLookOutData(preEquipPads);
 
             #region 헬멧 관련
             if (check_preEquipItem01 != null && lookData01 != null)
@@ -1160,7 +1160,7 @@ public class ShopInvenChar : BaseCharModel
         int preEquipJersey = 0;
         int preEquipPants = 0;
         int preEquipGlove = 0;
-        int padsPants = 0;
+        int preEquipPads = 0;
         int preEquipShose = 0;
 
         int preSetHelmat = 0;
@@ -1168,7 +1168,7 @@ public class ShopInvenChar : BaseCharModel
         int preSetPants = 0;
         int preSetGlove = 0;
         int preSetShose = 0;
-        int preEquipPadsPants = 0;
+        int preSetPads = 0;
 
         #region 미리 코스튬 아이템 확인하기
         // Same set table and precedence as the other wear builders.
@@ -1222,7 +1222,7 @@ public class ShopInvenChar : BaseCharModel
                 preSetPants = 42049901;
                 preSetGlove = 42069901;
                 preSetShose = 42059901;
-                preEquipPadsPants = 42079901;
+                preSetPads = 42079901;
             }
         }
         #endregion 미리 코스튬 아이템 확인하기
@@ -1247,9 +1247,9 @@ public class ShopInvenChar : BaseCharModel
         // supplies them.
         if (check_preEquipWearSetItem != null)
         {
-            if (check_preEquipWearSetItem.itemID == 42010099) { padsPants = preEquipPadsPants; }
+            if (check_preEquipWearSetItem.itemID == 42010099) { preEquipPads = preSetPads; }
         }
-        else if (check_preEquipWearSetItem == null && iShopProductSafePadIdx != 0) { padsPants = iShopProductSafePadIdx; }
+        else if (check_preEquipWearSetItem == null && iShopProductSafePadIdx != 0) { preEquipPads = iShopProductSafePadIdx; }
         #endregion
 
         #region 선택된 아이템을 합성하기.
@@ -1258,14 +1258,14 @@ public class ShopInvenChar : BaseCharModel
         ItemData check_preEquipItem03 = TableManager.GetInstance().Get_DBItem(preEquipPants);
         ItemData check_preEquipItem04 = TableManager.GetInstance().Get_DBItem(preEquipGlove);
         ItemData check_preEquipItem05 = TableManager.GetInstance().Get_DBItem(preEquipShose);
-        ItemData check_preEquipItem06 = TableManager.GetInstance().Get_DBItem(padsPants);
+        ItemData check_preEquipItem06 = TableManager.GetInstance().Get_DBItem(preEquipPads);
 
         ItemLookOutData lookData01 = TableManager.GetInstance().GetItemLookOutData(preEquipHelmat);
         ItemLookOutData lookData02 = TableManager.GetInstance().GetItemLookOutData(preEquipJersey);
         ItemLookOutData lookData03 = TableManager.GetInstance().GetItemLookOutData(preEquipPants);
         ItemLookOutData lookData04 = TableManager.GetInstance().GetItemLookOutData(preEquipGlove);
         ItemLookOutData lookData05 = TableManager.GetInstance().GetItemLookOutData(preEquipShose);
-        ItemLookOutData lookData06 = TableManager.GetInstance().GetItemLookOutData(padsPants);
+        ItemLookOutData lookData06 = TableManager.GetInstance().GetItemLookOutData(preEquipPads);
 
         #region 헬멧 관련
         if (check_preEquipItem01 != null && lookData01 != null)
