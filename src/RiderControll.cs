@@ -834,15 +834,15 @@ public class RiderControll : MonoBehaviour, IRespawn
             }
             else
             {
-                float val = 0f;
+                float verticalInput = 0f;
                 // The stick is read first and the cross pad only when the stick reads exactly 0.
                 // Only an upward value picks SKILL_05.
                 if (Input.GetAxis("LVertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum)) != 0f) 
-                    val = Input.GetAxis("LVertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
+                    verticalInput = Input.GetAxis("LVertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
                 else if (Input.GetAxis("Cross_Vertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum)) != 0f) 
-                    val = Input.GetAxis("Cross_Vertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
+                    verticalInput = Input.GetAxis("Cross_Vertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
 
-                if (val > 0 && fSkillInputTimer > 0f)
+                if (verticalInput > 0 && fSkillInputTimer > 0f)
                 {
                     skill = SteveSkill.SKILL_05;
                     myAnimator.SetTrigger("SteveSkill05Trigger");
@@ -1030,11 +1030,11 @@ public class RiderControll : MonoBehaviour, IRespawn
         }
         else if(brake)
         {
-            float val = myAnimator.GetCurrentAnimatorStateInfo( 0).normalizedTime;
+            float normalizedTime = myAnimator.GetCurrentAnimatorStateInfo( 0).normalizedTime;
             // Without steering, braking grows with speed and with the current state's
             // normalizedTime: torque 4 at speed 27 and time 0.5 gives 54. normalizedTime keeps
             // rising past 1 on a looping state.
-            backWheelCol.brakeTorque = fCurMotorTorque * Get_CurrentSpeed()* 1.00f * val;
+            backWheelCol.brakeTorque = fCurMotorTorque * Get_CurrentSpeed()* 1.00f * normalizedTime;
         }
 
         if(brakeEffect == null) brakeEffect = (EffectMgr.GetInstance().FireEffect
@@ -1438,17 +1438,17 @@ public class RiderControll : MonoBehaviour, IRespawn
         // 한번 회전시킨 후 크기 1로 정규화
         Transform carTargetTransform = progressTracker.target;
         Vector3 direction = carTargetTransform.position - transform.position;
-        Vector3 calTransform = Vector3.Slerp(transform.forward, direction.normalized, Time.deltaTime);
-        calTransform.Normalize();
+        Vector3 calForward = Vector3.Slerp(transform.forward, direction.normalized, Time.deltaTime);
+        calForward.Normalize();
 
-        float forwardangle = Mathf.Acos(Vector3.Dot(Vector3.forward, calTransform)) * Mathf.Rad2Deg;
-        float dansangle = Mathf.Acos(Vector3.Dot(Vector3.up, calTransform)) * Mathf.Rad2Deg;
+        float forwardangle = Mathf.Acos(Vector3.Dot(Vector3.forward, calForward)) * Mathf.Rad2Deg;
+        float upAngle = Mathf.Acos(Vector3.Dot(Vector3.up, calForward)) * Mathf.Rad2Deg;
 
         // Turns at most a Time.deltaTime fraction toward the target. The turn applies only when
         // the result is under 90 degrees from world forward and between 30 and 120 degrees from
         // world up.
-        if(forwardangle < 90 && forwardangle > -90 && dansangle > 30 && dansangle < 120)
-        transform.rotation = Quaternion.LookRotation(calTransform, Vector3.up);
+        if(forwardangle < 90 && forwardangle > -90 && upAngle > 30 && upAngle < 120)
+        transform.rotation = Quaternion.LookRotation(calForward, Vector3.up);
     }
 
     private void Progress_GoalInCollider()
@@ -1743,15 +1743,15 @@ public class RiderControll : MonoBehaviour, IRespawn
         Init_Skill(); //점프하면 스킬 초기화 2018.02.02
 
         // 힘 더해 주는거인데, 어정쩡
-        float JumpPower = 0.7f + Get_CurrentSpeed() / 50f;
+        float speedBonus = 0.7f + Get_CurrentSpeed() / 50f;
         // Speed bonus: at speed 60 it is 0.7 + 60/50 = 1.9, and it is capped at 4 from speed 165
         // up.
-        JumpPower = Mathf.Clamp(JumpPower, 0, 4f);
+        speedBonus = Mathf.Clamp(speedBonus, 0, 4f);
         // VelocityChange ignores mass. Stat 4 plus a bonus of 1.9 adds 5.9 m/s upward, and the
         // forward push adds 4 × 0.1 + 1 = 1.4 m/s.
-        myRigidbody.AddForce(myRigidbody.transform.up * (Get_StatJumpForce() + JumpPower) * Time.timeScale, ForceMode.VelocityChange);
-        float jumpForce = Get_StatJumpForce() * 0.1f + 1f;
-        myRigidbody.AddForce(myRigidbody.transform.forward * jumpForce * Time.timeScale, ForceMode.VelocityChange);
+        myRigidbody.AddForce(myRigidbody.transform.up * (Get_StatJumpForce() + speedBonus) * Time.timeScale, ForceMode.VelocityChange);
+        float forwardSpeed = Get_StatJumpForce() * 0.1f + 1f;
+        myRigidbody.AddForce(myRigidbody.transform.forward * forwardSpeed * Time.timeScale, ForceMode.VelocityChange);
 
         // Mass stays at 2000 until landing, skill success, skill fail or respawn sets it back to
         // 200.
