@@ -176,9 +176,8 @@ public class RiderControll : MonoBehaviour, IRespawn
         
 
         //부스터 준비 모션
-        string playString = "Ready0" + iStanbyAniIdx;
         // An index of 3 plays "Ready03". An index of 10 or more gives names like "Ready010".
-        myAnimator.Play(playString, 0, 0);
+        myAnimator.Play("Ready0" + iStanbyAniIdx, 0, 0);
 
         #region 부딪혔을때 사이드 체크용 픽서 모델 테스트
         Set_BikeCollider(false);
@@ -190,8 +189,7 @@ public class RiderControll : MonoBehaviour, IRespawn
                                             - (1 << LayerMask.NameToLayer("PlayerBody")));
 
         //카메라
-        CameraMgr cameraManger = CameraMgr.Instance;
-        camBasePos = cameraManger.GetCamBasePos(playerNum);
+        camBasePos = CameraMgr.Instance.GetCamBasePos(playerNum);
         camBasePos.transform.localRotation = gameObject.transform.localRotation;
         
         myRigidbody.angularDrag = 5;
@@ -705,14 +703,12 @@ public class RiderControll : MonoBehaviour, IRespawn
     //체력 게이지.
     public float Get_ClampHp01()
     {
-        float rtnVal = 0f;
         float curHp = 0f;
         float maxHp = 0f;
         // Hit points left out of the maximum: 3 crashes out of 10 gives 0.7.
         curHp = Get_MaxHealthPoint() - Get_DamageCount();
         maxHp = Get_MaxHealthPoint();
-        rtnVal = curHp / maxHp;
-        return rtnVal;
+        return curHp / maxHp;
     }
 
     //부스터 게이지 보정치 
@@ -758,9 +754,8 @@ public class RiderControll : MonoBehaviour, IRespawn
         // speed. Handling 7 with fSteer 0.5 gives 3.5 degrees.
         float speedRate = 1.0f- Get_CurrentSpeed() / Get_StatMaxSpeed();
         float finalRate = percent + (rate - percent) * speedRate;
-        float steer = finalRate * fSteer;
 
-        return steer;
+        return finalRate * fSteer;
     }
 
     // 모터토크 계산식
@@ -983,8 +978,7 @@ public class RiderControll : MonoBehaviour, IRespawn
         if (Check_IsBoost()) return;
         // Charges at twice the stat per second. The booster effects are removed on every frame
         // without a boost.
-        float boosterGageCharge = Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2;
-        Set_AddBoosterEnergy(boosterGageCharge);
+        Set_AddBoosterEnergy(Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2);
         Progress_RemoveBoosterEffect();
     }
     #endregion
