@@ -264,8 +264,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
         {
             // The gauge only charges outside boost, at twice powerCharge per second. For example,
             // 1.86 gives 3.72 per second, capped by Get_MaxBoosterGage.
-            float fTempValue = Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2;
-            Set_AddBoosterEnergy(fTempValue);
+            Set_AddBoosterEnergy(Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2);
         }
 
 
@@ -304,16 +303,16 @@ public class RunnerControll : MonoBehaviour, IRespawn
         {
             // Rank weight is the base from SetRankWeight plus 1% of the horizontal distance to the
             // rank marker, with height ignored. A base of 3 and a distance of 250 gives 5.5.
-            Vector3 vecRunnerPowerInfo = this.transform.localPosition;
-            vecRunnerPowerInfo.y = 0.0f;
+            Vector3 vecRunnerPosInfo = this.transform.localPosition;
+            vecRunnerPosInfo.y = 0.0f;
 
             Vector3 vecRankGizmmoPosInfo = rankMakerObj.transform.localPosition;
             vecRankGizmmoPosInfo.y = 0.0f;
 
-            Vector3 vecTempRankInfo = vecRankGizmmoPosInfo - vecRunnerPowerInfo;
-            float fTempRankInfo = vecTempRankInfo.magnitude;
+            Vector3 vecToMarker = vecRankGizmmoPosInfo - vecRunnerPosInfo;
+            float fMarkerDistance = vecToMarker.magnitude;
 
-            dRankWeight = dRankWeightSourse + (fTempRankInfo * 0.01f);
+            dRankWeight = dRankWeightSourse + (fMarkerDistance * 0.01f);
 
             playUIManager.SetRecordRankWeight(playerNum, dRankWeight);
         }
@@ -348,10 +347,10 @@ public class RunnerControll : MonoBehaviour, IRespawn
 
         // Yaw turns by steer * TunningPerSecond degrees per second. Time.deltaTime inside
         // FixedUpdate is the fixed step, so steer 1 turns 40 degrees per second.
-        float temp = (steer * Time.deltaTime) * TunningPerSecond;
+        float turnAngle = (steer * Time.deltaTime) * TunningPerSecond;
         Vector3 rot = transform.rotation.eulerAngles;
 
-        rot.y += temp;
+        rot.y += turnAngle;
         transform.rotation = Quaternion.Euler(rot);
     }
 
@@ -408,7 +407,7 @@ public class RunnerControll : MonoBehaviour, IRespawn
     {
         // Max gauge is maxPower scaled by modiBooster percent. For example, maxPower 6.72 with
         // modiBooster 50 gives 10.08.
-        return curLvPerInGameStat.maxPower * (1.0f + ((float)modiBooster/100));
+        return curLvPerInGameStat.maxPower * (1.0f + (modiBooster/100));
     }
     
     //자전거 브레이크 체크 및 처리
