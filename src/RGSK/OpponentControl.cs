@@ -195,9 +195,7 @@ namespace RGSK
             // Random.Range with ints excludes the upper bound, so this picks Ready01 to Ready04.
             // animator is only fetched in Awake for DOWNHILL_RIDER_AI, so other types need it
             // assigned in the inspector.
-            string aniName = "Ready0" + Random.Range(1, 5);
-
-            this.animator.Play(aniName, 0, 0.0f);
+            this.animator.Play("Ready0" + Random.Range(1, 5), 0, 0.0f);
 
             // Booster Gage
             this.boostGage = 40f;
@@ -433,8 +431,7 @@ namespace RGSK
                 // Charging runs at twice the stat rate. A powerCharge of 5 adds 10 per second, so
                 // reaching the 10 needed to fire takes 1 s from empty. Progress_AddBoostGage caps
                 // the result at maxPower.
-                float add_gage = Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2.0f;
-                Progress_AddBoostGage(add_gage);
+                Progress_AddBoostGage(Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2.0f);
             }
         }
 
