@@ -11,8 +11,7 @@ public class CrashNormalState : StateMachineBehaviour
         // The bike collider is switched off for the crash; Progress_Respawn follows on exit.
         riderSteve.Set_BikeCollider(false);
 
-        CameraMgr cameraMgr = CameraMgr.Instance;
-        cameraBasePos = cameraMgr.GetCamBasePos(riderSteve.Get_PlayerNum);
+        cameraBasePos = CameraMgr.Instance.GetCamBasePos(riderSteve.Get_PlayerNum);
         cameraBasePos.SetJumpCam(false);
 
         // Clears pending skill triggers so they cannot fire a transition after the crash.

@@ -25,16 +25,14 @@ public class NPC : MonoBehaviour
     public IEnumerator DelayIdleAnimation()
     {
         // A random 0.5 to 1.0 s wait keeps NPCs started together out of step.
-        float fRandomValeue = Random.Range(0.5f, 1.0f);
-        yield return new WaitForSeconds(fRandomValeue);
+        yield return new WaitForSeconds(Random.Range(0.5f, 1.0f));
         PlayIdleAni();
     }
     public virtual void PlayCheerAni() { }
 
     public IEnumerator DelayCheerAnimation()
     {
-        float fRandomValeue = Random.Range(0.5f, 1.0f);
-        yield return new WaitForSeconds(fRandomValeue);
+        yield return new WaitForSeconds(Random.Range(0.5f, 1.0f));
         PlayCheerAni();
     }
 }

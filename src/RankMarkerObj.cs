@@ -14,8 +14,7 @@ public class RankMarkerObj : MonoBehaviour
     {
         // The weight is stored in the y scale, replacing the marker's own y. For example, marker 5
         // gets y 1.005.
-        string tempMarkerName = "RankMarker" + iRankVal;
-        name = tempMarkerName;
+        name = "RankMarker" + iRankVal;
 
         Vector3 tempScale = transform.localScale;
         //(1~1000)까지의 마커 y값을 기묘하게 넣어줌. (0.001 ~ 1.000)

@@ -61,7 +61,6 @@ public class TraffocCountMgr : MonoBehaviour {
     public void GoRacing()
     {
         Debug.Log("StartRacing");
-        PlayUIManager playUI = PlayUIManager.Instance;
-        playUI.EndTrafficGameGo() ;
+        PlayUIManager.Instance.EndTrafficGameGo() ;
     }
 }
