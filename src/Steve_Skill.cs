@@ -275,15 +275,15 @@ public class SkillManager
     }
 
     /// <summary> 해당 입력값에 스킬 연결 </summary>
-    void AddSkillInput(int iSkillIdx, SkillDataInfo kSkillDataInfo)
+    void AddSkillInput(int iHotKeyValue, SkillDataInfo kSkillDataInfo)
     {
-        if (dicSkillInputInfo.ContainsKey(iSkillIdx) == true)
+        if (dicSkillInputInfo.ContainsKey(iHotKeyValue) == true)
         {
-            XDebug.LogError("[Player_SkillInfo.AddSkillInput] 같은 Key값의 Skill이 들어왔습니다. Skill Key : " + iSkillIdx);
+            XDebug.LogError("[Player_SkillInfo.AddSkillInput] 같은 Key값의 Skill이 들어왔습니다. Skill Key : " + iHotKeyValue);
             return;
         }
 
-        dicSkillInputInfo.Add(iSkillIdx, kSkillDataInfo);
+        dicSkillInputInfo.Add(iHotKeyValue, kSkillDataInfo);
     }
 
     /// <summary>

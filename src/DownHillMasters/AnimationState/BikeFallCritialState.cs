@@ -10,13 +10,13 @@ namespace DownHillMasters.AnimationState
 	{    
 		private RiderControll riderSteve;
 		private EffectObj stunEffect = null;   
-		private bool stateCrash = false;
+		private bool carryBikeChecked = false;
 		private float stateTime = 0.0f;   
 
 		public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 		{
 			riderSteve = animator.GetComponent<RiderControll>();
-			stateCrash = false;   
+			carryBikeChecked = false;   
 			stateTime = 0.0f;    
 			StartStunEffect();   
 		}     
@@ -43,9 +43,9 @@ namespace DownHillMasters.AnimationState
 		{
 			stateTime += Time.deltaTime;
 			
-			if ( stateCrash == false && stateTime > stateInfo.length - 0.1f )
+			if ( carryBikeChecked == false && stateTime > stateInfo.length - 0.1f )
 			{
-				stateCrash = true;
+				carryBikeChecked = true;
 				
 				riderSteve.Check_CarryBike();
 			}
