@@ -54,15 +54,15 @@ public class AIData
 	/// </summary>
 	public string Get_AIPrefabPath()
 	{
-		if(iBodyID == 21010001)
+		if(iBodyID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE)
 		{
 			return "Prefabs/AI/AI_Steve";
 		}
-		else if(iBodyID == 21010002)
+		else if(iBodyID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO)
 		{
 			return "Prefabs/AI/AI_Devito";
 		}
-		else if(iBodyID == 21020001)
+		else if(iBodyID == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE)
 		{
 			return "Prefabs/AI/AI_Marie";
 		}

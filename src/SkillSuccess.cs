@@ -29,15 +29,15 @@ public class SkillSuccess : StateMachineBehaviour {
 		// character. An unmatched character plays nothing.
 		if( DownHillRider.Instance.Get_GameMode() == RIDING_GAME_MODE.MULTY_GAME )
 		{
-			if( riderSteve.Get_CharacterID() == 21010001 )
+			if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE )
 			{
 				SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.skillSuccessSteve );
 			}
-			else if( riderSteve.Get_CharacterID() == 21010002 )
+			else if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO )
 			{
 				SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.skillSuccessDevito );
 			}
-			else if( riderSteve.Get_CharacterID() == 21020001 )
+			else if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE )
 			{
 				SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.skillSuccessMarie );
 			}

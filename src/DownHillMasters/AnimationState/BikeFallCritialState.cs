@@ -68,15 +68,15 @@ namespace DownHillMasters.AnimationState
 			// globally selected character. An unmatched ID plays only the stun sound.
 			if( DownHillRider.Instance.Get_GameMode() == RIDING_GAME_MODE.MULTY_GAME )
 			{
-				if( riderSteve.Get_CharacterID() == 21010001 )
+				if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE )
 				{
 					SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.bilkeCrashSteve );
 				}
-				else if( riderSteve.Get_CharacterID() == 21010002 )
+				else if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO )
 				{
 					SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.bikeCrashDevito );
 				}
-				else if( riderSteve.Get_CharacterID() == 21020001 )
+				else if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE )
 				{
 					SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.bikeCrashMarie );
 				}
