@@ -176,9 +176,8 @@ public class RiderControll : MonoBehaviour, IRespawn
         
 
         //부스터 준비 모션
-        string playString = "Ready0" + iStanbyAniIdx;
         // An index of 3 plays "Ready03". An index of 10 or more gives names like "Ready010".
-        myAnimator.Play(playString, 0, 0);
+        myAnimator.Play("Ready0" + iStanbyAniIdx, 0, 0);
 
         #region 부딪혔을때 사이드 체크용 픽서 모델 테스트
         Set_BikeCollider(false);
@@ -190,8 +189,7 @@ public class RiderControll : MonoBehaviour, IRespawn
                                             - (1 << LayerMask.NameToLayer("PlayerBody")));
 
         //카메라
-        CameraMgr cameraManger = CameraMgr.Instance;
-        camBasePos = cameraManger.GetCamBasePos(playerNum);
+        camBasePos = CameraMgr.Instance.GetCamBasePos(playerNum);
         camBasePos.transform.localRotation = gameObject.transform.localRotation;
         
         myRigidbody.angularDrag = 5;
@@ -705,14 +703,12 @@ public class RiderControll : MonoBehaviour, IRespawn
     //체력 게이지.
     public float Get_ClampHp01()
     {
-        float rtnVal = 0f;
         float curHp = 0f;
         float maxHp = 0f;
         // Hit points left out of the maximum: 3 crashes out of 10 gives 0.7.
         curHp = Get_MaxHealthPoint() - Get_DamageCount();
         maxHp = Get_MaxHealthPoint();
-        rtnVal = curHp / maxHp;
-        return rtnVal;
+        return curHp / maxHp;
     }
 
     //부스터 게이지 보정치 
@@ -758,9 +754,8 @@ public class RiderControll : MonoBehaviour, IRespawn
         // speed. Handling 7 with fSteer 0.5 gives 3.5 degrees.
         float speedRate = 1.0f- Get_CurrentSpeed() / Get_StatMaxSpeed();
         float finalRate = percent + (rate - percent) * speedRate;
-        float steer = finalRate * fSteer;
 
-        return steer;
+        return finalRate * fSteer;
     }
 
     // 모터토크 계산식
@@ -834,15 +829,15 @@ public class RiderControll : MonoBehaviour, IRespawn
             }
             else
             {
-                float val = 0f;
+                float verticalInput = 0f;
                 // The stick is read first and the cross pad only when the stick reads exactly 0.
                 // Only an upward value picks SKILL_05.
                 if (Input.GetAxis("LVertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum)) != 0f) 
-                    val = Input.GetAxis("LVertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
+                    verticalInput = Input.GetAxis("LVertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
                 else if (Input.GetAxis("Cross_Vertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum)) != 0f) 
-                    val = Input.GetAxis("Cross_Vertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
+                    verticalInput = Input.GetAxis("Cross_Vertical" + Defines.PublicFunc.GetPlayerSuffix(playerNum));
 
-                if (val > 0 && fSkillInputTimer > 0f)
+                if (verticalInput > 0 && fSkillInputTimer > 0f)
                 {
                     skill = SteveSkill.SKILL_05;
                     myAnimator.SetTrigger("SteveSkill05Trigger");
@@ -983,8 +978,7 @@ public class RiderControll : MonoBehaviour, IRespawn
         if (Check_IsBoost()) return;
         // Charges at twice the stat per second. The booster effects are removed on every frame
         // without a boost.
-        float boosterGageCharge = Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2;
-        Set_AddBoosterEnergy(boosterGageCharge);
+        Set_AddBoosterEnergy(Get_StatBoosterChargePerSeconds() * Time.deltaTime * 2);
         Progress_RemoveBoosterEffect();
     }
     #endregion
@@ -1030,11 +1024,11 @@ public class RiderControll : MonoBehaviour, IRespawn
         }
         else if(brake)
         {
-            float val = myAnimator.GetCurrentAnimatorStateInfo( 0).normalizedTime;
+            float normalizedTime = myAnimator.GetCurrentAnimatorStateInfo( 0).normalizedTime;
             // Without steering, braking grows with speed and with the current state's
             // normalizedTime: torque 4 at speed 27 and time 0.5 gives 54. normalizedTime keeps
             // rising past 1 on a looping state.
-            backWheelCol.brakeTorque = fCurMotorTorque * Get_CurrentSpeed()* 1.00f * val;
+            backWheelCol.brakeTorque = fCurMotorTorque * Get_CurrentSpeed()* 1.00f * normalizedTime;
         }
 
         if(brakeEffect == null) brakeEffect = (EffectMgr.GetInstance().FireEffect
@@ -1438,17 +1432,17 @@ public class RiderControll : MonoBehaviour, IRespawn
         // 한번 회전시킨 후 크기 1로 정규화
         Transform carTargetTransform = progressTracker.target;
         Vector3 direction = carTargetTransform.position - transform.position;
-        Vector3 calTransform = Vector3.Slerp(transform.forward, direction.normalized, Time.deltaTime);
-        calTransform.Normalize();
+        Vector3 calForward = Vector3.Slerp(transform.forward, direction.normalized, Time.deltaTime);
+        calForward.Normalize();
 
-        float forwardangle = Mathf.Acos(Vector3.Dot(Vector3.forward, calTransform)) * Mathf.Rad2Deg;
-        float dansangle = Mathf.Acos(Vector3.Dot(Vector3.up, calTransform)) * Mathf.Rad2Deg;
+        float forwardangle = Mathf.Acos(Vector3.Dot(Vector3.forward, calForward)) * Mathf.Rad2Deg;
+        float upAngle = Mathf.Acos(Vector3.Dot(Vector3.up, calForward)) * Mathf.Rad2Deg;
 
         // Turns at most a Time.deltaTime fraction toward the target. The turn applies only when
         // the result is under 90 degrees from world forward and between 30 and 120 degrees from
         // world up.
-        if(forwardangle < 90 && forwardangle > -90 && dansangle > 30 && dansangle < 120)
-        transform.rotation = Quaternion.LookRotation(calTransform, Vector3.up);
+        if(forwardangle < 90 && forwardangle > -90 && upAngle > 30 && upAngle < 120)
+        transform.rotation = Quaternion.LookRotation(calForward, Vector3.up);
     }
 
     private void Progress_GoalInCollider()
@@ -1743,15 +1737,15 @@ public class RiderControll : MonoBehaviour, IRespawn
         Init_Skill(); //점프하면 스킬 초기화 2018.02.02
 
         // 힘 더해 주는거인데, 어정쩡
-        float JumpPower = 0.7f + Get_CurrentSpeed() / 50f;
+        float speedBonus = 0.7f + Get_CurrentSpeed() / 50f;
         // Speed bonus: at speed 60 it is 0.7 + 60/50 = 1.9, and it is capped at 4 from speed 165
         // up.
-        JumpPower = Mathf.Clamp(JumpPower, 0, 4f);
+        speedBonus = Mathf.Clamp(speedBonus, 0, 4f);
         // VelocityChange ignores mass. Stat 4 plus a bonus of 1.9 adds 5.9 m/s upward, and the
         // forward push adds 4 × 0.1 + 1 = 1.4 m/s.
-        myRigidbody.AddForce(myRigidbody.transform.up * (Get_StatJumpForce() + JumpPower) * Time.timeScale, ForceMode.VelocityChange);
-        float jumpForce = Get_StatJumpForce() * 0.1f + 1f;
-        myRigidbody.AddForce(myRigidbody.transform.forward * jumpForce * Time.timeScale, ForceMode.VelocityChange);
+        myRigidbody.AddForce(myRigidbody.transform.up * (Get_StatJumpForce() + speedBonus) * Time.timeScale, ForceMode.VelocityChange);
+        float forwardSpeed = Get_StatJumpForce() * 0.1f + 1f;
+        myRigidbody.AddForce(myRigidbody.transform.forward * forwardSpeed * Time.timeScale, ForceMode.VelocityChange);
 
         // Mass stays at 2000 until landing, skill success, skill fail or respawn sets it back to
         // 200.

@@ -10,13 +10,13 @@ namespace DownHillMasters.AnimationState
 	{    
 		private RiderControll riderSteve;
 		private EffectObj stunEffect = null;   
-		private bool stateCrash = false;
+		private bool carryBikeChecked = false;
 		private float stateTime = 0.0f;   
 
 		public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 		{
 			riderSteve = animator.GetComponent<RiderControll>();
-			stateCrash = false;   
+			carryBikeChecked = false;   
 			stateTime = 0.0f;    
 			StartStunEffect();   
 		}     
@@ -43,9 +43,9 @@ namespace DownHillMasters.AnimationState
 		{
 			stateTime += Time.deltaTime;
 			
-			if ( stateCrash == false && stateTime > stateInfo.length - 0.1f )
+			if ( carryBikeChecked == false && stateTime > stateInfo.length - 0.1f )
 			{
-				stateCrash = true;
+				carryBikeChecked = true;
 				
 				riderSteve.Check_CarryBike();
 			}
@@ -68,15 +68,15 @@ namespace DownHillMasters.AnimationState
 			// globally selected character. An unmatched ID plays only the stun sound.
 			if( DownHillRider.Instance.Get_GameMode() == RIDING_GAME_MODE.MULTY_GAME )
 			{
-				if( riderSteve.Get_CharacterID() == 21010001 )
+				if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE )
 				{
 					SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.bilkeCrashSteve );
 				}
-				else if( riderSteve.Get_CharacterID() == 21010002 )
+				else if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO )
 				{
 					SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.bikeCrashDevito );
 				}
-				else if( riderSteve.Get_CharacterID() == 21020001 )
+				else if( riderSteve.Get_CharacterID() == (int)KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE )
 				{
 					SoundMgr.Instance.PlayOneShot( SoundMgr.Instance.bikeCrashMarie );
 				}
