@@ -113,10 +113,10 @@ public class RandomBox
         }
 
         timeSpan = (openEndTime - DateTime.Now);
-        var a = timeSpan.Hours % 3600;
-        var b = timeSpan.Minutes % 3600 % 60;
-        var c = timeSpan.Seconds % 3600 % 60;
-        return a.ToString("00") + ":" + b.ToString("00") + ":" + c.ToString("00");
+        var hours = timeSpan.Hours % 3600;
+        var minutes = timeSpan.Minutes % 3600 % 60;
+        var seconds = timeSpan.Seconds % 3600 % 60;
+        return hours.ToString("00") + ":" + minutes.ToString("00") + ":" + seconds.ToString("00");
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ public class RandomBoxContainer
         return false;
     }
 
-    public bool Process_OpeningBox(RandomBox key)
+    public bool Process_OpeningBox(RandomBox box)
     {
         // Another box blocks opening only while openBox is still in the list. A removed openBox no
         // longer blocks.
@@ -40,11 +40,11 @@ public class RandomBoxContainer
             }
         }
 
-        if (key.Check_CanOpen())
+        if (box.Check_CanOpen())
         {
-            key.Progress_StartRandomBoxOpen();
+            box.Progress_StartRandomBoxOpen();
 
-            openBox = key;
+            openBox = box;
 
             return true;
         }        
@@ -55,17 +55,17 @@ public class RandomBoxContainer
     {
         if (openBox != null)
         {
-            bool check = false;
+            bool stillHeld = false;
             for (int i = 0; i < randomBoxes.Count; i++)
             {
                 if (randomBoxes[i] == openBox)
                 {
-                    check = true;
+                    stillHeld = true;
                 }
             }
 
             // Drops an openBox that is no longer held, so the next open is allowed.
-            if (check == false)
+            if (stillHeld == false)
             {                
                 openBox = null;
             }

@@ -167,8 +167,8 @@ public class RandomBoxHUD : MonoBehaviour
     /// <returns></returns>
     private Vector3 Get_CountPosition()
     {
-        int boxCount = ItemDB.Get_CharacterDB().Get_RandomBoxIndex(myRandomBox);
-        switch (boxCount)
+        int boxIndex = ItemDB.Get_CharacterDB().Get_RandomBoxIndex(myRandomBox);
+        switch (boxIndex)
         {
             case 0:
                 return new Vector3(31f, 5f, 0f);
@@ -194,8 +194,8 @@ public class RandomBoxHUD : MonoBehaviour
         unlockButton.SetActive(true);
         // 버튼들 끄기
         openboxButton.SetActive(false);
-        bool check = ItemDB.Get_CharacterDB().randomBoxContainer.Check_CanUnlock();
-        unlockBlock.SetActive(!check);
+        bool canUnlock = ItemDB.Get_CharacterDB().randomBoxContainer.Check_CanUnlock();
+        unlockBlock.SetActive(!canUnlock);
         // 튜토리얼 화살표 진행 여부에 따른 활성화
         tutoUnlockArrow.SetActive(!ItemDB.Check_TutorialFinished_All());
     }
@@ -238,8 +238,8 @@ public class RandomBoxHUD : MonoBehaviour
         // 해당 이벤트 오브젝트 켜기
         openboxButton.SetActive(true);
     
-        bool check = ItemDB.Get_CharacterDB().randomBoxContainer.Check_CanUnlock();
-        unlockBlock.SetActive(!check);
+        bool canUnlock = ItemDB.Get_CharacterDB().randomBoxContainer.Check_CanUnlock();
+        unlockBlock.SetActive(!canUnlock);
         // 튜토리얼 화살표 진행 여부에 따른 활성화
         tutoUnlockArrow.SetActive(!ItemDB.Check_TutorialFinished_All());
     }
@@ -289,8 +289,8 @@ public class RandomBoxHUD : MonoBehaviour
     /// </summary>
     private void Progress_UnLock()
     {
-        CharacterDB tmpDB = ItemDB.Get_CharacterDB();
-        tmpDB.randomBoxContainer.Process_OpeningBox(myRandomBox);
+        CharacterDB charDB = ItemDB.Get_CharacterDB();
+        charDB.randomBoxContainer.Process_OpeningBox(myRandomBox);
         // 정보 새로고침
         HomeScene.Instance.Progress_RefreshBoxInfo();
         // 팝업 닫기

@@ -39,8 +39,7 @@ public class RandomBoxObj : MonoBehaviour
 		this.LockObj.SetActive(this.Check_LockActive());
 		if (this.Check_LockActive())
 		{
-			CharacterDB characterDB = ItemDB.Get_CharacterDB();
-			bool flag = characterDB.randomBoxContainer.Check_CanUnlock();
+			bool canUnlock = ItemDB.Get_CharacterDB().randomBoxContainer.Check_CanUnlock();
 			this.lockBackImage.color = new Color(0f, 0f, 0f, 0.78f);
 			this.lockText.color = Color.white;
 		}
@@ -50,11 +49,11 @@ public class RandomBoxObj : MonoBehaviour
 	/// <summary>
 	/// canUnlockArrow needs at least three entries.
 	/// </summary>
-	public void SetArrowActive(bool flag)
+	public void SetArrowActive(bool active)
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			this.canUnlockArrow[i].SetActive(flag);
+			this.canUnlockArrow[i].SetActive(active);
 		}
 	}
 
@@ -65,15 +64,15 @@ public class RandomBoxObj : MonoBehaviour
 	private Material Get_Material()
 	{
 		int boxID = this.myRandomBox.Get_BoxID();
-		if (boxID != 10800001)
+		if (boxID != (int)TYPE_KEY.ITEM_RANDOMBOX_BRONZE)
 		{
-			if (boxID != 10800002)
+			if (boxID != (int)TYPE_KEY.ITEM_RANDOMBOX_SILVER)
 			{
-				if (boxID != 10800003)
+				if (boxID != (int)TYPE_KEY.ITEM_RANDOMBOX_GOLD)
 				{
-					if (boxID != 10800004)
+					if (boxID != (int)TYPE_KEY.ITEM_RANDOMBOX_CRYSTAL)
 					{
-						if (boxID != 10800005)
+						if (boxID != (int)TYPE_KEY.ITEM_RANDOMBOX_DIAMOND)
 						{
 							return this.boxMaterials[0];
 						}

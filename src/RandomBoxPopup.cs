@@ -39,7 +39,7 @@ public class RandomBoxPopup : MonoBehaviour
     [SerializeField]
     private TutorialHomeManager homeTutorialManager = null;
 
-    private List<GameObject> objs = new List<GameObject>();
+    private List<GameObject> rewardNodes = new List<GameObject>();
 
     private void Update()
     {
@@ -84,12 +84,12 @@ public class RandomBoxPopup : MonoBehaviour
     public void Button_ClosePopup()
     {
         SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
-        for (int k = 0; k < objs.Count; k++)
+        for (int k = 0; k < rewardNodes.Count; k++)
         {
-            Destroy(objs[k].gameObject);
+            Destroy(rewardNodes[k].gameObject);
         }
 
-        objs.Clear();
+        rewardNodes.Clear();
         rewardPopup.SetActive(false);
         gameObject.SetActive(false);
 
@@ -125,6 +125,6 @@ public class RandomBoxPopup : MonoBehaviour
         }
 
         rewardGrid.Reposition();
-        objs.Add(newNode);
+        rewardNodes.Add(newNode);
     }
 }

@@ -8,7 +8,7 @@ public class RandomBoxRatingPopup : MonoBehaviour
 	public void Init_Popup()
 	{
 		gameObject.SetActive(true);
-		TableRandomBoxManager randomBox = TableManager.GetInstance().Get_RandomBoxManager();
+		TableRandomBoxManager boxManager = TableManager.GetInstance().Get_RandomBoxManager();
 		TableManager tableManager = TableManager.GetInstance();
 
 		string str = string.Empty;
@@ -21,7 +21,7 @@ public class RandomBoxRatingPopup : MonoBehaviour
 			int min = 0;
 			int max = 0;
 			int gemCount = 0;
-			List<TableRandomBoxInfo> infos = randomBox.Get_RandomBoxItems(10800001+widx);
+			List<TableRandomBoxInfo> infos = boxManager.Get_RandomBoxItems((int)TYPE_KEY.ITEM_RANDOMBOX_BRONZE+widx);
 
 			for( int c = 0; c < infos.Count; ++c )
 			{
