@@ -75,8 +75,8 @@ public class SkillBtn : MonoBehaviour
 	public void UpdateSkillBtn()
 	{
 		// A result of 0 counts as not owned: the off sprite is shown and there is no badge.
-		int nowSkillLine = ItemDB.Get_SkillID(skillItemIDX);
-		if (nowSkillLine == 0)
+		int ownedSkillID = ItemDB.Get_SkillID(skillItemIDX);
+		if (ownedSkillID == 0)
 		{
 			skillBtnImg.spriteName = strSkillOff;
 			tireImg.gameObject.SetActive(false);
@@ -344,8 +344,8 @@ public class SkillBtn : MonoBehaviour
 	private Color GetPrecedingColor()
 	{
 		CharacterDB charInfo = ItemDB.Get_CharacterDB();
-		bool ret = charInfo.skillManager.Check_SkillHave(skillItemIDX);
-		return ret ? activeColor : deactiveColor;
+		bool haveSkill = charInfo.skillManager.Check_SkillHave(skillItemIDX);
+		return haveSkill ? activeColor : deactiveColor;
 	}
 
 	// 선행스킬 보유 여부 확인.
@@ -358,22 +358,22 @@ public class SkillBtn : MonoBehaviour
 		}
 
 		CharacterDB charInfo = ItemDB.Get_CharacterDB();
-		bool ret = false;
-		bool bChk = false;
+		bool havePreceding = false;
+		bool havePrevSkill = false;
 		// No early break, so every line sprite gets recoloured. The result is true if at least one
 		// entry is owned.
 		for (int i = 0; i < precedingSkills.Length; i++)
 		{
-			bChk = charInfo.skillManager.Check_SkillHave(precedingSkills[i].skillID);
+			havePrevSkill = charInfo.skillManager.Check_SkillHave(precedingSkills[i].skillID);
 
             // A line is lit only when both the preceding skill and this skill are owned.
-            precedingSkills[i].lineSprite.color = bChk ? GetPrecedingColor() : deactiveColor;
-			if (bChk == true)
+            precedingSkills[i].lineSprite.color = havePrevSkill ? GetPrecedingColor() : deactiveColor;
+			if (havePrevSkill == true)
 			{
-				ret = true;
+				havePreceding = true;
 			}
 		}
 
-		return ret;
+		return havePreceding;
 	}
 }

@@ -113,28 +113,28 @@ public class SkillPopup : MonoBehaviour
 		CharacterDB characterDB = ItemDB.Get_CharacterDB();
 		SkillDataInfo skillDataInfo = characterDB.skillManager.Get_SkillDataInfo(this.seletBtn.GetSkillIdx());
 		SkillBuyPointData skillBuyPointData = TableManager.GetInstance().GetSkillBuyPointData(this.seletBtn.GetSkillIdx());
-		int num = 0;
+		int needPoint = 0;
 		if (skillDataInfo.iSkillTier == 0)
 		{
-			num = skillBuyPointData.iBuyTrickPoint;
+			needPoint = skillBuyPointData.iBuyTrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 1)
 		{
-			num = skillBuyPointData.iReinforce2TrickPoint;
+			needPoint = skillBuyPointData.iReinforce2TrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 2)
 		{
-			num = skillBuyPointData.iReinforce3TrickPoint;
+			needPoint = skillBuyPointData.iReinforce3TrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 3)
 		{
-			num = skillBuyPointData.iReinforce4TrickPoint;
+			needPoint = skillBuyPointData.iReinforce4TrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 4)
 		{
-			num = skillBuyPointData.iReinforce5TrickPoint;
+			needPoint = skillBuyPointData.iReinforce5TrickPoint;
 		}
-		return characterDB.iSkillPoint >= num;
+		return characterDB.iSkillPoint >= needPoint;
 	}
 
 	private bool Check_SkillLevelMax()
@@ -304,31 +304,31 @@ public class SkillPopup : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
+		int needPoint = 0;
 		if (skillDataInfo.iSkillTier == 1)
 		{
-			num = skillBuyPointData.iReinforce2TrickPoint;
+			needPoint = skillBuyPointData.iReinforce2TrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 2)
 		{
-			num = skillBuyPointData.iReinforce3TrickPoint;
+			needPoint = skillBuyPointData.iReinforce3TrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 3)
 		{
-			num = skillBuyPointData.iReinforce4TrickPoint;
+			needPoint = skillBuyPointData.iReinforce4TrickPoint;
 		}
 		else if (skillDataInfo.iSkillTier == 4)
 		{
-			num = skillBuyPointData.iReinforce5TrickPoint;
+			needPoint = skillBuyPointData.iReinforce5TrickPoint;
 		}
-		if (characterDB.iSkillPoint < num)
+		if (characterDB.iSkillPoint < needPoint)
 		{
 			TextData textData = TableManager.GetInstance().GetTextData(60002137);
 			this.parentHomeScene.Progress_ShowErrorPopup(textData.strEnText);
 			return;
 		}
-		characterDB.iSkillPoint -= num;
-		this.Progress_SpendLabel(num);
+		characterDB.iSkillPoint -= needPoint;
+		this.Progress_SpendLabel(needPoint);
 		this.leftSkillPoint.text = characterDB.iSkillPoint.ToString();
 		characterDB.skillManager.Progress_SkillTierUpgrade(this.seletBtn.GetSkillIdx());
 		this.seletBtn.UpdateSkillBtn();
@@ -465,9 +465,9 @@ public class SkillPopup : MonoBehaviour
 	/// </summary>
 	private void Progress_SpendLabel(int value)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.popPrefabLabel, this.labelPopPosition);
-		gameObject.GetComponent<UILabel>().text = "-" + value.ToString();
-		UnityEngine.Object.Destroy(gameObject, 1f);
+		GameObject spendLabel = UnityEngine.Object.Instantiate<GameObject>(this.popPrefabLabel, this.labelPopPosition);
+		spendLabel.GetComponent<UILabel>().text = "-" + value.ToString();
+		UnityEngine.Object.Destroy(spendLabel, 1f);
 	}
 
 	private SkillBtn seletBtn;
