@@ -28,11 +28,11 @@ public class AttendancePopup : MonoBehaviour
         // 캐릭터 DB 캐싱
         charDB = ItemDB.Get_CharacterDB();
         // 현재 주차
-        int index = charDB.Get_AttendanceWeek();
+        int week = charDB.Get_AttendanceWeek();
         // 현재 날짜
         int day = charDB.Get_AttendanceDay();
         // 제일 마지막 아이템 드랍타입에 따른 설정
-        Progress_LastDaySetup(index);
+        Progress_LastDaySetup(week);
 
         for (int i = 0; i < attendanceItems.Length; i++)
         {
@@ -54,12 +54,12 @@ public class AttendancePopup : MonoBehaviour
         }
         if(day < 6)
         {
-            charDB.Progress_ObtainMail(attendanceInfo.attendanceInfo[index, day], 60002266);
+            charDB.Progress_ObtainMail(attendanceInfo.attendanceInfo[week, day], 60002266);
         }
         else
         {
-            charDB.Progress_ObtainMail(attendanceInfo.attendanceInfo[index, 6], 60002266);
-            charDB.Progress_ObtainMail(attendanceInfo.attendanceInfo[index, 7], 60002266);
+            charDB.Progress_ObtainMail(attendanceInfo.attendanceInfo[week, 6], 60002266);
+            charDB.Progress_ObtainMail(attendanceInfo.attendanceInfo[week, 7], 60002266);
         }
         charDB.Progress_NewDayAttendance();
 

@@ -64,11 +64,11 @@ public class DBAchievementInfo : IReciver
         //업적 존재함.
         if (difficult < data.achievementRewards.Length)
         {
-            int iReward = (int)ItemDB.Get_CharacterDB().Get_StatisticsData(key);
+            int iCurrent = (int)ItemDB.Get_CharacterDB().Get_StatisticsData(key);
             int iGoal = data.achievementRewards[difficult].goalCount;
 
             //목표 달성함?    
-            if (iGoal <= iReward &&
+            if (iGoal <= iCurrent &&
                 obtainedReward == false)
             {
                 ItemDB.Get_CharacterDB().Set_AchievementDirty(true);
@@ -112,11 +112,11 @@ public class DBAchievementInfo : IReciver
 
         if (difficult < data.achievementRewards.Length)
         {
-            int iReward = (int)ItemDB.Get_CharacterDB().Get_StatisticsData(key);
+            int iCurrent = (int)ItemDB.Get_CharacterDB().Get_StatisticsData(key);
             int iGoal = data.achievementRewards[difficult].goalCount;
 
             //목표 달성함?    
-            if (iGoal <= iReward)
+            if (iGoal <= iCurrent)
             {
                 return true;
             }

@@ -39,10 +39,10 @@ public class MailPrefab : MonoBehaviour
         {
 
             Init_Box();
-            bool check = ItemDB.Get_CharacterDB().Check_CanObtainBox();
-            buttonDisable.SetActive(!check);
+            bool canObtainBox = ItemDB.Get_CharacterDB().Check_CanObtainBox();
+            buttonDisable.SetActive(!canObtainBox);
             mailTitleLabel.TextKey = mailData.Get_MailTitleKey();
-            mailContentsLabel.TextKey = (check? 10900100 : 60002211 );
+            mailContentsLabel.TextKey = (canObtainBox? 10900100 : 60002211 );
         }
         else
         {

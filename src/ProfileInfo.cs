@@ -113,9 +113,9 @@ public class ProfileInfo : MonoBehaviour {
         {
             sprites[i].spriteName = buttons[i+1].Get_TaskInfo().sIcon;
             sprites[i].MakePixelPerfect();
-            bool check = buttons[i + 1].Get_TaskInfo().Check_TaskLevel();
+            bool unlocked = buttons[i + 1].Get_TaskInfo().Check_TaskLevel();
             // A task whose level check fails is drawn half-transparent black.
-            sprites [i].color = check ? Color.white : new Color (0F, 0F, 0F, 0.5f);
+            sprites [i].color = unlocked ? Color.white : new Color (0F, 0F, 0F, 0.5f);
         }
     }
 
@@ -128,8 +128,8 @@ public class ProfileInfo : MonoBehaviour {
         {
             sprites[i].spriteName = buttons[i + 1].sIcon;
             sprites[i].MakePixelPerfect();
-            bool check = buttons[i + 1].Check_TaskLevel();
-            sprites[i].color = check ? Color.white : new Color(0F, 0F, 0F, 0.5f);
+            bool unlocked = buttons[i + 1].Check_TaskLevel();
+            sprites[i].color = unlocked ? Color.white : new Color(0F, 0F, 0F, 0.5f);
         }
     }
     void Refresh_TrophySprite()

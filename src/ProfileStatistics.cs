@@ -89,11 +89,11 @@ public class StatisticsRace : MonoBehaviour
         return (totalRace == 0) ? 0f : ((float)_1st / (float)totalRace) * 100f;
     }
     /// <summary>
-    /// Share of key in totalCount, or 0 when there are no races.
+    /// Share of key in totalRace, or 0 when there are no races.
     /// </summary>
-    private float Get_CircleRate(E_STATISTICS_KEY key, int totalCount)
+    private float Get_CircleRate(E_STATISTICS_KEY key, int totalRace)
     {
-        return (totalCount == 0) ? 0f : charDB.Get_StatisticsData(key) / totalCount;
+        return (totalRace == 0) ? 0f : charDB.Get_StatisticsData(key) / totalRace;
     }
 }
 
@@ -131,9 +131,9 @@ public class StatisticsWGP : MonoBehaviour
         var _1st = (int)charDB.Get_StatisticsData(E_STATISTICS_KEY.KEY_WGP_WIN);
         return (totalRace == 0) ? 0f : ((float)_1st / (float)totalRace) * 100f;
     }
-    private float Get_CircleRate(E_STATISTICS_KEY key, int totalCount)
+    private float Get_CircleRate(E_STATISTICS_KEY key, int totalRace)
     {
-        return (totalCount == 0) ? 0f : charDB.Get_StatisticsData(key) / totalCount;
+        return (totalRace == 0) ? 0f : charDB.Get_StatisticsData(key) / totalRace;
     }
 }
 
@@ -168,10 +168,10 @@ public class StatisticsSkill : MonoBehaviour
     {
         return (totalSkillTry == 0) ? 0f : charDB.Get_StatisticsData(key) / totalSkillTry;
     }
-    private float Get_SuccesRate(int totalRace)
+    private float Get_SuccesRate(int totalSkillTry)
     {
-        var _1st = (int)charDB.Get_StatisticsData(E_STATISTICS_KEY.KEY_SKILL_SUCCES);
-        return (totalRace == 0) ? 0f : ((float)_1st / (float)totalRace) * 100f;
+        var _success = (int)charDB.Get_StatisticsData(E_STATISTICS_KEY.KEY_SKILL_SUCCES);
+        return (totalSkillTry == 0) ? 0f : ((float)_success / (float)totalSkillTry) * 100f;
     }
 }
 

@@ -49,9 +49,9 @@ public class QuestContainer
                 if (dailyQuest.ContainsKey(data.id) == false &&
                     Check_CanRegistDailyQuest(data))
                 {
-                    DailyQuestGoal userData = new DailyQuestGoal(data);
-                    dailyQuest.Add(data.id, userData);
-                    Progress_AddReciver(userData);
+                    DailyQuestGoal questGoal = new DailyQuestGoal(data);
+                    dailyQuest.Add(data.id, questGoal);
+                    Progress_AddReciver(questGoal);
                 }
 
                 if (3 <= dailyQuest.Count)
@@ -114,9 +114,9 @@ public class QuestContainer
             if (dailyQuest.ContainsKey(data.id) == false &&
                 Check_CanRegistDailyQuest(data))
             {
-                DailyQuestGoal userData = new DailyQuestGoal(data);
-                dailyQuest.Add(data.id, userData);
-                Progress_AddReciver(userData);
+                DailyQuestGoal questGoal = new DailyQuestGoal(data);
+                dailyQuest.Add(data.id, questGoal);
+                Progress_AddReciver(questGoal);
             }
 
             if (3 <= dailyQuest.Count)
