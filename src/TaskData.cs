@@ -105,8 +105,8 @@ public class TaskData
     public bool Check_CoolTimeIsDone()
     {
         // Done when no component of the remaining span is positive.
-        TimeSpan dateget = progressTime - DateTime.Now.ToLocalTime();
-        return dateget.Minutes <= 0 && dateget.Seconds <= 0 && dateget.Hours <= 0 && dateget.Days <= 0;
+        TimeSpan timeLeft = progressTime - DateTime.Now.ToLocalTime();
+        return timeLeft.Minutes <= 0 && timeLeft.Seconds <= 0 && timeLeft.Hours <= 0 && timeLeft.Days <= 0;
     }
 
     /// <summary>
@@ -114,7 +114,7 @@ public class TaskData
     /// </summary>
     public float Get_CoolTime()
     {
-        TimeSpan dateget = progressTime - DateTime.Now.ToLocalTime();
-        return (float)dateget.TotalSeconds;
+        TimeSpan timeLeft = progressTime - DateTime.Now.ToLocalTime();
+        return (float)timeLeft.TotalSeconds;
     }
 }

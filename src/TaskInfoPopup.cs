@@ -31,10 +31,10 @@ public class TaskInfoPopup : MonoBehaviour
 	}
 
 	// Task 이미지 지정.
-	public void SetTaskInfoPopup(int iCurTaskInfo)
+	public void SetTaskInfoPopup(int taskID)
 	{
 		// 작업 팝업 설정 정보 획득.
-		CharacterTaskData popupData = TableManager.GetInstance().GetCharTaskData(iCurTaskInfo);
+		CharacterTaskData popupData = TableManager.GetInstance().GetCharTaskData(taskID);
 		if(popupData == null)
 		{
 			return;

@@ -178,9 +178,9 @@ public class TaskScheduleManager : MonoBehaviour
         return point >= cost;
     }
 
-    public void Set_SchedulePause(bool check)
+    public void Set_SchedulePause(bool paused)
     {
-        pause = check;
+        pause = paused;
     }
 
     /// <summary>

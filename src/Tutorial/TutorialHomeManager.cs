@@ -77,9 +77,9 @@ namespace Tutorial
         /// 방 바뀌면서 튜토리얼 표시 딜레이 처리 코루틴 함수
         /// </summary>
         /// <param name="room"></param>
-        /// <param name="activeObj"></param>
+        /// <param name="tutoIndex"></param>
         /// <returns></returns>
-        private IEnumerator Progress_RotationTuto(HOME_ROOM room, int activeObj)
+        private IEnumerator Progress_RotationTuto(HOME_ROOM room, int tutoIndex)
         {
             yield return new WaitForSeconds(0.8f);
 
@@ -88,7 +88,7 @@ namespace Tutorial
             yield return new WaitForSeconds(1.5f);
 
             HomeScene.Instance.ScreenLock = true;
-            tutorials[activeObj].SetActive(true);
+            tutorials[tutoIndex].SetActive(true);
         }
         private IEnumerator Init_Home()
         {
