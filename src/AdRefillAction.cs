@@ -40,8 +40,7 @@ public class AdRefillAction
         float LeftMinute = (leftTime.Minutes % 3600) % 60;
         float LeftSecond = (leftTime.Seconds % 3600) % 60;
 
-        string LeftResetTime = LeftHour.ToString("00") + ":" + LeftMinute.ToString("00") + ":" + LeftSecond.ToString("00");
-        return LeftResetTime;
+        return LeftHour.ToString("00") + ":" + LeftMinute.ToString("00") + ":" + LeftSecond.ToString("00");
     }
 
     // 시간 판별 이후 횟수 갱신 판별

@@ -24,8 +24,7 @@ public class FreeBox
         float LeftMinute = (leftTime.Minutes % 3600) % 60;
         float LeftSecond = (leftTime.Seconds % 3600) % 60;
 
-        string LeftResetTime = LeftHour.ToString("00") + ":" + LeftMinute.ToString("00") + ":" + LeftSecond.ToString("00");
-        return LeftResetTime;
+        return LeftHour.ToString("00") + ":" + LeftMinute.ToString("00") + ":" + LeftSecond.ToString("00");
     }
 
     // 타이머 맞추기.
