@@ -16,8 +16,7 @@ public class ProfileMailBox : MonoBehaviour
     public void Refresh_Popup()
     {
         gameObject.SetActive(true);
-        List<MailData> list = ItemDB.Get_CharacterDB().Get_MailList();
-        Progress_SettingMailPrefabs(list);
+        Progress_SettingMailPrefabs(ItemDB.Get_CharacterDB().Get_MailList());
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ public class QuestPrefab : MonoBehaviour
 			infomationLabel.Set_TextFormat(dailyQuestData.Get_QuestKey(), dailyQuestData.Get_QuestGoal());
 			goalInfoLabel.enabled = true;
 			// Progress such as "3/5". The amount is never capped, so this can read "7/5".
-			goalInfoLabel.text = string.Format("{0}/{1}", (int)dailyQuestData.Get_CurrentAmount(), dailyQuestData.Get_QuestGoal());
+			goalInfoLabel.text = string.Format("{0}/{1}", dailyQuestData.Get_CurrentAmount(), dailyQuestData.Get_QuestGoal());
 		}
 		// 보상을 이미 획득한 경우.
 		else if (dailyQuestData.Check_ObtainedReward())
@@ -101,7 +101,7 @@ public class QuestPrefab : MonoBehaviour
 			// 퀘스트 정보 갱신.
 			infomationLabel.Set_TextFormat(dailyQuestData.Get_QuestKey(), dailyQuestData.Get_QuestGoal());
 			goalInfoLabel.enabled = true;
-			goalInfoLabel.text = string.Format("{0}/{1}", (int)dailyQuestData.Get_CurrentAmount(), dailyQuestData.Get_QuestGoal());
+			goalInfoLabel.text = string.Format("{0}/{1}", dailyQuestData.Get_CurrentAmount(), dailyQuestData.Get_QuestGoal());
 		}
 
 		// Applied after the branch so every state gets its colour.
