@@ -35,10 +35,10 @@ public class DBAchievementInfo : IReciver
         // field.
         int diff = db.Get_AchievementRank(key);
         int goalCount = data.achievementRewards[diff].goalCount;
-        float getValue = db.Get_StatisticsData(key);
+        float currentValue = db.Get_StatisticsData(key);
         // Grants only when the statistic has reached the goal of that tier. Otherwise nothing
         // changes.
-        if (goalCount <= getValue)
+        if (goalCount <= currentValue)
         {
             isDirty = false;
 
