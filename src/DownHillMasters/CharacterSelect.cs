@@ -293,11 +293,11 @@ namespace DownHillMasters
             }
         }
 
-        public void Button_SelectCharacter(GameObject obj)
+        public void Button_SelectCharacter(GameObject button)
         {
             // The button object's name must be the slot index, e.g. "0". int.Parse throws on any
             // other name.
-            int index = int.Parse(obj.name);
+            int index = int.Parse(button.name);
             Progress_SelectCharacter(index);
         }
 
@@ -306,7 +306,7 @@ namespace DownHillMasters
             // Tutorial version 2 is set only while the full tutorial is unfinished.
             if (ItemDB.Check_TutorialFinished_All() == false)
             {
-                ItemDB.Set_TutorialVersion(2);
+                ItemDB.Set_TutorialVersion((int)ETUTORIAL_VERSION.CHARACTER_CHANGE);
             }
 
             // Progress_GameStart plays the select sound.
@@ -323,8 +323,8 @@ namespace DownHillMasters
             SoundMgr.Instance.PlayOneShot(SoundMgr.Instance.clickSound);
             if (exitPopup.activeSelf == false)
             {
-                // ESC is rebound to cancel while the popup is open, and restored to open it at
-                // 719.
+                // ESC is rebound to cancel while the popup is open, and restored to open it in
+                // Button_ExitCancle.
                 InputManager.Instance().Init_ESCAction(Button_ExitCancle);
                 exitPopup.SetActive(true);
             }
