@@ -93,14 +93,14 @@ public class HomePortrait : MonoBehaviour
         }
 
         //현재 레벨에서 나의 누적 경험치
-        int totalExp = curDBPack.Get_TotalExp() - curLevelInfo.iTotalExp;
+        int currExp = curDBPack.Get_TotalExp() - curLevelInfo.iTotalExp;
         
         //필요 경험치
-        float expCnt = (float)totalExp / (float)nextLevelInfo.iLevelUpExp;
+        float expPercent = (float)currExp / (float)nextLevelInfo.iLevelUpExp;
 
         // Example: this level's iTotalExp 1000, character total 1150, next row's iLevelUpExp 300
         // gives (1150 - 1000) / 300 = 0.5.
-        Progress_ExpSlide(expCnt);
+        Progress_ExpSlide(expPercent);
     }
 
     // 경험치 슬라이드 갱신

@@ -793,12 +793,12 @@ public class HomeScene : BaseScene
             return;
         }
 
-        int mod = curDBPack.Get_TotalExp() - myLVInfo.iTotalExp;
+        int currExp = curDBPack.Get_TotalExp() - myLVInfo.iTotalExp;
         // Progress within the current level. Example: 1250 total exp, 1000 to reach this level and
         // 500 more for the next gives 250 / 500 = 0.5.
-        float modValue = (float)mod / (float)nextLVInfo.iLevelUpExp;
+        float expPercent = (float)currExp / (float)nextLVInfo.iLevelUpExp;
 
-        portrait.Init_ExpSlider(modValue);
+        portrait.Init_ExpSlider(expPercent);
     }
 
     private List<int> Get_AmateurBossData()
