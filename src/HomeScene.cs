@@ -712,19 +712,19 @@ public class HomeScene : BaseScene
     /// </summary>
     private void Init_CreateCharacter()
     {
-        GameObject obj = Instantiate(Get_CharacterObj(), obj_Home.transform);
+        GameObject characterObj = Instantiate(Get_CharacterObj(), obj_Home.transform);
 
         if (mName == KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE)
         {
-            HomeCharacter = obj.GetComponent<SteveCharacter>();
+            HomeCharacter = characterObj.GetComponent<SteveCharacter>();
         }
         else if (mName == KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO)
         {
-            HomeCharacter = obj.GetComponent<DevitoCharacter>();
+            HomeCharacter = characterObj.GetComponent<DevitoCharacter>();
         }
         else if (mName == KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE)
         {
-            HomeCharacter = obj.GetComponent<MarieCharacter>();
+            HomeCharacter = characterObj.GetComponent<MarieCharacter>();
         }
         HomeCharacter.Init_CharacterTrasnform(GameObject.Find(KeyEnum.GetKeyValue(KEY_POSITION_LIST.KEY_POS_STREET_START)).transform);
         HomeCharacter.RoomTypeCharacterPart(Get_Room());
@@ -1152,24 +1152,24 @@ public class HomeScene : BaseScene
         int i = 0;
         GameObject menuBT = Resources.Load(KeyEnum.GetKeyValue(KEY_OBJECT_LIST.KEY_UI_HOMEMENU_BT)) as GameObject;
 
-        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> temp in dicMenu)
+        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> entry in dicMenu)
         {
             // Entries with an unlock level below 1, and the game center entry, get no button.
             // Buttons take StreetMenuPosition slots in dictionary order, so that array needs one
             // entry per button.
-            if (temp.Value.iAbleLevel < 1)
+            if (entry.Value.iAbleLevel < 1)
             {
                 continue;
             }
-            if (temp.Key != HOME_BT_TYPE.STREET_GAMECENTER)
+            if (entry.Key != HOME_BT_TYPE.STREET_GAMECENTER)
             {
-                HomeMenuBT obj = Get_NewButton(menuBT, objGroop);
-                obj.name = temp.Value.sName;
-                obj.Init_HomeTaskInfo(temp.Value);
-                obj.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
-                obj.FocusState = false;
-                listGroop.Add(obj);
-                obj.transform.localPosition = new Vector3(xPos[i], 0, 0);
+                HomeMenuBT button = Get_NewButton(menuBT, objGroop);
+                button.name = entry.Value.sName;
+                button.Init_HomeTaskInfo(entry.Value);
+                button.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
+                button.FocusState = false;
+                listGroop.Add(button);
+                button.transform.localPosition = new Vector3(xPos[i], 0, 0);
                 i++;
             }
         }
@@ -1190,41 +1190,41 @@ public class HomeScene : BaseScene
 
         GameObject menuBT = Resources.Load(KeyEnum.GetKeyValue(KEY_OBJECT_LIST.KEY_UI_TASK_BT)) as GameObject;
 
-        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> temp in dicMenu)
+        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> entry in dicMenu)
         {
-            HomeMenuBT obj = Get_NewButton(menuBT, objGroop);
-            obj.Init_HomeTaskInfo(temp.Value);
-            obj.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
-            obj.Set_HomeCharacter(HomeCharacter);
-            listGroop.Add(obj);
+            HomeMenuBT button = Get_NewButton(menuBT, objGroop);
+            button.Init_HomeTaskInfo(entry.Value);
+            button.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
+            button.Set_HomeCharacter(HomeCharacter);
+            listGroop.Add(button);
 
             // Reinforce buttons are parked at the first slot and hidden.
-            if (Check_ButtonTypeIsReinforce(temp.Key))
+            if (Check_ButtonTypeIsReinforce(entry.Key))
             {
-                obj.transform.localPosition = new Vector3(xPos[0], 0, 0);
-                obj.gameObject.SetActive(false);
+                button.transform.localPosition = new Vector3(xPos[0], 0, 0);
+                button.gameObject.SetActive(false);
             }
             else {
-                HomeTaskInfo set = temp.Value;
+                HomeTaskInfo taskInfo = entry.Value;
 
-                CharacterTaskData checkTask = TableManager.GetInstance().GetCharTaskData(temp.Value.Get_TaskData().Get_TaskIdx());
+                CharacterTaskData checkTask = TableManager.GetInstance().GetCharTaskData(entry.Value.Get_TaskData().Get_TaskIdx());
                 // Hidden if the task table has no entry or the level requirement is not met.
                 // Progress_ButtonRefresh may show it again later.
-                if (checkTask == null || !set.Check_TaskLevel())
+                if (checkTask == null || !taskInfo.Check_TaskLevel())
                 {
-                    obj.gameObject.SetActive(false);
+                    button.gameObject.SetActive(false);
                 }
                 // If, cooldown not done. Risume cooldown
-                int taskID = temp.Value.taskInfo.iCurTaskID;
+                int taskID = entry.Value.taskInfo.iCurTaskID;
                 var cdb = ItemDB.Get_CharacterDB();
                 // A cooldown saved earlier resumes with its remaining time.
                 if (!cdb.Check_CoolTimeIsDone(taskID))
                 {
-                    obj.Progress_StartClockAlarm(cdb.Get_CoolTime(taskID));
+                    button.Progress_StartClockAlarm(cdb.Get_CoolTime(taskID));
                 }
                 if (checkTask != null)
                 {
-                    obj.Set_TaskOrder(checkTask.iTaskLocation);
+                    button.Set_TaskOrder(checkTask.iTaskLocation);
                 }
             }
         }
@@ -1299,11 +1299,11 @@ public class HomeScene : BaseScene
         // button fires.
         if (objGroop.GetComponent<TweenPosition>().IsPlayState())
         {
-            foreach (HomeMenuBT temp in listBT)
+            foreach (HomeMenuBT button in listBT)
             {
-                if (temp.FocusState)
+                if (button.FocusState)
                 {
-                    temp.HomeMenuEvent();
+                    button.HomeMenuEvent();
                     break;
                 }
             }
@@ -2004,11 +2004,11 @@ public class HomeScene : BaseScene
     {
         // Rotation and scale are forced to identity so every button lines up in its group whatever
         // the prefab holds.
-        GameObject temp = Instantiate(uiButton, parent.transform);
-        temp.transform.localRotation = Quaternion.Euler(Vector3.zero);
-        temp.transform.localScale = Vector3.one;
+        GameObject buttonObj = Instantiate(uiButton, parent.transform);
+        buttonObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        buttonObj.transform.localScale = Vector3.one;
 
-        return temp.GetComponent<HomeMenuBT>();
+        return buttonObj.GetComponent<HomeMenuBT>();
     }
 
     public HomeMenuBT Get_TaskButton(int UID)
