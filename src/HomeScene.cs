@@ -54,7 +54,7 @@ public class HomeScene : BaseScene
 
     private KEY_SCENE_LIST eNextScene;                                        // 이동할 씬 키
     private bool isHouseSpinning = false;                                     // 집 회전 중 체크
-    private HOME_ROOM e_IsRoom = HOME_ROOM.STREET_ROOM;                       // 회전 타겟이 어떤 방인지 정보
+    private HOME_ROOM e_CurRoom = HOME_ROOM.STREET_ROOM;                      // 회전 타겟이 어떤 방인지 정보
     /// <summary>
     /// Indexed by (int)HOME_ROOM, so the entries must follow that enum's order. Street and home
     /// share the same angle.
@@ -423,7 +423,7 @@ public class HomeScene : BaseScene
     /// up 10% of the time, 2 and 1 each 20%, and 0 40%. Example: r = 0.35 gives r2 = 35; the
     /// running sums 10, 20, 40 first reach it at idx 2, so the result is 4 - 2 = 2.
     /// </summary>
-    int P_WORDLENGTH_RAND()
+    int Get_RandomFlyBoxValue()
     {
         double r = UnityEngine.Random.Range(0f,1f);
         double r2 = r * 100;
@@ -448,7 +448,7 @@ public class HomeScene : BaseScene
     }
     public void SetBoxFly()
     {
-        int value = P_WORDLENGTH_RAND();
+        int value = Get_RandomFlyBoxValue();
         int idx = 0;
         if(ItemDB.Check_TutorialFinished_All() == false)
         {
@@ -1380,8 +1380,8 @@ public class HomeScene : BaseScene
 
         transMove = GameObject.Find(KeyEnum.GetKeyValue(Get_StartPositionByRoom(afterRoom))).transform;
         // The room must change before the sign lights below. Get_Room and the cat effect check in
-        // Progress_SignLightOnOff both read e_IsRoom.
-        e_IsRoom = afterRoom;
+        // Progress_SignLightOnOff both read e_CurRoom.
+        e_CurRoom = afterRoom;
         // The selected button belonged to the room being left, so it is cleared.
         SetCurHomeMenuBT(null);
         anim_DogAnim.Play(KeyEnum.GetKeyValue(KEY_ANIM_LIST.KEY_STREET_DOG_IDLE01));
@@ -1809,7 +1809,7 @@ public class HomeScene : BaseScene
     /// <returns></returns>
     public bool Check_Room(HOME_ROOM checkRoom)
     {
-        return e_IsRoom.Equals(checkRoom);
+        return e_CurRoom.Equals(checkRoom);
     }
 
     /// <summary>
@@ -1942,7 +1942,7 @@ public class HomeScene : BaseScene
 
     public HOME_ROOM Get_Room()
     {
-        return e_IsRoom;
+        return e_CurRoom;
     }
 
     private KEY_POSITION_LIST Get_StartPositionByRoom(HOME_ROOM room)
