@@ -1640,7 +1640,7 @@ public class HomeScene : BaseScene
             {
                 DelegateEvent.NotifyPlayCharacterAnimation(null, curTask.Get_CharacterAni());
                 AllTaskBtnNonFocus();
-                if (resourceItemData.itemID == 10666666)
+                if (resourceItemData.itemID == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
                 {
                     UseActionPoint();
                 }
@@ -1651,13 +1651,13 @@ public class HomeScene : BaseScene
                 string resourceName = string.Empty;
                 switch (taskData.iUseResourceID)
                 {
-                    case 10111111:
+                    case (int)TYPE_KEY.RESOURCE_GOLD:
                         resourceName = "Gold";
                         break;
-                    case 10222222:
+                    case (int)TYPE_KEY.RESOURCE_CASH:
                         resourceName = "Gem";
                         break;
-                    case 10666666:
+                    case (int)TYPE_KEY.RESOURCE_ACTION_POINT:
                         resourceName = "Action Card";
                         break;
                 }
@@ -1688,7 +1688,7 @@ public class HomeScene : BaseScene
                 taskData.Set_CountChange(taskData.Get_Count() - 1);
                 DelegateEvent.NotifyPlayCharacterAnimation(null, taskData.ePlayAnim);
                 AllTaskBtnNonFocus();
-                if (resourceItemData.itemID == 10666666)
+                if (resourceItemData.itemID == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
                 {
                     UseActionPoint();
                 }
@@ -1701,13 +1701,13 @@ public class HomeScene : BaseScene
                 string resourceName = string.Empty;
                 switch (taskData.Get_TaskUseResourceID())
                 {
-                    case 10111111:
+                    case (int)TYPE_KEY.RESOURCE_GOLD:
                         resourceName = "Gold";
                         break;
-                    case 10222222:
+                    case (int)TYPE_KEY.RESOURCE_CASH:
                         resourceName = "Gem";
                         break;
-                    case 10666666:
+                    case (int)TYPE_KEY.RESOURCE_ACTION_POINT:
                         resourceName = "Action Card";
                         break;
                 }
@@ -1794,7 +1794,7 @@ public class HomeScene : BaseScene
     private bool Check_RewardIsActionPoint(CharacterTaskData taskData)
     {
         // The AP item in any of the four reward slots counts.
-        if (taskData.iRewardItemIdx1 == 10666666 || taskData.iRewardItemIdx2 == 10666666 || taskData.iRewardItemIdx3 == 10666666 || taskData.iRewardItemIdx4 == 10666666)
+        if (taskData.iRewardItemIdx1 == (int)TYPE_KEY.RESOURCE_ACTION_POINT || taskData.iRewardItemIdx2 == (int)TYPE_KEY.RESOURCE_ACTION_POINT || taskData.iRewardItemIdx3 == (int)TYPE_KEY.RESOURCE_ACTION_POINT || taskData.iRewardItemIdx4 == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
         {
             return true;
         }
@@ -1874,15 +1874,15 @@ public class HomeScene : BaseScene
     {
         // Only these three resource IDs can pay for a task. Any other ID leads to the
         // not-enough-resources message.
-        if (iUseResourceItemIdx == 10111111)
+        if (iUseResourceItemIdx == (int)TYPE_KEY.RESOURCE_GOLD)
         {
             return true;
         }
-        else if (iUseResourceItemIdx == 10222222)
+        else if (iUseResourceItemIdx == (int)TYPE_KEY.RESOURCE_CASH)
         {
             return true;
         }
-        else if (iUseResourceItemIdx == 10666666)
+        else if (iUseResourceItemIdx == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
         {
             return true;
         }
