@@ -68,8 +68,7 @@ public class WorldGrandPrixBossData
 
 	public string Get_MapName()
 	{
-		int mapIndex = Get_MapIndex();
-		return string.Format("World_{0}", mapIndex);
+		return string.Format("World_{0}", Get_MapIndex());
 	}
 
 	/// <summary>
@@ -126,7 +125,7 @@ public class WorldGrandPrixBossData
     public string Get_TropyBadgeName()
     {
 
-		string idx = "Icon";
+		string prefix = "Icon";
 		string grade = "1";
 		string color = "Bronze";
 
@@ -155,6 +154,6 @@ public class WorldGrandPrixBossData
 		
 		
 
-		return string.Format("{0}_{1}_{2}", idx,grade,color);
+		return string.Format("{0}_{1}_{2}", prefix,grade,color);
     }
 }
