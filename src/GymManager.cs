@@ -14,22 +14,22 @@ public class GymManager
         // them.
         if (statModifier.Count <= 0)
         {
-            statModifier.Add(20800001, 0);
-            statModifier.Add(20800002, 0);
-            statModifier.Add(20800003, 0);
-            statModifier.Add(20800004, 0);
-            statModifier.Add(20800005, 0);
-            statModifier.Add(20800006, 0);
+            statModifier.Add((int)CHAR_STAT.SPEED, 0);
+            statModifier.Add((int)CHAR_STAT.ZEROTOHUNDRED, 0);
+            statModifier.Add((int)CHAR_STAT.RUNSPEED, 0);
+            statModifier.Add((int)CHAR_STAT.JUMP, 0);
+            statModifier.Add((int)CHAR_STAT.TOTALPOWER, 0);
+            statModifier.Add((int)CHAR_STAT.POWERCHARGE, 0);
         }
 
         if (gymCount.Count <= 0)
         {
-            gymCount.Add(20800001, 0);
-            gymCount.Add(20800002, 0);
-            gymCount.Add(20800003, 0);
-            gymCount.Add(20800004, 0);
-            gymCount.Add(20800005, 0);
-            gymCount.Add(20800006, 0);
+            gymCount.Add((int)CHAR_STAT.SPEED, 0);
+            gymCount.Add((int)CHAR_STAT.ZEROTOHUNDRED, 0);
+            gymCount.Add((int)CHAR_STAT.RUNSPEED, 0);
+            gymCount.Add((int)CHAR_STAT.JUMP, 0);
+            gymCount.Add((int)CHAR_STAT.TOTALPOWER, 0);
+            gymCount.Add((int)CHAR_STAT.POWERCHARGE, 0);
         }
     }
 
