@@ -36,8 +36,8 @@ public class HomeTaskBtnPosInfo : MonoBehaviour
         // The y values keep each group on its own row while it slides along x.
         Vector3 mobileHomeFrom = new Vector3(119f, 113f, 0f);
         Vector3 mobileHomeTo = new Vector3(-986f, 113f, 0f);
-        Vector3 mobileStFrom = new Vector3(-295f, 32f, 0f);
-        Vector3 mobileStTo = new Vector3(895f, 32f, 0f);
+        Vector3 otherHomeFrom = new Vector3(-295f, 32f, 0f);
+        Vector3 otherHomeTo = new Vector3(895f, 32f, 0f);
 
         Vector3 btFrom = new Vector3(119f, 81f, 0f);
         Vector3 btTo = new Vector3(-986f, 81f, 0f);
@@ -50,8 +50,8 @@ public class HomeTaskBtnPosInfo : MonoBehaviour
             homeFrom = mobileHomeFrom;
             homeTo = mobileHomeTo;
         } else {
-            homeFrom = mobileStFrom;
-            homeTo = mobileStTo;
+            homeFrom = otherHomeFrom;
+            homeTo = otherHomeTo;
         }
 
         // Street groups use the same path on every platform: x 119 to -986 at y 81.
