@@ -54,7 +54,7 @@ public class HomeScene : BaseScene
 
     private KEY_SCENE_LIST eNextScene;                                        // 이동할 씬 키
     private bool isHouseSpinning = false;                                     // 집 회전 중 체크
-    private HOME_ROOM e_IsRoom = HOME_ROOM.STREET_ROOM;                       // 회전 타겟이 어떤 방인지 정보
+    private HOME_ROOM e_CurRoom = HOME_ROOM.STREET_ROOM;                      // 회전 타겟이 어떤 방인지 정보
     /// <summary>
     /// Indexed by (int)HOME_ROOM, so the entries must follow that enum's order. Street and home
     /// share the same angle.
@@ -423,7 +423,7 @@ public class HomeScene : BaseScene
     /// up 10% of the time, 2 and 1 each 20%, and 0 40%. Example: r = 0.35 gives r2 = 35; the
     /// running sums 10, 20, 40 first reach it at idx 2, so the result is 4 - 2 = 2.
     /// </summary>
-    int P_WORDLENGTH_RAND()
+    int Get_RandomFlyBoxValue()
     {
         double r = UnityEngine.Random.Range(0f,1f);
         double r2 = r * 100;
@@ -448,7 +448,7 @@ public class HomeScene : BaseScene
     }
     public void SetBoxFly()
     {
-        int value = P_WORDLENGTH_RAND();
+        int value = Get_RandomFlyBoxValue();
         int idx = 0;
         if(ItemDB.Check_TutorialFinished_All() == false)
         {
@@ -712,19 +712,19 @@ public class HomeScene : BaseScene
     /// </summary>
     private void Init_CreateCharacter()
     {
-        GameObject obj = Instantiate(Get_CharacterObj(), obj_Home.transform);
+        GameObject characterObj = Instantiate(Get_CharacterObj(), obj_Home.transform);
 
         if (mName == KEY_CHARACTER_LIST.KEY_CHARACTER_STEVE)
         {
-            HomeCharacter = obj.GetComponent<SteveCharacter>();
+            HomeCharacter = characterObj.GetComponent<SteveCharacter>();
         }
         else if (mName == KEY_CHARACTER_LIST.KEY_CHARACTER_DEVITO)
         {
-            HomeCharacter = obj.GetComponent<DevitoCharacter>();
+            HomeCharacter = characterObj.GetComponent<DevitoCharacter>();
         }
         else if (mName == KEY_CHARACTER_LIST.KEY_CHARACTER_MARIE)
         {
-            HomeCharacter = obj.GetComponent<MarieCharacter>();
+            HomeCharacter = characterObj.GetComponent<MarieCharacter>();
         }
         HomeCharacter.Init_CharacterTrasnform(GameObject.Find(KeyEnum.GetKeyValue(KEY_POSITION_LIST.KEY_POS_STREET_START)).transform);
         HomeCharacter.RoomTypeCharacterPart(Get_Room());
@@ -793,12 +793,12 @@ public class HomeScene : BaseScene
             return;
         }
 
-        int mod = curDBPack.Get_TotalExp() - myLVInfo.iTotalExp;
+        int currExp = curDBPack.Get_TotalExp() - myLVInfo.iTotalExp;
         // Progress within the current level. Example: 1250 total exp, 1000 to reach this level and
         // 500 more for the next gives 250 / 500 = 0.5.
-        float modValue = (float)mod / (float)nextLVInfo.iLevelUpExp;
+        float expPercent = (float)currExp / (float)nextLVInfo.iLevelUpExp;
 
-        portrait.Init_ExpSlider(modValue);
+        portrait.Init_ExpSlider(expPercent);
     }
 
     private List<int> Get_AmateurBossData()
@@ -1152,24 +1152,24 @@ public class HomeScene : BaseScene
         int i = 0;
         GameObject menuBT = Resources.Load(KeyEnum.GetKeyValue(KEY_OBJECT_LIST.KEY_UI_HOMEMENU_BT)) as GameObject;
 
-        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> temp in dicMenu)
+        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> entry in dicMenu)
         {
             // Entries with an unlock level below 1, and the game center entry, get no button.
             // Buttons take StreetMenuPosition slots in dictionary order, so that array needs one
             // entry per button.
-            if (temp.Value.iAbleLevel < 1)
+            if (entry.Value.iAbleLevel < 1)
             {
                 continue;
             }
-            if (temp.Key != HOME_BT_TYPE.STREET_GAMECENTER)
+            if (entry.Key != HOME_BT_TYPE.STREET_GAMECENTER)
             {
-                HomeMenuBT obj = Get_NewButton(menuBT, objGroop);
-                obj.name = temp.Value.sName;
-                obj.Init_HomeTaskInfo(temp.Value);
-                obj.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
-                obj.FocusState = false;
-                listGroop.Add(obj);
-                obj.transform.localPosition = new Vector3(xPos[i], 0, 0);
+                HomeMenuBT button = Get_NewButton(menuBT, objGroop);
+                button.name = entry.Value.sName;
+                button.Init_HomeTaskInfo(entry.Value);
+                button.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
+                button.FocusState = false;
+                listGroop.Add(button);
+                button.transform.localPosition = new Vector3(xPos[i], 0, 0);
                 i++;
             }
         }
@@ -1190,41 +1190,41 @@ public class HomeScene : BaseScene
 
         GameObject menuBT = Resources.Load(KeyEnum.GetKeyValue(KEY_OBJECT_LIST.KEY_UI_TASK_BT)) as GameObject;
 
-        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> temp in dicMenu)
+        foreach (KeyValuePair<HOME_BT_TYPE, HomeTaskInfo> entry in dicMenu)
         {
-            HomeMenuBT obj = Get_NewButton(menuBT, objGroop);
-            obj.Init_HomeTaskInfo(temp.Value);
-            obj.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
-            obj.Set_HomeCharacter(HomeCharacter);
-            listGroop.Add(obj);
+            HomeMenuBT button = Get_NewButton(menuBT, objGroop);
+            button.Init_HomeTaskInfo(entry.Value);
+            button.SetParentHomeScene(this);              // 캐릭터 데이터 정보 전달
+            button.Set_HomeCharacter(HomeCharacter);
+            listGroop.Add(button);
 
             // Reinforce buttons are parked at the first slot and hidden.
-            if (Check_ButtonTypeIsReinforce(temp.Key))
+            if (Check_ButtonTypeIsReinforce(entry.Key))
             {
-                obj.transform.localPosition = new Vector3(xPos[0], 0, 0);
-                obj.gameObject.SetActive(false);
+                button.transform.localPosition = new Vector3(xPos[0], 0, 0);
+                button.gameObject.SetActive(false);
             }
             else {
-                HomeTaskInfo set = temp.Value;
+                HomeTaskInfo taskInfo = entry.Value;
 
-                CharacterTaskData checkTask = TableManager.GetInstance().GetCharTaskData(temp.Value.Get_TaskData().Get_TaskIdx());
+                CharacterTaskData checkTask = TableManager.GetInstance().GetCharTaskData(entry.Value.Get_TaskData().Get_TaskIdx());
                 // Hidden if the task table has no entry or the level requirement is not met.
                 // Progress_ButtonRefresh may show it again later.
-                if (checkTask == null || !set.Check_TaskLevel())
+                if (checkTask == null || !taskInfo.Check_TaskLevel())
                 {
-                    obj.gameObject.SetActive(false);
+                    button.gameObject.SetActive(false);
                 }
                 // If, cooldown not done. Risume cooldown
-                int taskID = temp.Value.taskInfo.iCurTaskID;
+                int taskID = entry.Value.taskInfo.iCurTaskID;
                 var cdb = ItemDB.Get_CharacterDB();
                 // A cooldown saved earlier resumes with its remaining time.
                 if (!cdb.Check_CoolTimeIsDone(taskID))
                 {
-                    obj.Progress_StartClockAlarm(cdb.Get_CoolTime(taskID));
+                    button.Progress_StartClockAlarm(cdb.Get_CoolTime(taskID));
                 }
                 if (checkTask != null)
                 {
-                    obj.Set_TaskOrder(checkTask.iTaskLocation);
+                    button.Set_TaskOrder(checkTask.iTaskLocation);
                 }
             }
         }
@@ -1299,11 +1299,11 @@ public class HomeScene : BaseScene
         // button fires.
         if (objGroop.GetComponent<TweenPosition>().IsPlayState())
         {
-            foreach (HomeMenuBT temp in listBT)
+            foreach (HomeMenuBT button in listBT)
             {
-                if (temp.FocusState)
+                if (button.FocusState)
                 {
-                    temp.HomeMenuEvent();
+                    button.HomeMenuEvent();
                     break;
                 }
             }
@@ -1380,8 +1380,8 @@ public class HomeScene : BaseScene
 
         transMove = GameObject.Find(KeyEnum.GetKeyValue(Get_StartPositionByRoom(afterRoom))).transform;
         // The room must change before the sign lights below. Get_Room and the cat effect check in
-        // Progress_SignLightOnOff both read e_IsRoom.
-        e_IsRoom = afterRoom;
+        // Progress_SignLightOnOff both read e_CurRoom.
+        e_CurRoom = afterRoom;
         // The selected button belonged to the room being left, so it is cleared.
         SetCurHomeMenuBT(null);
         anim_DogAnim.Play(KeyEnum.GetKeyValue(KEY_ANIM_LIST.KEY_STREET_DOG_IDLE01));
@@ -1640,7 +1640,7 @@ public class HomeScene : BaseScene
             {
                 DelegateEvent.NotifyPlayCharacterAnimation(null, curTask.Get_CharacterAni());
                 AllTaskBtnNonFocus();
-                if (resourceItemData.itemID == 10666666)
+                if (resourceItemData.itemID == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
                 {
                     UseActionPoint();
                 }
@@ -1651,13 +1651,13 @@ public class HomeScene : BaseScene
                 string resourceName = string.Empty;
                 switch (taskData.iUseResourceID)
                 {
-                    case 10111111:
+                    case (int)TYPE_KEY.RESOURCE_GOLD:
                         resourceName = "Gold";
                         break;
-                    case 10222222:
+                    case (int)TYPE_KEY.RESOURCE_CASH:
                         resourceName = "Gem";
                         break;
-                    case 10666666:
+                    case (int)TYPE_KEY.RESOURCE_ACTION_POINT:
                         resourceName = "Action Card";
                         break;
                 }
@@ -1688,7 +1688,7 @@ public class HomeScene : BaseScene
                 taskData.Set_CountChange(taskData.Get_Count() - 1);
                 DelegateEvent.NotifyPlayCharacterAnimation(null, taskData.ePlayAnim);
                 AllTaskBtnNonFocus();
-                if (resourceItemData.itemID == 10666666)
+                if (resourceItemData.itemID == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
                 {
                     UseActionPoint();
                 }
@@ -1701,13 +1701,13 @@ public class HomeScene : BaseScene
                 string resourceName = string.Empty;
                 switch (taskData.Get_TaskUseResourceID())
                 {
-                    case 10111111:
+                    case (int)TYPE_KEY.RESOURCE_GOLD:
                         resourceName = "Gold";
                         break;
-                    case 10222222:
+                    case (int)TYPE_KEY.RESOURCE_CASH:
                         resourceName = "Gem";
                         break;
-                    case 10666666:
+                    case (int)TYPE_KEY.RESOURCE_ACTION_POINT:
                         resourceName = "Action Card";
                         break;
                 }
@@ -1794,7 +1794,7 @@ public class HomeScene : BaseScene
     private bool Check_RewardIsActionPoint(CharacterTaskData taskData)
     {
         // The AP item in any of the four reward slots counts.
-        if (taskData.iRewardItemIdx1 == 10666666 || taskData.iRewardItemIdx2 == 10666666 || taskData.iRewardItemIdx3 == 10666666 || taskData.iRewardItemIdx4 == 10666666)
+        if (taskData.iRewardItemIdx1 == (int)TYPE_KEY.RESOURCE_ACTION_POINT || taskData.iRewardItemIdx2 == (int)TYPE_KEY.RESOURCE_ACTION_POINT || taskData.iRewardItemIdx3 == (int)TYPE_KEY.RESOURCE_ACTION_POINT || taskData.iRewardItemIdx4 == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
         {
             return true;
         }
@@ -1809,7 +1809,7 @@ public class HomeScene : BaseScene
     /// <returns></returns>
     public bool Check_Room(HOME_ROOM checkRoom)
     {
-        return e_IsRoom.Equals(checkRoom);
+        return e_CurRoom.Equals(checkRoom);
     }
 
     /// <summary>
@@ -1874,15 +1874,15 @@ public class HomeScene : BaseScene
     {
         // Only these three resource IDs can pay for a task. Any other ID leads to the
         // not-enough-resources message.
-        if (iUseResourceItemIdx == 10111111)
+        if (iUseResourceItemIdx == (int)TYPE_KEY.RESOURCE_GOLD)
         {
             return true;
         }
-        else if (iUseResourceItemIdx == 10222222)
+        else if (iUseResourceItemIdx == (int)TYPE_KEY.RESOURCE_CASH)
         {
             return true;
         }
-        else if (iUseResourceItemIdx == 10666666)
+        else if (iUseResourceItemIdx == (int)TYPE_KEY.RESOURCE_ACTION_POINT)
         {
             return true;
         }
@@ -1942,7 +1942,7 @@ public class HomeScene : BaseScene
 
     public HOME_ROOM Get_Room()
     {
-        return e_IsRoom;
+        return e_CurRoom;
     }
 
     private KEY_POSITION_LIST Get_StartPositionByRoom(HOME_ROOM room)
@@ -2004,11 +2004,11 @@ public class HomeScene : BaseScene
     {
         // Rotation and scale are forced to identity so every button lines up in its group whatever
         // the prefab holds.
-        GameObject temp = Instantiate(uiButton, parent.transform);
-        temp.transform.localRotation = Quaternion.Euler(Vector3.zero);
-        temp.transform.localScale = Vector3.one;
+        GameObject buttonObj = Instantiate(uiButton, parent.transform);
+        buttonObj.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        buttonObj.transform.localScale = Vector3.one;
 
-        return temp.GetComponent<HomeMenuBT>();
+        return buttonObj.GetComponent<HomeMenuBT>();
     }
 
     public HomeMenuBT Get_TaskButton(int UID)
